@@ -1,0 +1,394 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using DateTime = System.DateTime;
+using Image = iTextSharp.text.Image;
+
+namespace com.dalrodor.reportutil
+{
+    /// <summary>
+    /// Alarm report layout that, unlike format 2, can set decimals per channel from AlarmDataTable
+    /// and does not add the trend graph when Generate runs.
+    /// </summary>
+    class AlarmDataReport_PDF_Format_3 : AlarmDataReport
+    {
+        /// <summary>
+        /// Replaced in SetMargins by 43 for landscape or 66 for portrait, so the initial constant
+        /// only holds until the first SetMargins call.
+        /// </summary>
+        private int maxRecordPerPage = ReportConstants.MAX_RECORDS_PER_PAGE;
+        /// <summary>
+        /// Set Margins for this format of report.
+        /// If columns are more than the specified value, report is generated in landscape orientation
+        /// Specifies the number of channel to be displayed per page
+        /// </summary>
+        /// <param name="document"></param>
+        private void SetMargins(Document document)
+        {
+            //Changing the maximum channels for page for this format of report
+            ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE = 20;
+            //Setting the margin takes into account the size (width & height) of the page. 
+            //The MarginLeft, MarginRight, MarginTop, MarginBottom properties are read-only, 
+            //so cannot directly make PDF report in landscape orientation. 
+            float width = document.PageSize.Width;
+            // Width and height are read before SetPageSize, so the margins are fractions of the
+            // size in effect before this call.
+            float height = document.PageSize.Height;
+            // Column 0 is the timestamp, so more channels than MAXIMUM_CHANNELS_FOR_PORTRAIT
+            // switch to landscape A4.
+            if (BatchAlarmDataTable.Columns.Count - 1 > ReportConstants.MAXIMUM_CHANNELS_FOR_PORTRAIT)
+            {
+                //Set records per page based on orientation of report
+                maxRecordPerPage = 43;
+                document.SetPageSize(PageSize.A4.Rotate());
+                document.SetMargins(width * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.LEFT_MARGIN_INDEX],
+                    width * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.RIGHT_MARGIN_INDEX],
+                    height * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.TOP_MARGIN_INDEX],
+                    height * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.BOTTOM_MARGIN_INDEX]);
+
+            }
+            else
+            {
+                //Set records per page based on orientation of report
+                maxRecordPerPage = 66;
+                document.SetPageSize(PageSize.A4);
+                document.SetMargins(width * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.LEFT_MARGIN_INDEX],
+                    width * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.RIGHT_MARGIN_INDEX],
+                    height * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.TOP_MARGIN_INDEX],
+                    height * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.BOTTOM_MARGIN_INDEX]);
+            }
+
+            // A combined report continues on the current page under a centred title; a standalone
+            // report starts each block on a fresh page.
+            if (this.ReportInputs.IsCombineReport)
+            {
+                document.Add(new Paragraph("\n"));
+                Paragraph p = new Paragraph(this.ReportName, ReportConstants.TITLE_PAGE_TOPIC_FONT);
+                p.SetAlignment("CENTER");
+                document.Add(p);
+                document.Add(new Paragraph("\n"));
+            }
+            else
+            {
+                // The empty paragraph gives the new page content so the table is not placed on a
+                // page iText treats as blank.
+                document.NewPage();
+                document.Add(new Paragraph(""));
+            }
+        }
+        /// <summary>
+        /// Generates & writes the document into file stream
+        /// </summary>
+        /// <param name="document"></param>
+        internal override void Generate(Document document)
+        {
+            // Exceptions are logged and not rethrown, so the caller continues after a failed
+            // report.
+            try
+            {
+                ReportLogger.Write("AlarmDataReport_PDF_Format_3 @ Generate() ------------------------ ");
+                // we will count the number of pages needed, with constants.MAXIMUM_CHANNELS_FOR_PAGE Channels per page
+                int factor;
+                // Pages are counted by rounding up the channels per block: 45 channels with 20 per
+                // page gives 3 blocks.
+                int numberOfPages = Math.DivRem(this.BatchDataTable.Columns.Count - 1, ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE, out factor);
+                if (factor > 0)
+                    numberOfPages++;
+                // Channel columns start at 1 because column 0 holds the timestamp.
+                int LoopStartIndex = 1;
+                //Run through every page
+                for (int iLoop = 0; iLoop < numberOfPages; iLoop++)
+                {
+                    //Sets Page Size Based on channel count and assigns margins accordingly. 
+                    SetMargins(document);
+                    // Each block has its own try, so one failing block is logged and the rest are
+                    // still written.
+                    try
+                    {
+                        //Following two section objects writes topics and associated information
+                        Chapter chapter = new Chapter("", 1);
+                        chapter.NumberDepth = 0;
+                        Section DataTableSection = chapter.AddSection("", 0);
+                        int rowCount = this.BatchAlarmDataTable.Rows.Count;
+                        int columnCount = this.BatchAlarmDataTable.Columns.Count;
+                        // With at least one full block, the last block takes the leftover
+                        // channels: 45 channels, third block gives 5 columns.
+                        if ((this.BatchAlarmDataTable.Columns.Count - 1) / ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE > 0)
+                        {
+                            if (iLoop + 1 == numberOfPages)
+                                columnCount = this.BatchAlarmDataTable.Columns.Count - 1 - (iLoop) * ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE;
+                            else
+                                columnCount = ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE;
+                        }
+                        else
+                        {
+                            // With fewer channels than a full block, all channels fit, and the
+                            // timestamp column is removed from the count.
+                            columnCount--;
+                        }
+                        // One extra column holds the time stamp.
+                        PdfPTable CurrentPageDataTable = new PdfPTable(columnCount + 1);
+                        CurrentPageDataTable.WidthPercentage = 98;
+                        CurrentPageDataTable.HorizontalAlignment = Element.ALIGN_CENTER;
+                        CurrentPageDataTable.SpacingBefore = 3;
+                        // The header row repeats on each page when iText splits the table.
+                        CurrentPageDataTable.HeaderRows = 1;
+                        //Filling the table with data
+                        string[] headers = new string[columnCount + 1];
+                        headers[0] = "Time";
+                        int offset = 1;
+                        for (int j = LoopStartIndex; j < columnCount + LoopStartIndex; j++)
+                        {
+                            // ChannelDataTable has no timestamp column, hence j - 1; device, name,
+                            // tag and unit go on separate lines.
+                            headers[offset++] = ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_DEVICE_INDEX][j - 1].ToString() +
+                                   " \n " + ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELNAME_INDEX][j - 1].ToString() +
+                                   " \n " + ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELTAG_INDEX][j - 1].ToString() +
+                                   " \n " + ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELUNIT_INDEX][j - 1].ToString();
+                        }
+                        this.ReportFormat.createTableHeaders(CurrentPageDataTable, headers);
+                        DateTime date = new DateTime();
+                        // Starting at -1 makes the first row always get a date heading.
+                        int dayofweek = -1;
+                        int currentMaxRecordsOnPage = maxRecordPerPage;
+                        int currentPageWrittenRecordsCount = 0;
+                        for (int i = 0; i < this.BatchAlarmDataTable.Rows.Count; i++)
+                        {
+                            currentPageWrittenRecordsCount++;
+                            // The timestamp must match DATE_TIME_FORMAT exactly, or the rest of
+                            // this block is abandoned.
+                            date = DateTime.ParseExact(this.BatchAlarmDataTable.Rows[i][0].ToString(),
+                                                       ReportConstants.DATE_TIME_FORMAT,
+                                                       CultureInfo.InvariantCulture);
+                            string cellValue = null;
+                            // A heading is added when the day of week changes between consecutive
+                            // rows; rows exactly a week apart with nothing between share no new
+                            // heading.
+                            if ((int)date.DayOfWeek != dayofweek)
+                            {
+                                cellValue = date.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
+                                Chunk nameChunk = new Chunk(cellValue, ReportConstants.DATA_TABLE_HEADER_FONT);
+                                Phrase phrase = new Phrase(nameChunk);
+                                PdfPCell mergedCell = new PdfPCell(phrase);
+                                mergedCell.BackgroundColor = Color.LIGHT_GRAY;
+                                mergedCell.Border = 0;
+                                mergedCell.HorizontalAlignment = Element.ALIGN_CENTER;
+                                // The heading spans the time column plus all channel columns of
+                                // this block.
+                                mergedCell.Colspan = columnCount + 1;
+                                CurrentPageDataTable.AddCell(mergedCell);
+                                dayofweek = (int)date.DayOfWeek;
+                                // A date heading costs about two records of space, so the page
+                                // budget is lowered by two.
+                                currentMaxRecordsOnPage -= 2;
+                            }
+                            cellValue = date.ToString(ReportConstants.TIME_STAMP_FORMAT);
+                            // Every fifth row is shaded; null leaves the cell unshaded.
+                            Color color = ((i + 1) % 5 == 0 ? ReportConstants.BLOCK_CELL_BACKGROUND : null);
+                            this.ReportFormat.createCell(CurrentPageDataTable,
+                                                    cellValue,
+                                                    false,
+                                                    ReportConstants.DATA_TABLE_TIME_STAMP_FONT,
+                                                    color,
+                                                    0,
+                                                    1,
+                                                    5,
+                                                    8.0f);
+                            for (int j = LoopStartIndex; j < columnCount + LoopStartIndex; j++)//j for columns
+                            {
+                                // Each cell must parse as a number, or the rest of this block is
+                                // abandoned.
+                                double logData = double.Parse(this.BatchAlarmDataTable.Rows[i][j].ToString());
+                                Font textFont = ReportConstants.DATA_TABLE_TEXT_FONT;
+                                // Rows 0 and 1 of AlarmDataTable are a channel's two limits in
+                                // either order; the comparison direction follows which one is
+                                // larger.
+                                if (double.Parse(AlarmDataTable.Rows[1][j - 1].ToString())
+                                    < double.Parse(AlarmDataTable.Rows[0][j - 1].ToString()))
+                                {
+                                    if (logData > double.Parse(AlarmDataTable.Rows[0][j - 1].ToString()) ||
+                                        logData < double.Parse(AlarmDataTable.Rows[1][j - 1].ToString()))
+                                        textFont = ReportConstants.DATA_TABLE_ALARM_TEXT_FONT;
+                                }
+                                else
+                                {
+                                    // Values equal to a limit are not flagged.
+                                    if (logData < double.Parse(AlarmDataTable.Rows[0][j - 1].ToString()) ||
+                                        logData > double.Parse(AlarmDataTable.Rows[1][j - 1].ToString()))
+                                        textFont = ReportConstants.DATA_TABLE_ALARM_TEXT_FONT;
+                                }
+                                cellValue = string.Format(this.ReportInputs.GetPrecision, logData);
+                                // When AlarmDataTable has a fourth row, row 3 holds each channel's
+                                // decimal count and overrides the report-wide precision; it must
+                                // parse as an integer.
+                                if (AlarmDataTable.Rows.Count > 3)
+                                    cellValue = string.Format(ReportConstants.GetPrecision(int.Parse(AlarmDataTable.Rows[3][j - 1].ToString())), logData);
+                                //Highlighting the row
+                                color = ((i + 1) % 5 == 0 ? ReportConstants.BLOCK_CELL_BACKGROUND : null);
+                                this.ReportFormat.createCell(CurrentPageDataTable,
+                                                        cellValue,
+                                                        false,
+                                                        textFont,
+                                                        color,
+                                                        0,
+                                                        1,
+                                                        5,
+                                                        8.0f);
+                            }
+                            // Unlike format 2, chunked flushing only happens with a fixed header;
+                            // otherwise the whole table is added once after the loop.
+                            if (!this.ReportInputs.IsCombineReport && this.ReportInputs.IsFixedHeader)
+                            {
+                                if (currentPageWrittenRecordsCount >= currentMaxRecordsOnPage
+                                    || this.BatchAlarmDataTable.Rows.Count == i + 1)
+                                {
+                                    // Only body rows are cleared after adding, so the header row
+                                    // carries over to the next chunk.
+                                    document.Add(CurrentPageDataTable);
+                                    CurrentPageDataTable.DeleteBodyRows();
+                                    // SetMargins is skipped after the last row to avoid starting
+                                    // an empty page.
+                                    if (!(this.BatchAlarmDataTable.Rows.Count == i + 1))
+                                        SetMargins(document);
+                                    // The budget is restored because the date headings already
+                                    // counted belong to the page just written.
+                                    currentMaxRecordsOnPage = maxRecordPerPage;
+                                    currentPageWrittenRecordsCount = 0;
+                                }
+                            }
+                        }
+                        // These are exactly the cases that skipped flushing above, so each row is
+                        // added once.
+                        if (this.ReportInputs.IsCombineReport || !this.ReportInputs.IsFixedHeader)
+                            document.Add(CurrentPageDataTable);
+                        // The next block starts one full block of channels further on.
+                        LoopStartIndex += ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE;
+                    }
+                    catch (Exception e)
+                    {
+                        ReportLogger.Write("AlarmDataReport_PDF_Format_3 @ Generate() Exception in iLoop : " + iLoop.ToString() + " from " + numberOfPages.ToString());
+                        ReportLogger.Write("AlarmDataReport_PDF_Format_3 @ Generate() Exception : " + e.ToString());
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                ReportLogger.Write("AlarmDataReport_PDF_Format_3 @ Generate() Exception : " + e.ToString());
+            }
+        }
+
+        private void SetGraphMargins(Document document)
+        {
+            //Setting the margin takes into account the size (width & height) of the page. 
+            //The MarginLeft, MarginRight, MarginTop, MarginBottom properties are read-only, 
+            //so cannot directly make PDF report in landscape orientation. 
+            float width = document.PageSize.Width;
+            // Sizes come from the page before the change, so margins follow the previous page's
+            // dimensions.
+            float height = document.PageSize.Height;
+            {
+                document.SetPageSize(PageSize.A4.Rotate());
+                document.SetMargins(width * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.LEFT_MARGIN_INDEX],
+                    width * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.RIGHT_MARGIN_INDEX],
+                    height * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.TOP_MARGIN_INDEX],
+                    height * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.BOTTOM_MARGIN_INDEX]);
+            }
+
+            // A combined report returns to portrait when the channel count allows and repeats the
+            // title above the graph.
+            if (this.ReportInputs.IsCombineReport)
+            {
+                // This uses BatchDataTable while the table pages use BatchAlarmDataTable, so the
+                // orientations agree only when both have the same column count.
+                if (!(this.BatchDataTable.Columns.Count - 1 > ReportConstants.MAXIMUM_CHANNELS_FOR_PORTRAIT))
+                {
+                    document.SetPageSize(PageSize.A4);
+                    document.SetMargins(width * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.LEFT_MARGIN_INDEX],
+                        width * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.RIGHT_MARGIN_INDEX],
+                        height * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.TOP_MARGIN_INDEX],
+                        height * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.BOTTOM_MARGIN_INDEX]);
+                }
+                document.Add(new Paragraph("\n"));
+                Paragraph p = new Paragraph(this.ReportName, ReportConstants.TITLE_PAGE_TOPIC_FONT);
+                p.SetAlignment("CENTER");
+                document.Add(p);
+                document.Add(new Paragraph("\n"));
+            }
+        }
+        /// <summary>
+        /// Renders the trend chart from the readings and alarm limits, then adds it and a colour
+        /// legend of series names.
+        /// </summary>
+        internal void GenerateGraph(Document document)
+        {
+            // Page size and margins must be set before content is added to take effect on the next
+            // page.
+            SetGraphMargins(document);
+            try
+            {
+                ReportLogger.Write("AlarmDataReport_PDF_Format_3 @ GenerateGraph() ------------------------ ");
+                //Initialize Graphics Utility
+                var graphics = new GraphicsUtility.CLASS.Graph();
+                //Generate Graph as Image
+                ZedGraph.ZedGraphControl control = null;
+                // Markers are drawn only when a marker table exists and IsGraphWithMarker is set.
+                if (this.MarkerDataTable == null || !IsGraphWithMarker)
+                    control = graphics.getGraph(this.BatchAlarmDataTable, this.AlarmDataTable, null, "", GraphicsUtility.UI.GraphConstants.ChartType.Line, false, false, null, ReportConstants.DATE_TIME_FORMAT);
+                else
+                    control = graphics.getGraph(this.BatchAlarmDataTable, this.AlarmDataTable, this.MarkerDataTable, "", GraphicsUtility.UI.GraphConstants.ChartType.Line, true, false, null, ReportConstants.DATE_TIME_FORMAT); 
+                // The chart is sized before GetImage so the image is captured at 700 by 350.
+                control.Height = 350;
+                control.Width = 700;
+                Image graph = Image.GetInstance(control.GetImage(), Color.WHITE);
+                Chapter chapter = new Chapter("", 1);
+                chapter.NumberDepth = 0;
+                Section section = chapter.AddSection("", 0);
+                Chapter chapter1 = new Chapter("", 1);
+                chapter1.NumberDepth = 0;
+                Section section1 = chapter1.AddSection("", 0);
+                List<GraphicsUtility.UI.SeriesInfo> seriesName = graphics.getSeriesInfo();
+                // The legend places 10 series names per row, and a short last row is not padded.
+                Table table = new Table(10);
+                table.Padding = 1;
+                table.TableFitsPage = true;
+                table.AutoFillEmptyCells = false;
+                table.Width = 98;
+                table.Border = 0;
+                table.SetAlignment("CENTER");
+                foreach (var series in seriesName)
+                {
+                    // Each name takes its series' ARGB colour to match the line in the chart.
+                    Color color = new Color(series.Color().ToArgb());
+                    Chunk tempChunk = new Chunk(series.Name(), FontFactory.GetFont("Helvetica", 8.0f, Font.NORMAL, color));
+                    Cell cell = new Cell(tempChunk);
+                    cell.Leading = 10;
+                    cell.HorizontalAlignment = Element.ALIGN_MIDDLE;
+                    cell.Border = 0;
+                    table.AddCell(cell);
+                }
+                // A combined report adds only the chart image, without the legend.
+                if (this.ReportInputs.IsCombineReport)
+                {
+                    document.Add(graph);
+                }
+                else
+                {
+                    section.Add(graph);
+                    section.Indentation = 50;
+                    section1.Add(table);
+                    // Chart and legend are added as separate chapters.
+                    document.Add(chapter);
+                    document.Add(chapter1);
+                }
+            }
+            catch (Exception ex)
+            {
+                ReportLogger.Write("AlarmDataReport_PDF_Format_3 @ Generate() Exception : " + ex.ToString());
+            }
+        }
+    }
+}

@@ -1,0 +1,299 @@
+using System;
+using System.Globalization;
+
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+
+using com.dalrodor.helper;
+
+namespace com.dalrodor.reportutil
+{
+    /// <summary>
+    /// PDF table report; the plain layout expects exactly two columns, and "Data with Tags" is
+    /// split by channel across pages.
+    /// </summary>
+    class CustomReport_PDF_Format_3 : CustomReport
+    {
+        #region Set Page Margin
+
+        /// <summary>
+        /// Set document and page Margins
+        /// </summary>
+        /// <param name="document">Document</param>
+        private void SetMargins(Document document)
+        {
+            // Writes a shared static value, so every later report in the process uses 20 channels
+            // per page.
+            ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE = 20;
+            float fPageWidth = document.PageSize.Width;
+            float fPageHeight = document.PageSize.Height;
+
+            // Counts all columns, including the first two.
+            if (CustomDataTable.Columns.Count  > ReportConstants.MAXIMUM_CHANNELS_FOR_PORTRAIT)
+            {
+                document.SetPageSize(PageSize.A4.Rotate());
+                document.SetMargins(fPageWidth * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.LEFT_MARGIN_INDEX],
+                                    fPageWidth * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.RIGHT_MARGIN_INDEX],
+                                    fPageHeight * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.TOP_MARGIN_INDEX],
+                                    fPageHeight * ReportConstants.LANDSCAPE_PAGE_MARGINS[ReportConstants.BOTTOM_MARGIN_INDEX]);
+            }
+            else
+            {
+                document.SetPageSize(PageSize.A4);
+                document.SetMargins(fPageWidth * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.LEFT_MARGIN_INDEX],
+                                    fPageWidth * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.RIGHT_MARGIN_INDEX],
+                                    fPageHeight * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.TOP_MARGIN_INDEX],
+                                    fPageHeight * ReportConstants.PORTRAIT_PAGE_MARGINS[ReportConstants.BOTTOM_MARGIN_INDEX]);
+            }
+
+            if (ReportInputs.IsCombineReport)
+            {
+                document.Add(new Paragraph("\n"));
+                Paragraph tagTitle = new Paragraph(ReportName, ReportConstants.TITLE_PAGE_TOPIC_FONT);
+                tagTitle.SetAlignment("CENTER");
+                document.Add(tagTitle);
+                document.Add(new Paragraph("\n"));
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Create the Report
+        /// </summary>
+        /// <param name="document">iTextsharp document</param>
+        internal override void Generate(Document document)
+        {
+            if (ReportName == "Data with Tags")
+            {
+                GenerateDataTagReport(document);
+                return;
+            }
+
+            try
+            {
+                ReportLogger.Write("CustomReport_PDF_Format_3 @ Generate() ------------------------ ");
+
+                SetMargins(document);
+                Section chapterSection;
+                Chapter chapter = new Chapter("", 1);
+                chapter.NumberDepth = 0;
+
+                chapterSection = chapter.AddSection("", 0);
+
+                int iRowCount = CustomDataTable.Rows.Count;                
+                int iColumnCount = CustomDataTable.Columns.Count;
+
+                PdfPTable table = new PdfPTable(iColumnCount);
+                table.WidthPercentage = 98;
+                table.HorizontalAlignment = Element.ALIGN_CENTER;
+                table.SpacingBefore = 3;
+                table.HeaderRows = 1;
+                // Two widths are given, so this layout only works when the table has exactly two
+                // columns; any other count throws, and the error is only logged.
+                table.SetWidths(new int[] { 15, 85 });
+                string[] headers = new string[iColumnCount];
+
+                for (int iHeaderCount = 0; iHeaderCount < iColumnCount; iHeaderCount++)
+                {
+                    headers[iHeaderCount] = CustomDataTable.Columns[iHeaderCount].Caption;
+                }
+
+                ReportFormat.createTableHeaders(table, headers);
+                // For an empty table a single row of "-" is drawn, so the report still shows its
+                // headers and a body.
+                if (iRowCount > 0)
+                {
+                    // Only non-tag rows advance this count, which drives the every-fifth-row
+                    // shading.
+                    int iRecordCount = 1;
+
+                    for (int iRow = 0; iRow < iRowCount; iRow++)
+                    {
+                        Color colorBG = null;
+                        // Tags should have Gray background
+                        if (CustomDataTable.Rows[iRow][0].ToString() == "TAG")
+                            colorBG = Color.GRAY;
+                        else
+                            colorBG = (iRecordCount++ % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
+
+                        for (int iColumnCounter = 0; iColumnCounter < iColumnCount; iColumnCounter++)
+                        {
+                            string cellText = CustomDataTable.Rows[iRow][iColumnCounter].ToString();
+
+                            ReportFormat.createCell(table, cellText, false, ReportConstants.DATA_TABLE_TEXT_FONT, colorBG, 0, 1, 5, 8);
+                        }
+                    }
+                }
+                else
+                {
+                    for (int iColumnCounter = 0; iColumnCounter < iColumnCount; iColumnCounter++)
+                    {                        
+                        ReportFormat.createCell(table, "-", false, ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 1, 5, 8);
+                    }
+                }
+
+                // A combined report adds the table directly with no chapter.
+                if (ReportInputs.IsCombineReport)
+                {
+                    document.Add(table);
+                }
+                else
+                {
+                    chapterSection.Add(table);
+                    document.Add(chapter);
+                }               
+            }
+            catch (Exception ex)
+            {
+                ReportLogger.Write("CustomReport_PDF_Format_3 @ Generate() Exception : " + ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Generate Tag Data Report
+        /// </summary>
+        /// <param name="document">Document</param>
+        private void GenerateDataTagReport(Document document)
+        {
+            try
+            {
+                ReportLogger.Write("CustomReport_PDF_Format_3 @ GenerateDataTagReport() ------------------------ ");
+                int columnDivRemainder;
+                // Channels exclude the tag and time columns; a remainder adds a final partial
+                // page.
+                int pageCount = Math.DivRem((CustomDataTable.Columns.Count - 2), ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE, out columnDivRemainder);
+
+                if (columnDivRemainder > 0)
+                    pageCount++;
+
+                // Channel columns start after tag (0) and time (1).
+                int columnStart = 2;
+
+                for (int pageIndex = 0; pageIndex < pageCount; pageIndex++)
+                {
+                    // Called on every page, so page size and the combined-report title are applied
+                    // again each time.
+                    SetMargins(document);
+                    Section chapterSection;
+                    Chapter chapter = new Chapter("", 1);
+                    chapter.NumberDepth = 0;
+                    chapterSection = chapter.AddSection("", 0);
+
+                    int iRowCount = CustomDataTable.Rows.Count;
+                    int iColumnCount = CustomDataTable.Columns.Count;
+
+                    // Needs at least one full page of channels; the last page then takes the
+                    // remainder.
+                    if ((CustomDataTable.Columns.Count - 2) / ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE > 0)
+                    {
+                        if (pageIndex + 1 == pageCount)
+                            iColumnCount = CustomDataTable.Columns.Count - 2 - (pageIndex * ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE);
+                        else
+                            iColumnCount = ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE;
+                    }
+                    else
+                    {
+                        // With fewer than 20 channels all of them are placed on one page.
+                        iColumnCount = iColumnCount - 2;
+                    }
+
+                    PdfPTable table = new PdfPTable(iColumnCount + 2);
+                    table.WidthPercentage = 98;
+                    table.HorizontalAlignment = Element.ALIGN_CENTER;
+                    table.SpacingBefore = 3;
+                    table.HeaderRows = 1;
+
+                    string[] headers = new string[(iColumnCount + 2)];
+
+                    headers[0] = CustomDataTable.Columns[0].Caption;
+                    headers[1] = CustomDataTable.Columns[1].Caption;
+                    int headerIndex = 2;
+
+                    for (int iHeaderCount = columnStart; iHeaderCount < (iColumnCount + columnStart); iHeaderCount++)
+                    {
+                        headers[headerIndex++] = CustomDataTable.Columns[iHeaderCount].Caption;
+                    }
+
+                    ReportFormat.createTableHeaders(table, headers);
+
+                    DateTime recTime = new DateTime();
+                    int recDay = -1;
+                    int recordCount = 1;
+                    for (int iRow = 0; iRow < iRowCount; iRow++)
+                    {
+                        // Column 1 must match DATE_TIME_FORMAT exactly, otherwise the report
+                        // aborts into the catch.
+                        recTime = DateTime.ParseExact(CustomDataTable.Rows[iRow][1].ToString(), ReportConstants.DATE_TIME_FORMAT,
+                                    CultureInfo.InvariantCulture);
+                        string timeStamp = null;
+
+                        //Date Group
+                        if ((int)recTime.DayOfWeek != recDay)
+                        {
+                            timeStamp = recTime.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
+                            Chunk dateSeperator = new Chunk(timeStamp, ReportConstants.DATA_TABLE_HEADER_FONT);
+                            Phrase phrasetemp = new Phrase(dateSeperator);
+                            PdfPCell cell = new PdfPCell(phrasetemp);
+                            cell.BackgroundColor = Color.LIGHT_GRAY;
+                            cell.Border = 0;
+                            cell.HorizontalAlignment = Element.ALIGN_CENTER;
+                            cell.Colspan = iColumnCount + 2;
+                            table.AddCell(cell);
+                            recDay = (int)recTime.DayOfWeek;
+                        }
+                        // Formatted with the current culture, unlike the invariant-culture date
+                        // heading.
+                        timeStamp = recTime.ToString(ReportConstants.TIME_STAMP_FORMAT);
+
+                        Color colorBG = null;
+                        // Tags should have Gray background
+                        if ((CustomDataTable.Rows[iRow][0].ToString() == "TAG"))
+                            colorBG = Color.GRAY;
+                        else
+                            colorBG = (recordCount++ % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
+
+                        ReportFormat.createCell(table, CustomDataTable.Rows[iRow][0].ToString(),
+                                        false, ReportConstants.DATA_TABLE_TEXT_FONT, colorBG, 0, 1, 5, 8);
+
+                        ReportFormat.createCell(table, timeStamp, false, ReportConstants.DATA_TABLE_TEXT_FONT, colorBG, 0, 1, 5, 8);
+
+                        for (int iColumnCounter = columnStart; iColumnCounter < (iColumnCount + columnStart); iColumnCounter++)
+                        {
+                            string cellText = CustomDataTable.Rows[iRow][iColumnCounter].ToString();
+
+                            ReportFormat.createCell(table, cellText, false, ReportConstants.DATA_TABLE_TEXT_FONT, colorBG, 0, 1, 5, 8);
+                        }
+                    }
+
+                    if (ReportInputs.IsCombineReport)
+                    {
+                        document.Add(table);
+                    }
+                    else
+                    {
+                        chapterSection.Add(table);
+                        document.Add(chapter);
+                    }
+
+                    // Must move by the same per-page count that was used to compute pageCount.
+                    columnStart = columnStart + ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE;
+                }
+            }
+            catch (Exception ex)
+            {
+                ReportLogger.Write("CustomReport_PDF_Format_3 @ Generate() Exception : " + ex.ToString());
+            }
+        }
+
+
+        /// <summary>
+        /// Generate HTML Report
+        /// </summary>
+        /// <returns></returns>
+        internal override string Generate()
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
