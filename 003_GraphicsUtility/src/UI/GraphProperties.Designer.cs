@@ -1,0 +1,10 @@
+namespace GraphicsUtility.UI
+{
+    partial class GraphProperties
+    {
+        // PLACEHOLDER: the designer body is being written (issue 2).
+        private void InitializeComponent()
+        {
+        }
+    }
+}
