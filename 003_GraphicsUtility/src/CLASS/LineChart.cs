@@ -156,7 +156,8 @@ namespace GraphicsUtility.CLASS
             }
 
             // The alarm overlay is built only after the axes are set, because the overlay calls
-            // setAllAxis and draws lines across the current X scale.
+            // setAllAxis and draws lines across the current X scale. setAllAxis puts back the
+            // computed titles and ranges, so the saved settings are applied again after it.
             if (bAlarmOn)
             {
                 if (IS7_4App)
@@ -171,6 +172,7 @@ namespace GraphicsUtility.CLASS
                 {
                     setAlarmOn(0);
                 }
+                resetAllAxis();
             }
 
             // The 7_4 mode plots by row position with the column 0 text as labels. Every other
@@ -1138,12 +1140,13 @@ namespace GraphicsUtility.CLASS
             }
 
             // The band spans the full chart width in chart-fraction X (0 to 1). Its Y position and
-            // height are in the scale units of the matched curve's axis.
+            // height are in the scale units of the matched curve's axis. It is drawn behind the
+            // curves, because its fill is opaque.
             BoxObj alarmRegion = new BoxObj(0, min, 1, min - max, Color.Empty
                                                      , Color.FromArgb(150, Color.LightBlue));
             alarmRegion.Fill = new Fill(Color.FromArgb(180, 180, 180)
                                        , Color.FromArgb(137, 137, 137), 45.0F);
-            alarmRegion.ZOrder = ZOrder.D_BehindAxis;
+            alarmRegion.ZOrder = ZOrder.E_BehindCurves;
             alarmRegion.IsClippedToChartRect = true;
             if (isY2Axis)
             {

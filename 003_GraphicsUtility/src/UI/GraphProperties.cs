@@ -374,14 +374,13 @@ namespace GraphicsUtility.UI
                     arrButtonSeries[i] = buttonX;
                     tableLayoutPanel.Controls.Add(buttonX);
                     ComboBoxEx cmbBoxEx = new ComboBoxEx();
-                    // The combo text comes from SymbolType.ToString(). The list entry "Triangle
-                    // Down" has a space that the enum name does not have, so picking it from the
-                    // list gives text that differs from what the enum produces.
+                    // The combo text comes from SymbolType.ToString(), and the list entries are
+                    // the same enum names that setSymbol reads back on OK.
                     cmbBoxEx.Text = myLine.Symbol.Type.ToString();
                     cmbBoxEx.Anchor = AnchorStyles.None;
                     cmbBoxEx.Height = 20; cmbBoxEx.Width = 100;
                     cmbBoxEx.Items.AddRange(new object[] { "None", "Circle", "Diamond", "HDash", "Plus",
-                                                 "Square", "Star", "Triangle Down", "VDash", "XCross" });                    
+                                                 "Square", "Star", "TriangleDown", "VDash", "XCross" });                    
                     arrCmbSymbol[i] = cmbBoxEx;
                     tableLayoutPanel.Controls.Add(cmbBoxEx);
                 }
