@@ -141,12 +141,12 @@ namespace com.dalrodor.reportutil
                 try
                 {
                     // The file name depends on ReportName, so a "Tag Data Graph" report does not
-                    // overwrite DataGraph.PNG. The name must stay the same as the one placed in
-                    // the src tag below.
+                    // overwrite AlarmDataGraph.PNG. The name must stay the same as the one placed
+                    // in the src tag below.
                     if (ReportName == "Tag Data Graph")
                         zg.GetImage().Save(ReportImagePath + "TagDataGraph.PNG", System.Drawing.Imaging.ImageFormat.Png);
                     else
-                        zg.GetImage().Save(ReportImagePath + "DataGraph.PNG", System.Drawing.Imaging.ImageFormat.Png);
+                        zg.GetImage().Save(ReportImagePath + "AlarmDataGraph.PNG", System.Drawing.Imaging.ImageFormat.Png);
                 }
                 catch (Exception)
                 {
@@ -157,7 +157,7 @@ namespace com.dalrodor.reportutil
                 if (ReportName == "Tag Data Graph")
                     generatedStyle = generatedStyle.Replace(ReportConstants.GRAPH_IMAGE_SOURCE_TAG, ReportImageWebPath + "Images/" + "TagDataGraph.PNG");
                 else
-                    generatedStyle = generatedStyle.Replace(ReportConstants.GRAPH_IMAGE_SOURCE_TAG, ReportImageWebPath + "Images/" + "DataGraph.PNG");
+                    generatedStyle = generatedStyle.Replace(ReportConstants.GRAPH_IMAGE_SOURCE_TAG, ReportImageWebPath + "Images/" + "AlarmDataGraph.PNG");
 
                 result = generatedStyle;
             }
@@ -211,7 +211,7 @@ namespace com.dalrodor.reportutil
                 zg.Width = 700;
 
                 // The image built here is not used further in this method.
-                iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(zg.GetImage(), iTextSharp.text.Color.WHITE);        
+                iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(zg.GetImage(), typeof(byte[])));        
                 
                 //graph image
                 try
@@ -219,7 +219,7 @@ namespace com.dalrodor.reportutil
                     if (ReportName == "Tag Data Graph")
                         zg.GetImage().Save(ReportImagePath + "TagDataGraph.PNG", System.Drawing.Imaging.ImageFormat.Png);
                     else
-                        zg.GetImage().Save(ReportImagePath + "DataGraph.PNG", System.Drawing.Imaging.ImageFormat.Png);
+                        zg.GetImage().Save(ReportImagePath + "AlarmDataGraph.PNG", System.Drawing.Imaging.ImageFormat.Png);
                 }
                 catch (Exception)
                 {
@@ -228,7 +228,7 @@ namespace com.dalrodor.reportutil
                 if (ReportName == "Tag Data Graph")
                     generatedStyle = generatedStyle.Replace(ReportConstants.GRAPH_IMAGE_SOURCE_TAG, ReportImageWebPath + "Images/" + "TagDataGraph.PNG");
                 else
-                    generatedStyle = generatedStyle.Replace(ReportConstants.GRAPH_IMAGE_SOURCE_TAG, ReportImageWebPath + "Images/" + "DataGraph.PNG");
+                    generatedStyle = generatedStyle.Replace(ReportConstants.GRAPH_IMAGE_SOURCE_TAG, ReportImageWebPath + "Images/" + "AlarmDataGraph.PNG");
 
                 result = generatedStyle;
             }
@@ -434,7 +434,7 @@ namespace com.dalrodor.reportutil
                 zg.Height = height;
                 zg.Width = width;
 
-                iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(zg.GetImage(), iTextSharp.text.Color.WHITE);
+                iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(zg.GetImage(), typeof(byte[])));
 
                 //Create Chapter
                 iTextSharp.text.Chapter imageChapter = new iTextSharp.text.Chapter("", 1);
@@ -465,7 +465,7 @@ namespace com.dalrodor.reportutil
                 //create column
                 foreach (GraphicsUtility.UI.SeriesInfo info in seriesInfo)
                 {
-                    iTextSharp.text.Color cellColor = new iTextSharp.text.Color(info.Color().ToArgb());
+                    iTextSharp.text.BaseColor cellColor = new iTextSharp.text.BaseColor(info.Color().ToArgb());
                     Chunk chunk = new Chunk(info.Name(), FontFactory.GetFont(FontFactory.HELVETICA, 8, iTextSharp.text.Font.NORMAL, cellColor));
                     iTextSharp.text.Cell cell = new iTextSharp.text.Cell(chunk);
                     cell.Leading = 10;
@@ -572,7 +572,7 @@ namespace com.dalrodor.reportutil
                 zg.Height = height;
                 zg.Width = width;
 
-                iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(zg.GetImage(), iTextSharp.text.Color.WHITE);
+                iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(zg.GetImage(), typeof(byte[])));
 
                 //Create Chapter
                 iTextSharp.text.Chapter imageChapter = new iTextSharp.text.Chapter("", 1);
@@ -600,7 +600,7 @@ namespace com.dalrodor.reportutil
                 //create column
                 foreach (GraphicsUtility.UI.SeriesInfo info in seriesInfo)
                 {
-                    iTextSharp.text.Color cellColor = new iTextSharp.text.Color(info.Color().ToArgb());
+                    iTextSharp.text.BaseColor cellColor = new iTextSharp.text.BaseColor(info.Color().ToArgb());
                     string infoName = info.Name();
                     if(info.IsOnY2Axis())
                         infoName = "Y2 Axis\n" + info.Name();

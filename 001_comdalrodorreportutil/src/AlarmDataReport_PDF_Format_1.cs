@@ -2,7 +2,6 @@ using System;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using System.Globalization;
-using com.dalrodor.graphicsutil;
 
 namespace com.dalrodor.reportutil
 {
@@ -110,7 +109,7 @@ namespace com.dalrodor.reportutil
                         Chunk chunkFooter = new Chunk(strDate, ReportConstants.DATA_TABLE_HEADER_FONT);
                         Phrase phraseFooter = new Phrase(chunkFooter);
                         PdfPCell cellDate = new PdfPCell(phraseFooter);
-                        cellDate.BackgroundColor = Color.LIGHT_GRAY;
+                        cellDate.BackgroundColor = BaseColor.LightGray;
                         cellDate.Border = 0;
                         cellDate.HorizontalAlignment = Element.ALIGN_CENTER;
                         cellDate.Colspan = iModuleChannelCount;
@@ -123,7 +122,7 @@ namespace com.dalrodor.reportutil
                     strDate = dtDataTime.ToString(ReportConstants.TIME_STAMP_FORMAT);
                     // Every fifth record (i = 4, 9, 14 ...) gets the block background to ease
                     // reading across rows.
-                    Color cellBackgroundColor = (i + ReportConstants.ONE_UNIT) % ReportConstants.FIVE_UNIT == ReportConstants.ZERO_UNIT ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
+                    BaseColor cellBackgroundColor = (i + ReportConstants.ONE_UNIT) % ReportConstants.FIVE_UNIT == ReportConstants.ZERO_UNIT ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
                     this.ReportFormat.createCell(tableRecord, strDate, false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, cellBackgroundColor, ReportConstants.ZERO_UNIT, ReportConstants.ONE_UNIT, ReportConstants.FIVE_UNIT, ReportConstants.EIGHT_UNIT);
 
                     for (int index = 1; index < iModuleChannelCount; index++)
@@ -149,7 +148,7 @@ namespace com.dalrodor.reportutil
                             }
                         }
                         string formatedDataValue = String.Format(base.ReportInputs.GetPrecision, dataValue);
-                        Color cellBG_Color = (i + ReportConstants.ONE_UNIT) % ReportConstants.FIVE_UNIT == ReportConstants.ZERO_UNIT ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
+                        BaseColor cellBG_Color = (i + ReportConstants.ONE_UNIT) % ReportConstants.FIVE_UNIT == ReportConstants.ZERO_UNIT ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
                         this.ReportFormat.createCell(tableRecord, formatedDataValue, false, alarmDataFont, cellBG_Color, ReportConstants.ZERO_UNIT, ReportConstants.ONE_UNIT, ReportConstants.FIVE_UNIT, ReportConstants.EIGHT_UNIT);
                     }
 

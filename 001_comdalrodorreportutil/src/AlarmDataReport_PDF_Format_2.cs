@@ -189,7 +189,7 @@ namespace com.dalrodor.reportutil
                                 Chunk nameChunk = new Chunk(cellValue, ReportConstants.DATA_TABLE_HEADER_FONT);
                                 Phrase phrase = new Phrase(nameChunk);
                                 PdfPCell mergedCell = new PdfPCell(phrase);
-                                mergedCell.BackgroundColor = Color.LIGHT_GRAY;
+                                mergedCell.BackgroundColor = BaseColor.LightGray;
                                 mergedCell.Border = 0;
                                 mergedCell.HorizontalAlignment = Element.ALIGN_CENTER;
                                 // The heading spans the time column and all channel columns of
@@ -204,7 +204,7 @@ namespace com.dalrodor.reportutil
                             cellValue = date.ToString(ReportConstants.TIME_STAMP_FORMAT);
                             // Every fifth row is shaded to make rows easier to follow; a null
                             // colour leaves the cell unshaded.
-                            Color color = ((i + 1) % 5 == 0 ? ReportConstants.BLOCK_CELL_BACKGROUND : null);
+                            BaseColor color = ((i + 1) % 5 == 0 ? ReportConstants.BLOCK_CELL_BACKGROUND : null);
                             this.ReportFormat.createCell(CurrentPageDataTable,
                                                     cellValue,
                                                     false,
@@ -372,7 +372,7 @@ namespace com.dalrodor.reportutil
                 control.Height = 350;
                 control.Width = 700;
                 // White is passed as the transparency colour for the captured chart image.
-                Image graph = Image.GetInstance(control.GetImage(), Color.WHITE);
+                Image graph = Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(control.GetImage(), typeof(byte[])));
                 Chapter chapter = new Chapter("", 1);
                 chapter.NumberDepth = 0;
                 Section section = chapter.AddSection("", 0);
@@ -393,7 +393,7 @@ namespace com.dalrodor.reportutil
                 {
                     // The text colour comes from the series' ARGB value so each name matches its
                     // line in the chart.
-                    Color color = new Color(series.Color().ToArgb());
+                    BaseColor color = new BaseColor(series.Color().ToArgb());
                     Chunk tempChunk = new Chunk(series.Name(), FontFactory.GetFont("Helvetica", 8.0f, Font.NORMAL, color));
                     Cell cell = new Cell(tempChunk);
                     cell.Leading = 10;
@@ -422,6 +422,11 @@ namespace com.dalrodor.reportutil
             {
                 ReportLogger.Write("AlarmDataReport_PDF_Format_2 @ GenerateGraph() Exception : " + ex.ToString());
             }
+        }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
         }
     }
 }

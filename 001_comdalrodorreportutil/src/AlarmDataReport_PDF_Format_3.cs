@@ -174,7 +174,7 @@ namespace com.dalrodor.reportutil
                                 Chunk nameChunk = new Chunk(cellValue, ReportConstants.DATA_TABLE_HEADER_FONT);
                                 Phrase phrase = new Phrase(nameChunk);
                                 PdfPCell mergedCell = new PdfPCell(phrase);
-                                mergedCell.BackgroundColor = Color.LIGHT_GRAY;
+                                mergedCell.BackgroundColor = BaseColor.LightGray;
                                 mergedCell.Border = 0;
                                 mergedCell.HorizontalAlignment = Element.ALIGN_CENTER;
                                 // The heading spans the time column plus all channel columns of
@@ -188,7 +188,7 @@ namespace com.dalrodor.reportutil
                             }
                             cellValue = date.ToString(ReportConstants.TIME_STAMP_FORMAT);
                             // Every fifth row is shaded; null leaves the cell unshaded.
-                            Color color = ((i + 1) % 5 == 0 ? ReportConstants.BLOCK_CELL_BACKGROUND : null);
+                            BaseColor color = ((i + 1) % 5 == 0 ? ReportConstants.BLOCK_CELL_BACKGROUND : null);
                             this.ReportFormat.createCell(CurrentPageDataTable,
                                                     cellValue,
                                                     false,
@@ -343,7 +343,7 @@ namespace com.dalrodor.reportutil
                 // The chart is sized before GetImage so the image is captured at 700 by 350.
                 control.Height = 350;
                 control.Width = 700;
-                Image graph = Image.GetInstance(control.GetImage(), Color.WHITE);
+                Image graph = Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(control.GetImage(), typeof(byte[])));
                 Chapter chapter = new Chapter("", 1);
                 chapter.NumberDepth = 0;
                 Section section = chapter.AddSection("", 0);
@@ -362,7 +362,7 @@ namespace com.dalrodor.reportutil
                 foreach (var series in seriesName)
                 {
                     // Each name takes its series' ARGB colour to match the line in the chart.
-                    Color color = new Color(series.Color().ToArgb());
+                    BaseColor color = new BaseColor(series.Color().ToArgb());
                     Chunk tempChunk = new Chunk(series.Name(), FontFactory.GetFont("Helvetica", 8.0f, Font.NORMAL, color));
                     Cell cell = new Cell(tempChunk);
                     cell.Leading = 10;
@@ -389,6 +389,11 @@ namespace com.dalrodor.reportutil
             {
                 ReportLogger.Write("AlarmDataReport_PDF_Format_3 @ Generate() Exception : " + ex.ToString());
             }
+        }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -242,5 +242,11 @@ namespace com.dalrodor.reportutil
             }
             return strAlarmReport;
         }
+
+        internal override void Generate(iTextSharp.text.Document document)
+        {
+            // HTML reports are produced only as strings through Generate().
+            throw new NotSupportedException();
+        }
     }
 }

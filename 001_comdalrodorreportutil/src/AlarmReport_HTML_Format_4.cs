@@ -133,5 +133,11 @@ namespace com.dalrodor.reportutil
 
             return singleRow;
         }
+
+        internal override void Generate(iTextSharp.text.Document document)
+        {
+            // HTML reports are produced only as strings through Generate().
+            throw new NotSupportedException();
+        }
     }
 }

@@ -73,24 +73,24 @@ namespace com.dalrodor.reportutil
                     string strminValue = String.Format(ReportInputs.GetPrecision, minValue);
 
                     ReportFormat.createCell(table, Name, true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT,
-                                        Color.LIGHT_GRAY, 0, 0, 5, 10);
+                                        BaseColor.LightGray, 0, 0, 5, 10);
 
                     ReportFormat.createCell(table, "", true, ReportConstants.DATA_TABLE_TEXT_FONT,
-                                        Color.LIGHT_GRAY, 0, 0, 5, 10);
+                                        BaseColor.LightGray, 0, 0, 5, 10);
 
                     // The "Alarm High" label is followed by the min value and "Alarm Low" by the
                     // max value; the pairing follows the argument order, not the labels.
                     ReportFormat.createCell(table, "Alarm High : ", true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT,
-                                        Color.LIGHT_GRAY, 0, 0, 5, 10);
+                                        BaseColor.LightGray, 0, 0, 5, 10);
 
                     ReportFormat.createCell(table, strminValue, true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT,
-                                       Color.LIGHT_GRAY, 0, 0, 5, 10);
+                                       BaseColor.LightGray, 0, 0, 5, 10);
 
                     ReportFormat.createCell(table, "Alarm Low : ", true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT,
-                                       Color.LIGHT_GRAY, 0, 0, 5, 10);
+                                       BaseColor.LightGray, 0, 0, 5, 10);
 
                     ReportFormat.createCell(table, strmaxValue, true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT,
-                                       Color.LIGHT_GRAY, 0, 0, 5, 10);
+                                       BaseColor.LightGray, 0, 0, 5, 10);
 
 
                     // Run state for one channel: bInAlarm marks an open period starting at

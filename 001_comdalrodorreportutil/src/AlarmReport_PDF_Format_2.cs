@@ -67,7 +67,7 @@ namespace com.dalrodor.reportutil
                         // The device header cell gets the colspan of 4 so it fills the whole row
                         // by itself.
                         ReportFormat.createCell(table, device, true, ReportConstants.DATA_TABLE_HEADER_FONT,
-                                          Color.GRAY, 0, 1, 5, -1, 3f, 4);
+                                          BaseColor.Gray, 0, 1, 5, -1, 3f, 4);
                         currentDevice = device;
                     }
                     string Name = ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELNAME_INDEX][i - 1].ToString();
@@ -80,16 +80,16 @@ namespace com.dalrodor.reportutil
                     string strminValue = String.Format(ReportInputs.GetPrecision, minValue);
 
                     ReportFormat.createCell(table, Name, true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT,
-                                        Color.LIGHT_GRAY, 0, 0, 5, 10, 1f);
+                                        BaseColor.LightGray, 0, 0, 5, 10, 1f);
 
                     ReportFormat.createCell(table, "", true, ReportConstants.DATA_TABLE_TEXT_FONT,
-                                        Color.LIGHT_GRAY, 0, 0, 5, 10, 1f);
+                                        BaseColor.LightGray, 0, 0, 5, 10, 1f);
 
                     ReportFormat.createCell(table, "", true, ReportConstants.DATA_TABLE_TEXT_FONT,
-                                        Color.LIGHT_GRAY, 0, 0, 5, 10, 1f);
+                                        BaseColor.LightGray, 0, 0, 5, 10, 1f);
 
                     ReportFormat.createCell(table, "", true, ReportConstants.DATA_TABLE_TEXT_FONT,
-                                        Color.LIGHT_GRAY, 0, 0, 5, 10, 1f);
+                                        BaseColor.LightGray, 0, 0, 5, 10, 1f);
 
 
 

@@ -83,7 +83,7 @@ namespace com.dalrodor.reportutil
                     if (deviceName != currentDeviceName)
                     {
                         // store new header
-                        this.ReportFormat.createCell(datatable, deviceName, true, ReportConstants.DATA_TABLE_HEADER_FONT, iTextSharp.text.Color.GRAY, 0, 1, 5, -1, 3, dataColumns);
+                        this.ReportFormat.createCell(datatable, deviceName, true, ReportConstants.DATA_TABLE_HEADER_FONT, iTextSharp.text.BaseColor.Gray, 0, 1, 5, -1, 3, dataColumns);
 
                         currentDeviceName = deviceName;
                     }
@@ -106,12 +106,12 @@ namespace com.dalrodor.reportutil
                     }
                     // Each channel's banner fills exactly six cells, one full row, so later rows
                     // stay aligned to the six columns.
-                    this.ReportFormat.createCell(datatable, channelname, true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT, iTextSharp.text.Color.LIGHT_GRAY, 0, 0, 5, 10, 1);
-                    this.ReportFormat.createCell(datatable, "", true, ReportConstants.DATA_TABLE_TEXT_FONT, iTextSharp.text.Color.LIGHT_GRAY, 0, 0, 5, 10, 1);
-                    this.ReportFormat.createCell(datatable, "Alarm High : ", true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT, iTextSharp.text.Color.LIGHT_GRAY, 0, 0, 5, 10);
-                    this.ReportFormat.createCell(datatable, highText, true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT, iTextSharp.text.Color.LIGHT_GRAY, 0, 0, 5, 10);
-                    this.ReportFormat.createCell(datatable, "Alarm Low : ", true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT, iTextSharp.text.Color.LIGHT_GRAY, 0, 0, 5, 10);
-                    this.ReportFormat.createCell(datatable, lowText, true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT, iTextSharp.text.Color.LIGHT_GRAY, 0, 0, 5, 10);
+                    this.ReportFormat.createCell(datatable, channelname, true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT, iTextSharp.text.BaseColor.LightGray, 0, 0, 5, 10, 1);
+                    this.ReportFormat.createCell(datatable, "", true, ReportConstants.DATA_TABLE_TEXT_FONT, iTextSharp.text.BaseColor.LightGray, 0, 0, 5, 10, 1);
+                    this.ReportFormat.createCell(datatable, "Alarm High : ", true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT, iTextSharp.text.BaseColor.LightGray, 0, 0, 5, 10);
+                    this.ReportFormat.createCell(datatable, highText, true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT, iTextSharp.text.BaseColor.LightGray, 0, 0, 5, 10);
+                    this.ReportFormat.createCell(datatable, "Alarm Low : ", true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT, iTextSharp.text.BaseColor.LightGray, 0, 0, 5, 10);
+                    this.ReportFormat.createCell(datatable, lowText, true, ReportConstants.DATA_TABLE_ALARM_TEXT_FONT, iTextSharp.text.BaseColor.LightGray, 0, 0, 5, 10);
                     // An episode is open while alarmAccured is true. alarmEnded marks the first
                     // in-band sample after it, and currentActiveAlarm keeps the row where it
                     // began.

@@ -96,7 +96,7 @@ namespace com.dalrodor.reportutil
                         for (int j = 0; j < dataColumns; j++)
                         {
                             string data = AudittrailDataTable.Rows[i][j].ToString();
-                            iTextSharp.text.Color iColor = null;
+                            iTextSharp.text.BaseColor iColor = null;
 
                             this.ReportFormat.createCell(datatable, data, false, ReportConstants.DATA_TABLE_TEXT_FONT, iColor, 0, 1, 5, 8);
                         }

@@ -3,7 +3,6 @@ using System.Linq;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using com.dalrodor.helper;
 
 
 namespace com.dalrodor.reportutil

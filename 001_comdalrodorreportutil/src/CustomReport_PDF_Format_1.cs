@@ -3,7 +3,6 @@ using System;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 
-using com.dalrodor.helper;
 
 namespace com.dalrodor.reportutil
 {
@@ -116,10 +115,10 @@ namespace com.dalrodor.reportutil
 
                 for (int iRow = 0; iRow < iRowCount; iRow++)
                 {
-                    Color colorBG = null;
+                    BaseColor colorBG = null;
                     // Tags should have Gray background
                     if (CustomDataTable.Rows[iRow][0].ToString() == "TAG")
-                        colorBG = Color.GRAY;
+                        colorBG = BaseColor.Gray;
                     else                    
                         colorBG = (iRecordCount++ % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
 

@@ -4,7 +4,6 @@ using System.Globalization;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 
-using com.dalrodor.helper;
 
 namespace com.dalrodor.reportutil
 {
@@ -110,10 +109,10 @@ namespace com.dalrodor.reportutil
 
                     for (int iRow = 0; iRow < iRowCount; iRow++)
                     {
-                        Color colorBG = null;
+                        BaseColor colorBG = null;
                         // Tags should have Gray background
                         if (CustomDataTable.Rows[iRow][0].ToString() == "TAG")
-                            colorBG = Color.GRAY;
+                            colorBG = BaseColor.Gray;
                         else
                             colorBG = (iRecordCount++ % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
 
@@ -235,7 +234,7 @@ namespace com.dalrodor.reportutil
                             Chunk dateSeperator = new Chunk(timeStamp, ReportConstants.DATA_TABLE_HEADER_FONT);
                             Phrase phrasetemp = new Phrase(dateSeperator);
                             PdfPCell cell = new PdfPCell(phrasetemp);
-                            cell.BackgroundColor = Color.LIGHT_GRAY;
+                            cell.BackgroundColor = BaseColor.LightGray;
                             cell.Border = 0;
                             cell.HorizontalAlignment = Element.ALIGN_CENTER;
                             cell.Colspan = iColumnCount + 2;
@@ -246,10 +245,10 @@ namespace com.dalrodor.reportutil
                         // heading.
                         timeStamp = recTime.ToString(ReportConstants.TIME_STAMP_FORMAT);
 
-                        Color colorBG = null;
+                        BaseColor colorBG = null;
                         // Tags should have Gray background
                         if ((CustomDataTable.Rows[iRow][0].ToString() == "TAG"))
-                            colorBG = Color.GRAY;
+                            colorBG = BaseColor.Gray;
                         else
                             colorBG = (recordCount++ % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
 

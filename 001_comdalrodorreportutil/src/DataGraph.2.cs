@@ -10,9 +10,7 @@ namespace com.dalrodor.reportutil
     using GraphicsUtility.CLASS;
     using ZedGraph;
     using GraphicsUtility.UI;
-    using com.dalrodor.reportutil.Properties;
     using com.dalrodor.reportutil;
-    using com.dalrodor.reportutil.PublicQuality;
     using iTextSharp.text.pdf;
     using System.Drawing.Imaging;
     using System.Globalization;
@@ -88,7 +86,7 @@ namespace com.dalrodor.reportutil
 
                 zCtlGraph.Height = height;
                 zCtlGraph.Width = width;
-                iTextSharp.text.Image gr = iTextSharp.text.Image.GetInstance(zCtlGraph.GetImage(), iTextSharp.text.Color.WHITE);
+                iTextSharp.text.Image gr = iTextSharp.text.Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(zCtlGraph.GetImage(), typeof(byte[])));
                 Chapter chapter = new Chapter("", 1);
                 chapter.NumberDepth = 0;
                 Section section = chapter.AddSection("", 0);
@@ -104,7 +102,7 @@ namespace com.dalrodor.reportutil
                 foreach (SeriesInfo seriesInfo in seriesInfoList)
                 {
                     // Series on the Y2 axis are labelled separately from those on the Y axis
-                    iTextSharp.text.Color iTextColor = new iTextSharp.text.Color(seriesInfo.Color().ToArgb());
+                    iTextSharp.text.BaseColor iTextColor = new iTextSharp.text.BaseColor(seriesInfo.Color().ToArgb());
                     string seriesInfoName = seriesInfo.Name();
                     if (seriesInfo.IsOnY2Axis())
                         seriesInfoName = "Y2 Axis\n" + seriesInfo.Name();

@@ -10,9 +10,7 @@ namespace com.dalrodor.reportutil
     using GraphicsUtility.CLASS;
     using ZedGraph;
     using GraphicsUtility.UI;
-    using com.dalrodor.reportutil.Properties;
     using com.dalrodor.reportutil;
-    using com.dalrodor.reportutil.PublicQuality;
     using iTextSharp.text.pdf;
     using System.Drawing.Imaging;
 
@@ -125,7 +123,7 @@ namespace com.dalrodor.reportutil
                 // size.
                 zCtlGraph.Height = height;
                 zCtlGraph.Width = width;
-                iTextSharp.text.Image gr = iTextSharp.text.Image.GetInstance(zCtlGraph.GetImage(), iTextSharp.text.Color.WHITE);
+                iTextSharp.text.Image gr = iTextSharp.text.Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(zCtlGraph.GetImage(), typeof(byte[])));
                 Chapter chapter = new Chapter("", 1);
                 chapter.NumberDepth = 0;
                 Section section = chapter.AddSection("", 0);
@@ -147,7 +145,7 @@ namespace com.dalrodor.reportutil
                 foreach (SeriesInfo seriesInfo in seriesInfoList)
                 {
                     // Converts the GDI+ ARGB colour so the legend text colour matches the series.
-                    iTextSharp.text.Color iTextColor = new iTextSharp.text.Color(seriesInfo.Color().ToArgb());
+                    iTextSharp.text.BaseColor iTextColor = new iTextSharp.text.BaseColor(seriesInfo.Color().ToArgb());
                     Chunk ck = new Chunk(seriesInfo.Name(), FontFactory.GetFont(FontFactory.HELVETICA, 8, 0, iTextColor));
                     iTextSharp.text.Cell seriesInfoCell = new iTextSharp.text.Cell(ck);
                     seriesInfoCell.Leading = 10;

@@ -3,7 +3,6 @@ using System.Linq;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using com.dalrodor.helper;
 
 namespace com.dalrodor.reportutil
 {
@@ -70,8 +69,7 @@ namespace com.dalrodor.reportutil
                 graphImage.Width = 700;
 
                 // This PDF image is built but never used in the HTML output.
-                iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(graphImage.GetImage(),
-                                                    iTextSharp.text.Color.WHITE);
+                iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(graphImage.GetImage(), typeof(byte[])));
                 {
                     try
                     {

@@ -90,7 +90,7 @@ namespace com.dalrodor.reportutil
                 zGraphCtrl.Height = ZedGraphHeight;
                 zGraphCtrl.Width = ZedGraphWidth;
                 // ZedGraph to iText Image
-                iTextSharp.text.Image img = iTextSharp.text.Image.GetInstance(zGraphCtrl.GetImage(), iTextSharp.text.Color.WHITE);
+                iTextSharp.text.Image img = iTextSharp.text.Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(zGraphCtrl.GetImage(), typeof(byte[])));
                 // Each chapter has an empty title and NumberDepth 0, so no chapter number or
                 // heading is printed; the sections only group content.
                 Chapter chapter1 = new Chapter("", 1);
@@ -113,7 +113,7 @@ namespace com.dalrodor.reportutil
                 {
                     // The System.Drawing ARGB value carries over, so each legend name is printed
                     // in its line's colour.
-                    iTextSharp.text.Color itextColor = new iTextSharp.text.Color(line.Color().ToArgb());
+                    iTextSharp.text.BaseColor itextColor = new iTextSharp.text.BaseColor(line.Color().ToArgb());
                     Chunk chunkSeries = new Chunk(line.Name(), FontFactory.GetFont(FontFactory.HELVETICA, 8, iTextSharp.text.Font.NORMAL, itextColor));
                     Cell cellSeries = new Cell(chunkSeries);
                     cellSeries.Leading = 10;
@@ -140,6 +140,11 @@ namespace com.dalrodor.reportutil
             {
                 ReportLogger.Write("DataGraph_PDF_Format_1 @ Generate() Exception : " + ex.ToString());
             }
+        }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -168,5 +168,11 @@ namespace com.dalrodor.reportutil
 
             return strResultData;
         }        
+
+        internal override void Generate(Document document)
+        {
+            // HTML reports are produced only as strings through Generate().
+            throw new NotSupportedException();
+        }
     }
 }

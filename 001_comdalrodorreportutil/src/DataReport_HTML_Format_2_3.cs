@@ -158,5 +158,11 @@ namespace com.dalrodor.reportutil
                 objStringBuilder.Append(strDataColumnChannelTemplate.Replace("{DATA_VALUE}", string.Format(ReportInputs.GetPrecision, data)));
             }
         }
+
+        internal override void Generate(Document document)
+        {
+            // HTML reports are produced only as strings through Generate().
+            throw new NotSupportedException();
+        }
     }
 }

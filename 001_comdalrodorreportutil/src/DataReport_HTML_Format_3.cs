@@ -156,5 +156,11 @@ namespace com.dalrodor.reportutil
                 objStringBuilder.Append(strDataColumnChannelTemplate.Replace("{DATA_VALUE}", strDataString));
             }
         }
+
+        internal override void Generate(Document document)
+        {
+            // HTML reports are produced only as strings through Generate().
+            throw new NotSupportedException();
+        }
     }
 }

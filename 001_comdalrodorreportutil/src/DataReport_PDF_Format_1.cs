@@ -114,7 +114,7 @@ namespace com.dalrodor.reportutil
                     DateTime dt = DateTime.ParseExact(BatchDataTable.Rows[iRow][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                     string cellValue = null;
                     // Write Date Line
-                    iTextSharp.text.Color bkgndColor;
+                    iTextSharp.text.BaseColor bkgndColor;
                     // -1 forces a date row before the first record; later, one is added whenever
                     // the weekday changes.
                     if ((int)dt.DayOfWeek != dayOfWeekPrev)
@@ -123,7 +123,7 @@ namespace com.dalrodor.reportutil
                         Chunk chunk = new Chunk(cellValue, ReportConstants.DATA_TABLE_HEADER_FONT);
                         Phrase phrase = new Phrase(chunk);
                         PdfPCell cellDate = new PdfPCell(phrase);
-                        cellDate.BackgroundColor = iTextSharp.text.Color.LIGHT_GRAY;
+                        cellDate.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                         cellDate.Border = iTextSharp.text.Rectangle.NO_BORDER;
                         cellDate.HorizontalAlignment = Element.ALIGN_CENTER;
                         cellDate.Colspan = columns;
@@ -192,6 +192,11 @@ namespace com.dalrodor.reportutil
             {
                 ReportLogger.Write("DataReport_PDF_Format_1 @ Generate() Exception : " + ex.ToString());
             }
+        }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
         }
     }
 }

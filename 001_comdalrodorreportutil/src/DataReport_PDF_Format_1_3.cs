@@ -128,7 +128,7 @@ namespace com.dalrodor.reportutil
                         Chunk dateData = new Chunk(timeString, ReportConstants.DATA_TABLE_HEADER_FONT);
                         Phrase dateDataPhrase = new Phrase(dateData);
                         PdfPCell dateDataCell = new PdfPCell(dateDataPhrase);
-                        dateDataCell.BackgroundColor = iTextSharp.text.Color.LIGHT_GRAY;
+                        dateDataCell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                         dateDataCell.Border = 0;
                         dateDataCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         dateDataCell.Colspan = columns + 2;
@@ -143,7 +143,7 @@ namespace com.dalrodor.reportutil
                     timeString = dataTableTime.ToString(ReportConstants.TIME_STAMP_FORMAT);
 
                      // Every fifth record is shaded, e.g. records with recNo 4, 9 and 14.
-                     iTextSharp.text.Color BGcolor = ((recNo + 1) % 5) == 0 ?
+                     iTextSharp.text.BaseColor BGcolor = ((recNo + 1) % 5) == 0 ?
                                      ReportConstants.BLOCK_CELL_BACKGROUND : null;
 
 
@@ -266,5 +266,9 @@ namespace com.dalrodor.reportutil
         /// </summary>
         private int maxRecordPerPage = ReportConstants.MAX_RECORDS_PER_PAGE;
 
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -137,7 +137,7 @@ namespace com.dalrodor.reportutil
                             Chunk c = new Chunk(prntVal, ReportConstants.DATA_TABLE_HEADER_FONT);
                             Phrase p = new Phrase(c);
                             PdfPCell cell = new PdfPCell(p);
-                            cell.BackgroundColor = Color.LIGHT_GRAY;
+                            cell.BackgroundColor = BaseColor.LightGray;
                             cell.Border = 0;
                             cell.HorizontalAlignment = Element.ALIGN_CENTER;
                             cell.Colspan = numColumns + 1;
@@ -150,7 +150,7 @@ namespace com.dalrodor.reportutil
                         prntVal = dt.ToString(ReportConstants.TIME_STAMP_FORMAT);
                         // Every fifth data row is shaded; the row index counts across the whole
                         // batch, not per page.
-                        Color backgroundColor = ((rowNumber + 1) % 5 == 0)
+                        BaseColor backgroundColor = ((rowNumber + 1) % 5 == 0)
                                                         ? ReportConstants.BLOCK_CELL_BACKGROUND
                                                         : null;
                         ReportFormat.createCell(table, prntVal, false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, backgroundColor, 0, 1, 5, 8.0f); 

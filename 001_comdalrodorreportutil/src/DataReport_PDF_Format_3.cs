@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using com.dalrodor.logutil;
 
 namespace com.dalrodor.reportutil
 {
@@ -195,7 +194,7 @@ namespace com.dalrodor.reportutil
                             var csk = new Chunk(datetimestamp, ReportConstants.DATA_TABLE_HEADER_FONT);
                             var phrasewrap = new Phrase(csk);
                             var ctsk = new PdfPCell(phrasewrap);
-                            ctsk.BackgroundColor = Color.LIGHT_GRAY;
+                            ctsk.BackgroundColor = BaseColor.LightGray;
                             ctsk.Border = 0;
                             ctsk.HorizontalAlignment = 1;
                             ctsk.Colspan = colnum + 1;
@@ -211,7 +210,7 @@ namespace com.dalrodor.reportutil
 
                         // Every fifth record gets a shaded background, counted across the whole
                         // table, not per page.
-                        Color BackColor = ((recNo + 1) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
+                        BaseColor BackColor = ((recNo + 1) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
                         
                         ReportFormat.createCell(table1, datetimestamp, false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, BackColor, 0, 1, 5, 8f);
 
@@ -332,5 +331,10 @@ namespace com.dalrodor.reportutil
         }
 
         #endregion Internal Functions       
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -5,7 +5,6 @@ using System.Data;
 using System.Globalization;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using com.dalrodor.logutil;
 
 namespace com.dalrodor.reportutil
 {
@@ -184,7 +183,7 @@ namespace com.dalrodor.reportutil
                             var csk = new Chunk(datetimestamp, ReportConstants.DATA_TABLE_HEADER_FONT);
                             var phrasewrap = new Phrase(csk);
                             var ctsk = new PdfPCell(phrasewrap);
-                            ctsk.BackgroundColor = Color.LIGHT_GRAY;
+                            ctsk.BackgroundColor = BaseColor.LightGray;
                             ctsk.Border = 0;
                             ctsk.HorizontalAlignment = 1;
                             ctsk.Colspan = colnum + 3;
@@ -199,7 +198,7 @@ namespace com.dalrodor.reportutil
                         
                         // Every fifth record overall is shaded, and the quality, batch and time
                         // cells all share that shading.
-                        Color BackColor = ((recNo + 1) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
+                        BaseColor BackColor = ((recNo + 1) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
                         // Parses every QualityBatchDataTable row again for every batch record, so
                         // the cost is rows times rows. A match needs identical ticks, and when
                         // several rows match only the first is used.
@@ -331,5 +330,10 @@ namespace com.dalrodor.reportutil
         }
 
         #endregion Internal Functions       
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -285,7 +285,7 @@ namespace com.dalrodor.reportutil
                 {
                     for (int ii = 0; ii < rows; ii++)  // EventDataTable.Rows.Count
                     {
-                        Color dataLableColor = null;
+                        BaseColor dataLableColor = null;
 
                         for (int jj = 0; jj < columns; jj++)
                         {

@@ -69,14 +69,14 @@ namespace com.dalrodor.reportutil
                 return sImagePath;
             }
             // The setter appends an Images subfolder, creating it if absent, so reading the
-            // property back returns the folder plus "\Images\". Setting the returned value again
-            // would nest another Images folder.
+            // property back returns the folder plus "Images" and a separator. Setting the returned
+            // value again would nest another Images folder.
             set
             {
                 this.sImagePath = value;
-                if (!Directory.Exists(sImagePath + "\\Images"))
-                    Directory.CreateDirectory(sImagePath + "\\Images");
-                sImagePath += "\\Images\\";
+                if (!Directory.Exists(Path.Combine(sImagePath, "Images")))
+                    Directory.CreateDirectory(Path.Combine(sImagePath, "Images"));
+                sImagePath = Path.Combine(sImagePath, "Images") + Path.DirectorySeparatorChar;
             }
         }
 
@@ -231,6 +231,9 @@ namespace com.dalrodor.reportutil
                 stage.EndTime = stageInfo.EndTime;
                 stage.Interval = stageInfo.Interval;
                 stage.Note = stageInfo.Note;
+                if (!String.IsNullOrWhiteSpace(this.DateTimeFormat))
+                    ReportConstants.DATE_TIME_FORMAT = this.DateTimeFormat;
+                stage.DateTimeFormat = ReportConstants.DATE_TIME_FORMAT;
                 stage.BatchDataTable = this.BatchDataTable;
                 stage.AlarmDataTable = this.AlarmDataTable;
                 stage.BatchAlarmDataTable = this.BatchAlarmDataTable;

@@ -94,7 +94,7 @@ namespace com.dalrodor.reportutil
                 variableCell = new iTextSharp.text.pdf.PdfPCell(new iTextSharp.text.Phrase(linkHeader));
                 variableCell.HorizontalAlignment = iTextSharp.text.pdf.PdfPCell.ALIGN_MIDDLE;
                 variableCell.Border = 0;
-                variableCell.BorderColorTop = iTextSharp.text.Color.BLACK;
+                variableCell.BorderColorTop = iTextSharp.text.BaseColor.Black;
                 variableCell.BorderWidthTop = 1.0f;
                 variableCell.PaddingTop = 5f;
 
@@ -111,7 +111,7 @@ namespace com.dalrodor.reportutil
                 variableCell.HorizontalAlignment = iTextSharp.text.pdf.PdfPCell.ALIGN_RIGHT;
                 variableCell.Colspan = 4;
                 variableCell.Border = 0;
-                variableCell.BorderColorTop = iTextSharp.text.Color.BLACK;
+                variableCell.BorderColorTop = iTextSharp.text.BaseColor.Black;
                 variableCell.BorderWidthTop = 1.0f;
                 variableCell.PaddingTop = 5f;
                 headerTable.AddCell(variableCell);
@@ -178,7 +178,7 @@ namespace com.dalrodor.reportutil
                 variableCell = new iTextSharp.text.pdf.PdfPCell(new iTextSharp.text.Phrase(linkHeader));
                 variableCell.HorizontalAlignment = iTextSharp.text.pdf.PdfPCell.ALIGN_MIDDLE;
                 variableCell.Border = 0;
-                variableCell.BorderColorTop = iTextSharp.text.Color.BLACK;
+                variableCell.BorderColorTop = iTextSharp.text.BaseColor.Black;
                 variableCell.BorderWidthTop = 1.0f;
                 variableCell.PaddingTop = 5f;
 
@@ -221,7 +221,7 @@ namespace com.dalrodor.reportutil
                 variableCell.HorizontalAlignment = iTextSharp.text.pdf.PdfPCell.ALIGN_RIGHT;
                 variableCell.Colspan = 4;
                 variableCell.Border = 0;
-                variableCell.BorderColorTop = iTextSharp.text.Color.BLACK;
+                variableCell.BorderColorTop = iTextSharp.text.BaseColor.Black;
                 variableCell.BorderWidthTop = 1.0f;
                 variableCell.PaddingTop = 5f;
                 headerTable.AddCell(variableCell);
@@ -274,7 +274,7 @@ namespace com.dalrodor.reportutil
                 variableCell = new iTextSharp.text.pdf.PdfPCell(new iTextSharp.text.Phrase(linkHeader));
                 variableCell.HorizontalAlignment = iTextSharp.text.pdf.PdfPCell.ALIGN_MIDDLE;
                 variableCell.Border = 0;
-                variableCell.BorderColorTop = iTextSharp.text.Color.BLACK;
+                variableCell.BorderColorTop = iTextSharp.text.BaseColor.Black;
                 variableCell.BorderWidthTop = 1.0f;
                 variableCell.PaddingTop = 5f;
 
@@ -287,7 +287,7 @@ namespace com.dalrodor.reportutil
                 variableCell.HorizontalAlignment = iTextSharp.text.pdf.PdfPCell.ALIGN_RIGHT;
                 variableCell.Colspan = 4;
                 variableCell.Border = 0;
-                variableCell.BorderColorTop = iTextSharp.text.Color.BLACK;
+                variableCell.BorderColorTop = iTextSharp.text.BaseColor.Black;
                 variableCell.BorderWidthTop = 1.0f;
                 variableCell.PaddingTop = 5f;
                 headerTable.AddCell(variableCell);
@@ -373,7 +373,7 @@ namespace com.dalrodor.reportutil
 
                 iTextSharp.text.HeaderFooter headerFooter = new iTextSharp.text.HeaderFooter(headerPhrase, false);
                 headerFooter.Border = iTextSharp.text.Rectangle.BOTTOM_BORDER;
-                headerFooter.Alignment = iTextSharp.text.Paragraph.ALIGN_CENTER;
+                headerFooter.Alignment = iTextSharp.text.Element.ALIGN_CENTER;
 
                 this.document.Header = headerFooter;
             }
@@ -398,10 +398,10 @@ namespace com.dalrodor.reportutil
                 ReportLogger.Write("HeaderFooter_PDF_Format_2 @ FixedPageFooter() ------------------------ ");
                 iTextSharp.text.Phrase phFooter = new iTextSharp.text.Phrase("", ReportConstants.PAGE_FOOTER_FONT);
 
-                phFooter.Add("Performed by:___________________________ Date:__________");
-                phFooter.Add("\n\n");
-                phFooter.Add("Reviewed  by:___________________________ Date:__________");
-                phFooter.Add("\n\n");
+                phFooter.Add(new iTextSharp.text.Chunk("Performed by:___________________________ Date:__________", phFooter.Font));
+                phFooter.Add(new iTextSharp.text.Chunk("\n\n", phFooter.Font));
+                phFooter.Add(new iTextSharp.text.Chunk("Reviewed  by:___________________________ Date:__________", phFooter.Font));
+                phFooter.Add(new iTextSharp.text.Chunk("\n\n", phFooter.Font));
 
                 document.Footer = new iTextSharp.text.HeaderFooter(phFooter, false);
             }
@@ -420,7 +420,7 @@ namespace com.dalrodor.reportutil
                 ReportLogger.Write("HeaderFooter_PDF_Format_2 @ FixedPageFooterWithReportInfo() ------------------------ ");
                 iTextSharp.text.Phrase phFooter = new iTextSharp.text.Phrase("", ReportConstants.PAGE_FOOTER_FONT);
 
-                phFooter.Add("\n\n\n");
+                phFooter.Add(new iTextSharp.text.Chunk("\n\n\n", phFooter.Font));
 
                 document.Footer = new iTextSharp.text.HeaderFooter(phFooter, false);
             }
@@ -441,8 +441,8 @@ namespace com.dalrodor.reportutil
                 ReportLogger.Write("HeaderFooter_PDF_Format_2 @ CustomPageFooter() ------------------------ ");
                 iTextSharp.text.Phrase phFooter = new iTextSharp.text.Phrase("", ReportConstants.PAGE_FOOTER_FONT);
 
-                phFooter.Add(Footer);
-                phFooter.Add("\n\n");
+                phFooter.Add(new iTextSharp.text.Chunk(Footer, phFooter.Font));
+                phFooter.Add(new iTextSharp.text.Chunk("\n\n", phFooter.Font));
 
                 document.Footer = new iTextSharp.text.HeaderFooter(phFooter, false);
 

@@ -132,7 +132,7 @@ namespace com.dalrodor.reportutil
 				cell.Border = Rectangle.NO_BORDER;
 				cell.Colspan = 4;
 				cell.VerticalAlignment = Element.ALIGN_TOP;
-				cell.BorderColorTop = Color.BLACK;
+				cell.BorderColorTop = BaseColor.Black;
 				cell.BorderWidthTop = 1f;
 				cell.PaddingTop = 5;
 				table.AddCell(cell);
@@ -186,7 +186,7 @@ namespace com.dalrodor.reportutil
 				cell.HorizontalAlignment = Element.ALIGN_RIGHT;
 				cell.Colspan = 4;
 				cell.Border = 0;
-				cell.BorderColorTop = Color.BLACK;
+				cell.BorderColorTop = BaseColor.Black;
 				cell.BorderWidthTop = 1f;
 				cell.PaddingTop = 5;
 				table.AddCell(cell);
@@ -244,7 +244,7 @@ namespace com.dalrodor.reportutil
 				cell = new PdfPCell(new Phrase(HeaderStageTitle));
 				cell.HorizontalAlignment = Element.ALIGN_CENTER;
 				cell.Border = Rectangle.NO_BORDER;
-				cell.BorderColorTop = Color.BLACK;
+				cell.BorderColorTop = BaseColor.Black;
 				cell.BorderWidthTop = 1f;
 				cell.Colspan = 4;
 				cell.VerticalAlignment = Element.ALIGN_TOP;
@@ -254,7 +254,7 @@ namespace com.dalrodor.reportutil
 				cell.HorizontalAlignment = Element.ALIGN_RIGHT;
 				cell.Colspan = 4;
 				cell.Border = 0;
-				cell.BorderColorTop = Color.BLACK;
+				cell.BorderColorTop = BaseColor.Black;
 				cell.BorderWidthTop = 1f;
 				table.AddCell(cell);
 
@@ -396,10 +396,10 @@ namespace com.dalrodor.reportutil
 
 				// Signature lines for the performer and reviewer, each followed by blank lines for
 				// writing space.
-				p.Add("Performed by:___________________________ Date:__________");
-				p.Add("\n\n");
-				p.Add("Reviewed  by:___________________________ Date:__________");
-				p.Add("\n\n");
+				p.Add(new Chunk("Performed by:___________________________ Date:__________", p.Font));
+				p.Add(new Chunk("\n\n", p.Font));
+				p.Add(new Chunk("Reviewed  by:___________________________ Date:__________", p.Font));
+				p.Add(new Chunk("\n\n", p.Font));
 
 				document.Footer = new HeaderFooter(p, false);
 			}
@@ -418,7 +418,7 @@ namespace com.dalrodor.reportutil
 
 				Phrase p = new Phrase("", ReportConstants.PAGE_FOOTER_FONT);
 				// Footer of blank lines only, reserving space at the page bottom.
-				p.Add("\n\n\n");
+				p.Add(new Chunk("\n\n\n", p.Font));
 				document.Footer = new HeaderFooter(p, false);
 			}
 			catch (System.Exception ex)
@@ -435,7 +435,7 @@ namespace com.dalrodor.reportutil
 
 				Phrase p = new Phrase("", ReportConstants.PAGE_FOOTER_FONT);
 				// Footer text is taken as given from the Footer property.
-				p.Add(this.Footer);
+				p.Add(new Chunk(this.Footer, p.Font));
 				document.Footer = new HeaderFooter(p, false);
 			}
 			catch (System.Exception ex)

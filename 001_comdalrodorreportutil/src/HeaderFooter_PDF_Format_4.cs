@@ -76,7 +76,7 @@ namespace com.dalrodor.reportutil
                 headerCell.HorizontalAlignment = Element.ALIGN_CENTER;
                 headerCell.Leading = 18f;
                 headerCell.Border = Rectangle.TOP_BORDER;
-                headerCell.BorderColorTop = iTextSharp.text.Color.BLACK; 
+                headerCell.BorderColorTop = iTextSharp.text.BaseColor.Black; 
                 headerCell.BorderWidthTop = 0.5f; 
                 headerCell.Colspan = 4;
                 headerCell.VerticalAlignment = Element.ALIGN_TOP;
@@ -87,7 +87,7 @@ namespace com.dalrodor.reportutil
                 headerCell.Leading = 15f;
                 headerCell.Colspan = 4;
                 headerCell.Border = Rectangle.BOTTOM_BORDER;
-                headerCell.BorderColorBottom = iTextSharp.text.Color.BLACK;
+                headerCell.BorderColorBottom = iTextSharp.text.BaseColor.Black;
                 headerCell.BorderWidthBottom = 0.5f; 
                 headerTable.AddCell(headerCell);
 
@@ -146,7 +146,7 @@ namespace com.dalrodor.reportutil
                 headerCell.Border = Rectangle.NO_BORDER;
                 headerCell.Colspan = 4;
                 headerCell.VerticalAlignment = Element.ALIGN_TOP;
-                headerCell.BorderColorTop = iTextSharp.text.Color.BLACK; 
+                headerCell.BorderColorTop = iTextSharp.text.BaseColor.Black; 
                 headerCell.BorderWidthTop = 1.0f; 
                 headerCell.PaddingTop = 5f;
                 headerTable.AddCell(headerCell);
@@ -190,7 +190,7 @@ namespace com.dalrodor.reportutil
                 headerCell.HorizontalAlignment = Element.ALIGN_RIGHT;
                 headerCell.Colspan = 4;
                 headerCell.Border = Rectangle.NO_BORDER;
-                headerCell.BorderColorTop = iTextSharp.text.Color.BLACK; 
+                headerCell.BorderColorTop = iTextSharp.text.BaseColor.Black; 
                 headerCell.BorderWidthTop = 1.0f; 
                 headerCell.PaddingTop = 5f;
                 headerTable.AddCell(headerCell);
@@ -242,7 +242,7 @@ namespace com.dalrodor.reportutil
                 headerCell = new PdfPCell(new Phrase(title));
                 headerCell.HorizontalAlignment = Element.ALIGN_CENTER;
                 headerCell.Border = Rectangle.NO_BORDER;
-                headerCell.BorderColorTop = iTextSharp.text.Color.BLACK;
+                headerCell.BorderColorTop = iTextSharp.text.BaseColor.Black;
                 headerCell.BorderWidthTop = 1f; 
                 headerCell.Colspan = 4;
                 headerCell.VerticalAlignment = Element.ALIGN_TOP;
@@ -252,7 +252,7 @@ namespace com.dalrodor.reportutil
                 headerCell.HorizontalAlignment = Element.ALIGN_RIGHT;
                 headerCell.Colspan = 4;
                 headerCell.Border = Rectangle.NO_BORDER;
-                headerCell.BorderColorTop = iTextSharp.text.Color.BLACK;
+                headerCell.BorderColorTop = iTextSharp.text.BaseColor.Black;
                 headerCell.BorderWidthTop = 1f; 
                 headerTable.AddCell(headerCell);
 
@@ -394,15 +394,15 @@ namespace com.dalrodor.reportutil
                 Chunk checkedBy = new Chunk("    Checked By : ", ReportConstants.PAGE_FOOTER_FONT);
                 // White lines drawn under the labels are invisible, leaving 75 percent-wide blank
                 // space after each label for a signature.
-                VerticalPositionMark stampCheckedBy = new LineSeparator(0f, 75f, iTextSharp.text.Color.WHITE, Element.ALIGN_LEFT, -5f);
+                VerticalPositionMark stampCheckedBy = new LineSeparator(0f, 75f, iTextSharp.text.BaseColor.White, Element.ALIGN_LEFT, -5f);
                 Chunk chkCheckedBySeparator = new Chunk(stampCheckedBy);
 
                 Chunk reviewedBy = new Chunk("    Reviewed By : ", ReportConstants.PAGE_FOOTER_FONT);
-                VerticalPositionMark stampReviewedBy = new LineSeparator(0f, 75f, iTextSharp.text.Color.WHITE, Element.ALIGN_LEFT, -5f);
+                VerticalPositionMark stampReviewedBy = new LineSeparator(0f, 75f, iTextSharp.text.BaseColor.White, Element.ALIGN_LEFT, -5f);
                 Chunk chkReviewedBySeparator = new Chunk(stampReviewedBy);
 
                 Chunk approvedBy = new Chunk("    Approved by : ", ReportConstants.PAGE_FOOTER_FONT);
-                VerticalPositionMark stampAApprovedBy = new LineSeparator(0f, 75f, iTextSharp.text.Color.WHITE, Element.ALIGN_LEFT, -5f);
+                VerticalPositionMark stampAApprovedBy = new LineSeparator(0f, 75f, iTextSharp.text.BaseColor.White, Element.ALIGN_LEFT, -5f);
                 Chunk chkApprovedBySeparator = new Chunk(stampAApprovedBy);
 
                 Paragraph pPara = new Paragraph();
@@ -432,7 +432,7 @@ namespace com.dalrodor.reportutil
                 ReportLogger.Write("HeaderFooter_PDF_Format_4 @ FixedPageFooterWithReportInfo() ------------------------ ");
                 Phrase pHeaderText = new Phrase("", ReportConstants.PAGE_FOOTER_FONT);
                 // Three blank lines reserve footer height only; no text is printed.
-                pHeaderText.Add("\n\n\n");
+                pHeaderText.Add(new Chunk("\n\n\n", pHeaderText.Font));
                 document.Footer = new HeaderFooter(pHeaderText, false);
             }
             catch (Exception ex)
@@ -450,9 +450,9 @@ namespace com.dalrodor.reportutil
             {
                 ReportLogger.Write("HeaderFooter_PDF_Format_4 @ CustomPageFooter() ------------------------ ");
                 Phrase pHeaderText = new Phrase("", ReportConstants.PAGE_FOOTER_FONT);
-                pHeaderText.Add(this.Footer);
+                pHeaderText.Add(new Chunk(this.Footer, pHeaderText.Font));
                 // Trailing line breaks add space below the custom footer text.
-                pHeaderText.Add("\n\n");
+                pHeaderText.Add(new Chunk("\n\n", pHeaderText.Font));
                 document.Footer = new HeaderFooter(pHeaderText, false);
             }
             catch (Exception ex)

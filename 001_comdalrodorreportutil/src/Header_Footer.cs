@@ -7,9 +7,6 @@ using iTextSharp.text.html.simpleparser;
 using iTextSharp.text.xml;
 using System.Security.Cryptography;
 
-using com.dalrodor.reportutil.bean;
-using com.dalrodor.graphutility;
-using com.dalrodor.graphutility.bean;
 
 namespace com.dalrodor.reportutil
 {

@@ -447,5 +447,11 @@ namespace com.dalrodor.reportutil
             strArrHoldTimeConclusionReport = HoldTimeConclusionReportt;
             return strArrHoldTimeConclusionReport;
         }
+
+        internal override void Generate(Document document)
+        {
+            // HTML reports are produced only as strings through Generate().
+            throw new NotSupportedException();
+        }
     }
 }

@@ -485,5 +485,11 @@ namespace com.dalrodor.reportutil
 
             return strArrHoldTimeConclusionReport;
         }
+
+        internal override void Generate(Document document)
+        {
+            // HTML reports are produced only as strings through Generate().
+            throw new NotSupportedException();
+        }
     }
 }

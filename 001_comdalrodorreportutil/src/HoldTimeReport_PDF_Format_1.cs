@@ -151,7 +151,7 @@ namespace com.dalrodor.reportutil
             for (int ic = 0; ic < this.ChannelDataTable.Columns.Count; ic++)
             {
                 string channelName = ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELNAME_INDEX][ic].ToString();
-                ReportFormat.createCell(dataTable, channelName, false,ReportConstants.DATA_TABLE_TEXT_FONT, (Color)null, 0, 1, 5,ReportConstants.REPORT_TABLE_LEADING, 0.5f);
+                ReportFormat.createCell(dataTable, channelName, false,ReportConstants.DATA_TABLE_TEXT_FONT, (BaseColor)null, 0, 1, 5,ReportConstants.REPORT_TABLE_LEADING, 0.5f);
 
                 foreach (ReportConstants.HoldTimeStatisticsParameter param in Enum.GetValues(typeof(ReportConstants.HoldTimeStatisticsParameter)))
                 {
@@ -164,7 +164,7 @@ namespace com.dalrodor.reportutil
                     else
                         dataValue = string.Format(ReportConstants.getHoldTimeStatisticsFormat(param), channelStatistics[ic].getParameterValue(param));
 
-                    ReportFormat.createCell(dataTable, dataValue, false, ReportConstants.DATA_TABLE_TEXT_FONT, (Color)null, 0, 1, 5, ReportConstants.REPORT_TABLE_LEADING, 0.5f);
+                    ReportFormat.createCell(dataTable, dataValue, false, ReportConstants.DATA_TABLE_TEXT_FONT, (BaseColor)null, 0, 1, 5, ReportConstants.REPORT_TABLE_LEADING, 0.5f);
                 }
             }
 
@@ -230,41 +230,41 @@ namespace com.dalrodor.reportutil
             int minF0Channel = int.Parse(ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELNUMBER_INDEX][minimumF0Index].ToString());
             int maxF0Channel = int.Parse(ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELNUMBER_INDEX][maximumF0Index].ToString());
 
-            ReportFormat.createCell(dataTable, "Hold Time Min. ", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 2, -1, 8.0f);
-            ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, minimumHoldTemperature) + " at Ch " + minHoldChannel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 0, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "Hold Time Min. ", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 2, -1, 8.0f);
+            ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, minimumHoldTemperature) + " at Ch " + minHoldChannel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
 
-            ReportFormat.createCell(dataTable, "Hold Time Max. ", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 2, -1, 8.0f);
-            ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, maximumHoldTemperature) + " at Ch " + maxHoldChannel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 0, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "Hold Time Max. ", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 2, -1, 8.0f);
+            ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, maximumHoldTemperature) + " at Ch " + maxHoldChannel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
 
-            ReportFormat.createCell(dataTable, "Hold Time Max. Deviation ", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 2, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "Hold Time Max. Deviation ", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 2, -1, 8.0f);
             // The spread across all channels, for example 121.8 - 120.9 = 0.9.
-            ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, maximumHoldTemperature - minimumHoldTemperature), false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 0, -1, 8.0f);
+            ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, maximumHoldTemperature - minimumHoldTemperature), false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
 
             // The same minimum and maximum lethality values are shown in every branch; only the
             // label changes with the report type.
             if (ReportInputs.IsF0Report)
             {
-                ReportFormat.createCell(dataTable, "Min. Lethality (F0) ", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 2, -1, 8.0f);
-                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, minimumF0) + " at Ch " + minF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 0, -1, 8.0f);
+                ReportFormat.createCell(dataTable, "Min. Lethality (F0) ", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 2, -1, 8.0f);
+                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, minimumF0) + " at Ch " + minF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
 
-                ReportFormat.createCell(dataTable, "Max. Lethality (F0) ", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 2, -1, 8.0f);
-                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, maximumF0) + " at Ch " + maxF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 0, -1, 8.0f);
+                ReportFormat.createCell(dataTable, "Max. Lethality (F0) ", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 2, -1, 8.0f);
+                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, maximumF0) + " at Ch " + maxF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
             }
             else if (ReportInputs.IsF0FhReport)
             {
-                ReportFormat.createCell(dataTable, "Min. Lethality (Fh) ", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 2, -1, 8.0f);
-                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, minimumF0) + " at Ch " + minF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 0, -1, 8.0f);
+                ReportFormat.createCell(dataTable, "Min. Lethality (Fh) ", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 2, -1, 8.0f);
+                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, minimumF0) + " at Ch " + minF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
 
-                ReportFormat.createCell(dataTable, "Max. Lethality (Fh) ", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 2, -1, 8.0f);
-                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, maximumF0) + " at Ch " + maxF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 0, -1, 8.0f);
+                ReportFormat.createCell(dataTable, "Max. Lethality (Fh) ", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 2, -1, 8.0f);
+                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, maximumF0) + " at Ch " + maxF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
             }
             else
             {
-                ReportFormat.createCell(dataTable, "Min. Lethality (Fd) ", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 2, -1, 8.0f);
-                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, minimumF0) + " at Ch " + minF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 0, -1, 8.0f);
+                ReportFormat.createCell(dataTable, "Min. Lethality (Fd) ", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 2, -1, 8.0f);
+                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, minimumF0) + " at Ch " + minF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
 
-                ReportFormat.createCell(dataTable, "Max. Lethality (Fd) ", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 2, -1, 8.0f);
-                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, maximumF0) + " at Ch " + maxF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 0, -1, 8.0f);
+                ReportFormat.createCell(dataTable, "Max. Lethality (Fd) ", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 2, -1, 8.0f);
+                ReportFormat.createCell(dataTable, " " + string.Format(dataDisplayFormat, maximumF0) + " at Ch " + maxF0Channel.ToString(), false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
             }
             section.Add(dataTable);
             document.Add(chapter);
@@ -346,34 +346,34 @@ namespace com.dalrodor.reportutil
             ReportFormat.createTableHeaders(dataTable, tableHeaders);
             string value = null;
 
-            ReportFormat.createCell(dataTable, "Sterilization Temperature Min.", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 0, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "Sterilization Temperature Min.", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
             // NaN marks a criterion that was not entered; it is shown as -NA-.
             value = (Double.IsNaN(ReportInputs.SterilizationTemperatureMin)) ? "-NA-" : string.Format(dataDisplayFormat, ReportInputs.SterilizationTemperatureMin);
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
             value = (Double.IsNaN(minimumHoldTemperature)) ? "-NA-" : string.Format(dataDisplayFormat, minimumHoldTemperature);
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
 
-            ReportFormat.createCell(dataTable, "Sterilization Temperature Max.", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 0, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "Sterilization Temperature Max.", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
             value = (Double.IsNaN(ReportInputs.SterilizationTemperatureMax)) ? "-NA-" : string.Format(dataDisplayFormat, ReportInputs.SterilizationTemperatureMax);
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
             value = (Double.IsNaN(maximumHoldTemperature)) ? "-NA-" : string.Format(dataDisplayFormat, maximumHoldTemperature);
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
 
-            ReportFormat.createCell(dataTable, "Sterilization Start Time", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 0, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "Sterilization Start Time", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
             // No acceptance criterion is compared for start or stop time.
             value = "-NA-";
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
             value = (new DateTime(holdStartTime)).ToString(ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
 
-            ReportFormat.createCell(dataTable, "Sterilization Stop Time", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 0, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "Sterilization Stop Time", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
             value = "-NA-";
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
             value = (new DateTime(holdStopTime)).ToString(ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
 
             DateTime holTotalTime=new DateTime(0);
-            ReportFormat.createCell(dataTable, "Sterilization Total Time Min.", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 0, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "Sterilization Total Time Min.", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
 
             // SterilizationHoldTime is a whole number of minutes as text. long.Parse throws on
             // anything else, and Generate logs it.
@@ -383,36 +383,36 @@ namespace com.dalrodor.reportutil
                 // ns). 15 minutes gives 9,000,000,000 ticks, shown as 00:15:00.
                 long sterilityTotalTimeMin = long.Parse(ReportInputs.SterilizationHoldTime) * 60 * 10000000;
                 holTotalTime = new DateTime(sterilityTotalTimeMin);
-                ReportFormat.createCell(dataTable, holTotalTime.ToString(ReportConstants.TIME_STAMP_FORMAT), false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+                ReportFormat.createCell(dataTable, holTotalTime.ToString(ReportConstants.TIME_STAMP_FORMAT), false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
             }
             else 
             {
-                ReportFormat.createCell(dataTable, " -NA- ", false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+                ReportFormat.createCell(dataTable, " -NA- ", false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
             }
 
             // The actual hold duration uses the same tick-to-clock display as the criterion, so
             // both cells read alike.
             holTotalTime = new DateTime(holdDuration);
-            ReportFormat.createCell(dataTable, holTotalTime.ToString(ReportConstants.TIME_STAMP_FORMAT), false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, holTotalTime.ToString(ReportConstants.TIME_STAMP_FORMAT), false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
 
-            ReportFormat.createCell(dataTable, "Minimum Lethality Value", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 0, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "Minimum Lethality Value", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
             value = (Double.IsNaN(ReportInputs.F0_FhValueMin)) ? "-NA-" : string.Format(dataDisplayFormat, ReportInputs.F0_FhValueMin);
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
             value = (Double.IsNaN(minimumF0)) ? "-NA-" : string.Format(dataDisplayFormat, minimumF0);
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
 
-            ReportFormat.createCell(dataTable, "Maximum Lethality Value", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 0, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "Maximum Lethality Value", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
             value = " -NA- ";
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
             value = (Double.IsNaN(maximumF0)) ? "-NA-" : string.Format(dataDisplayFormat, maximumF0);
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
 
             // The control channel has neither a criterion nor a value, so the last cell stays
             // blank.
-            ReportFormat.createCell(dataTable, "Control Channel", false, ReportConstants.TABLE_HEADER_FONT, (Color)null, 0, 0, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "Control Channel", false, ReportConstants.TABLE_HEADER_FONT, (BaseColor)null, 0, 0, -1, 8.0f);
             value = " -NA- ";
-            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
-            ReportFormat.createCell(dataTable, "  ", false, ReportConstants.TABLE_TEXT_FONT, (Color)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, value, false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
+            ReportFormat.createCell(dataTable, "  ", false, ReportConstants.TABLE_TEXT_FONT, (BaseColor)null, 0, 1, -1, 8.0f);
 
             section.Add(new Paragraph(" "));
             section.Add(dataTable);
@@ -464,6 +464,11 @@ namespace com.dalrodor.reportutil
             // Nothing on this page reaches the document until here, so an early return leaves the
             // page out entirely.
             document.Add(chapter);
+        }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -216,7 +216,7 @@ namespace com.dalrodor.reportutil
                 // so channels from one device appear grouped.
                 if (deviceType != deviceTypeHeading)
                 {
-                    ReportFormat.createCell(table1, deviceType, true, ReportConstants.TABLE_HEADER_FONT, iTextSharp.text.Color.LIGHT_GRAY, Element.ALIGN_LEFT, 1, 5, -1, 3, 9);
+                    ReportFormat.createCell(table1, deviceType, true, ReportConstants.TABLE_HEADER_FONT, iTextSharp.text.BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1, 3, 9);
                     deviceTypeHeading = deviceType;
                 }
 

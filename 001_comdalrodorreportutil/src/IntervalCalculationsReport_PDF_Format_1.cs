@@ -219,5 +219,10 @@ namespace com.dalrodor.reportutil
                 ReportLogger.Write("IntervalCalculationsReport_PDF_Format_1 @ Generate() Exception : " + e.ToString());
             }
         }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

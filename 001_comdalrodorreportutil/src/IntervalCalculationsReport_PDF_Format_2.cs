@@ -96,7 +96,7 @@ namespace com.dalrodor.reportutil
                     // appears more than once.
                     if (device != prev)
                     {
-                        ReportFormat.createCell(table, device, true, ReportConstants.DATA_TABLE_HEADER_FONT, iTextSharp.text.Color.LIGHT_GRAY, 0, 1, Element.ALIGN_MIDDLE, ReportConstants.REPORT_TABLE_LEADING, 3f, 6);
+                        ReportFormat.createCell(table, device, true, ReportConstants.DATA_TABLE_HEADER_FONT, iTextSharp.text.BaseColor.LightGray, 0, 1, Element.ALIGN_MIDDLE, ReportConstants.REPORT_TABLE_LEADING, 3f, 6);
                         prev = device;
                     }
                     string ChannelName = ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELNAME_INDEX][i].ToString();
@@ -129,6 +129,11 @@ namespace com.dalrodor.reportutil
             {
                 ReportLogger.Write("IntervalCalculationsReport_PDF_Format_2 @ Generate() Exception : " + e.ToString());
             }
+        }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
         }
     }
 }

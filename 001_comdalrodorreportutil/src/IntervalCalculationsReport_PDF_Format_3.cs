@@ -106,7 +106,7 @@ namespace com.dalrodor.reportutil
                     if (DeviceName != Prev)
                     {
 
-                        ReportFormat.createCell(datatable_Format1, DeviceName, true, ReportConstants.DATA_TABLE_TEXT_FONT, Color.LIGHT_GRAY,
+                        ReportFormat.createCell(datatable_Format1, DeviceName, true, ReportConstants.DATA_TABLE_TEXT_FONT, BaseColor.LightGray,
            0, 1, Element.ALIGN_MIDDLE, ReportConstants.REPORT_TABLE_LEADING, 3f, 6);
                         Prev = DeviceName;
                     }
@@ -341,5 +341,9 @@ namespace com.dalrodor.reportutil
         }
 
 
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -5,7 +5,6 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using iTextSharp.text;
-using com.dalrodor.util;
 #endregion
 
 namespace com.dalrodor.reportutil
@@ -36,10 +35,8 @@ namespace com.dalrodor.reportutil
             }
             string phtmlContent;
             string htmlContent = GetAverageSummaryReport();// Generate report in order
-            // The interval summary is built here but not added to the returned HTML, so this
-            // format returns only the per-channel table.
             string htmlContent1 = GetAverageIntervalSummaryReport();// Generate report in order
-            phtmlContent = htmlContent;
+            phtmlContent = htmlContent + htmlContent1;
             return phtmlContent;
         }
         #endregion

@@ -2,7 +2,6 @@
 using System;
 using System.Globalization;
 using iTextSharp.text;
-using com.dalrodor.util;
 #endregion
 
 namespace com.dalrodor.reportutil

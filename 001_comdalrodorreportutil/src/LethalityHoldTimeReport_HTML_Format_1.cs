@@ -1,7 +1,5 @@
 using System;
-using com.dalrodor.CommonUtility;
 using System.Globalization;
-using com.dalrodor.TSAConfiguration;
 using System.IO;
 using System.Drawing;
 using System.Diagnostics;
@@ -68,7 +66,7 @@ namespace com.dalrodor.reportutil
         /// </summary>
         private String GenerateReport()
         {
-            String strF0FhContent = Properties.Resources.HtmlReportTemplate_1;
+            String strF0FhContent = ReportUtility.Properties.Resources.HtmlReportTemplate_1;
 
             if (strF0FhContent != "")
             {
@@ -463,6 +461,12 @@ namespace com.dalrodor.reportutil
             strF0FhContent = strKSIPicValue;
 
             return strF0FhContent;
+        }
+
+        internal override void Generate(Document document)
+        {
+            // HTML reports are produced only as strings through Generate().
+            throw new NotSupportedException();
         }
     }
 }

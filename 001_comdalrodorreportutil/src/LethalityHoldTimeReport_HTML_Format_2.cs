@@ -1,7 +1,5 @@
 using System;
-using com.dalrodor.CommonUtility;
 using System.Globalization;
-using com.dalrodor.TSAConfiguration;
 using System.IO;
 using System.Drawing;
 using System.Diagnostics;
@@ -61,7 +59,7 @@ namespace com.dalrodor.reportutil
 
         private String GenerateReport()
         {
-            String strF0FhContent = Properties.Resources.HtmlReportTemplate_2;
+            String strF0FhContent = ReportUtility.Properties.Resources.HtmlReportTemplate_2;
 
             if (strF0FhContent != "")
             {
@@ -243,9 +241,7 @@ namespace com.dalrodor.reportutil
 
             foreach (ChannelStatistics chStat in selectedChannelsF0Statistics)
             {
-                // GetPrecisions is passed as the composite format string for String.Format, so it
-                // must hold a "{0...}" placeholder.
-                String strChannelValue = String.Format(this.ReportInputs.GetPrecisions, chStat.getF0Values()[recNo]);
+                String strChannelValue = String.Format(this.ReportInputs.GetPrecision, chStat.getF0Values()[recNo]);
                 strReportDataRowsColumns += strDataColumnChannelTemplate.Replace("{DATA_VALUE}", strChannelValue);
             }
 
@@ -296,9 +292,7 @@ namespace com.dalrodor.reportutil
             myPane.Chart.Fill = new Fill(Color.White,
                 Color.FromArgb(255, 255, 166), 90F);
             myPane.Fill = new Fill(Color.FromArgb(250, 250, 255));
-            // Here GetPrecisions is the numeric format for the bar labels. The same setting also
-            // serves as the composite string for the table values, so one value must work in both
-            // roles.
+            // Here GetPrecisions is the numeric format for the bar labels.
             BarItem.CreateBarLabels(myPane, false, this.ReportInputs.GetPrecisions);
 
             zgc.AxisChange();
@@ -393,6 +387,12 @@ namespace com.dalrodor.reportutil
             strF0FhContent = strKSIPicValue;
 
             return strF0FhContent;
+        }
+
+        internal override void Generate(Document document)
+        {
+            // HTML reports are produced only as strings through Generate().
+            throw new NotSupportedException();
         }
     }
 }

@@ -472,5 +472,10 @@ namespace com.dalrodor.reportutil
             return strF0FhContent;
         }
 
+        internal override void Generate(iTextSharp.text.Document document)
+        {
+            // HTML reports are produced only as strings through Generate().
+            throw new NotSupportedException();
+        }
     }
 }

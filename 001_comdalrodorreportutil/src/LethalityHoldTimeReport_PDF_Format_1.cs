@@ -214,7 +214,7 @@ namespace com.dalrodor.reportutil
                         Chunk cName = new Chunk(strData, ReportConstants.DATA_TABLE_HEADER_FONT);
 
                         PdfPCell cell = new PdfPCell(new Phrase(cName));
-                        cell.BackgroundColor = iTextSharp.text.Color.LIGHT_GRAY;
+                        cell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                         cell.Border = 0;
 
                         cell.HorizontalAlignment = Element.ALIGN_CENTER;
@@ -226,7 +226,7 @@ namespace com.dalrodor.reportutil
                     //create the first column
                     strData = recordDateTime.ToString(ReportConstants.TIME_STAMP_FORMAT);
                     ReportFormat.createCell(tblData, strData, false,
-                                                            ReportConstants.DATA_TABLE_TEXT_FONT, iTextSharp.text.Color.LIGHT_GRAY,
+                                                            ReportConstants.DATA_TABLE_TEXT_FONT, iTextSharp.text.BaseColor.LightGray,
                                                             0, 1, 5,
                                                             ReportConstants.REPORT_TABLE_LEADING);
                     
@@ -237,7 +237,7 @@ namespace com.dalrodor.reportutil
 
                         // Every fifth row is shaded (zero-based rows 4, 9, 14 …) to make long
                         // tables easier to follow.
-                        iTextSharp.text.Color cellcolor = ((nRow + 1) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
+                        iTextSharp.text.BaseColor cellcolor = ((nRow + 1) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
                         ReportFormat.createCell(tblData, strData, false,
                                                             ReportConstants.DATA_TABLE_TEXT_FONT, cellcolor,
                                                             0, 1, 5,
@@ -344,7 +344,7 @@ namespace com.dalrodor.reportutil
             try
             {
                 // If conversion fails, image stays null and is still passed to the section.
-                image = iTextSharp.text.Image.GetInstance(zedGraphControl.GetImage(), iTextSharp.text.Color.WHITE);
+                image = iTextSharp.text.Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(zedGraphControl.GetImage(), typeof(byte[])));
             }
             catch (Exception)
             {
@@ -481,6 +481,11 @@ namespace com.dalrodor.reportutil
                 sectionFormulaDesc.Add(paragraphFormula);
                 document.Add(chapter);
             }
+        }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -221,7 +221,7 @@ namespace com.dalrodor.reportutil
                             currentDateStamp = currentDate.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                             Chunk dateChunk = new Chunk(currentDateStamp, ReportConstants.DATA_TABLE_HEADER_FONT);
                             PdfPCell cell = new PdfPCell(new Phrase(dateChunk));
-                            cell.BackgroundColor = iTextSharp.text.Color.LIGHT_GRAY;
+                            cell.BackgroundColor = iTextSharp.text.BaseColor.LightGray;
                             cell.Border = 0;
                             cell.HorizontalAlignment = Element.ALIGN_CENTER;
                             cell.Colspan = iNOOfruns + 1;
@@ -230,7 +230,7 @@ namespace com.dalrodor.reportutil
                         }
 
                         currentDateStamp = currentDate.ToString(ReportConstants.TIME_STAMP_FORMAT);
-                        ReportFormat.createCell(table, currentDateStamp, false, ReportConstants.DATA_TABLE_TEXT_FONT, Color.LIGHT_GRAY,
+                        ReportFormat.createCell(table, currentDateStamp, false, ReportConstants.DATA_TABLE_TEXT_FONT, BaseColor.LightGray,
                                                     Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
 
                         for (int icolumn = iStartIndex; icolumn < iNOOfruns + iStartIndex; icolumn++ )
@@ -240,7 +240,7 @@ namespace com.dalrodor.reportutil
                             string value = String.Format(ReportInputs.GetPrecision, channelStatistics[icolumn-1].getF0Values()[irow]);
                             // Every fifth row gets the block background so readers can count rows
                             // in groups of five.
-                            Color backgroundcolor = ((irow + 1) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
+                            BaseColor backgroundcolor = ((irow + 1) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
                             ReportFormat.createCell(table, value, false, ReportConstants.DATA_TABLE_TEXT_FONT, backgroundcolor,
                                                         Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
                         }
@@ -361,7 +361,7 @@ namespace com.dalrodor.reportutil
             try
             {
                 // If rendering fails, oImage stays null and is still added to the section below.
-                oImage = Image.GetInstance(oZedGraphControl.GetImage(), Color.WHITE);
+                oImage = Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(oZedGraphControl.GetImage(), typeof(byte[])));
             }
             catch (Exception e)
             {

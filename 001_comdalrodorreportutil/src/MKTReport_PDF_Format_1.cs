@@ -1,9 +1,6 @@
 using System;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using com.dalrodor.reportutil.bean;
-using com.dalrodor.graphutility.bean;
-using com.dalrodor.graphutility;
 
 namespace com.dalrodor.reportutil
 {
@@ -79,17 +76,17 @@ namespace com.dalrodor.reportutil
                 headerTable.HorizontalAlignment = Element.ALIGN_CENTER;
 ;
 
-                ReportFormat.createCell(reportTable, "Parameter", true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.GRAY, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
-                ReportFormat.createCell(reportTable, "Value", true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.GRAY, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
-                ReportFormat.createCell(reportTable, "Unit", true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.GRAY, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "Parameter", true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.Gray, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "Value", true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.Gray, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "Unit", true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.Gray, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
 
                 ReportFormat.createCell(reportTable, "Activation Energy", false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
                 ReportFormat.createCell(reportTable, "" + ReportInputs.ActivityEnergy, false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
-                ReportFormat.createCell(reportTable, "K Cal/mol", false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "kJ/mol", false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
 
-                ReportFormat.createCell(reportTable, "Channel No", true, ReportConstants.TABLE_HEADER_FONT, Color.LIGHT_GRAY, Element.ALIGN_LEFT, 1, 5, -1);
-                ReportFormat.createCell(reportTable, "Value", true, ReportConstants.TABLE_HEADER_FONT, Color.LIGHT_GRAY, Element.ALIGN_LEFT, 1, 5, -1);
-                ReportFormat.createCell(reportTable, "Unit", true, ReportConstants.TABLE_HEADER_FONT, Color.LIGHT_GRAY, Element.ALIGN_LEFT, 1, 5, -1);
+                ReportFormat.createCell(reportTable, "Channel No", true, ReportConstants.TABLE_HEADER_FONT, BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1);
+                ReportFormat.createCell(reportTable, "Value", true, ReportConstants.TABLE_HEADER_FONT, BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1);
+                ReportFormat.createCell(reportTable, "Unit", true, ReportConstants.TABLE_HEADER_FONT, BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1);
 
                 // Column i of the MKT table must match column i of ChannelDataTable, since name
                 // and unit are read from the channel table by the same index.
@@ -123,6 +120,11 @@ namespace com.dalrodor.reportutil
                 ReportLogger.Write("MKTReport_PDF_Format_1 @ Generate() Exception : " + ex.ToString());
             }
 
+        }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
         }
     }
 }

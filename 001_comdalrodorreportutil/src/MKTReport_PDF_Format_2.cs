@@ -3,9 +3,6 @@ using System.Windows.Forms;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using com.dalrodor.reportutil.bean;
-using com.dalrodor.graphutility;
-using com.dalrodor.graphutility.bean;
 
 namespace com.dalrodor.reportutil
 {
@@ -72,13 +69,13 @@ namespace com.dalrodor.reportutil
                 headerTable.HorizontalAlignment = Element.ALIGN_CENTER;
                 ;
 
-                ReportFormat.createCell(reportTable, "Parameter", true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.GRAY, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
-                ReportFormat.createCell(reportTable, "Value", true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.GRAY, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
-                ReportFormat.createCell(reportTable, "Unit", true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.GRAY, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "Parameter", true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.Gray, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "Value", true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.Gray, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "Unit", true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.Gray, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
 
                 ReportFormat.createCell(reportTable, "Activation Energy", false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
                 ReportFormat.createCell(reportTable, "" + ReportInputs.ActivityEnergy, false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
-                ReportFormat.createCell(reportTable, "K Cal/mol", false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "kJ/mol", false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
 
                 // Each channel adds four rows: a heading, then the MKT in Deg C, Deg F and Deg K.
                 for (int i = 0; i < MKTDataTable.Columns.Count; i++)
@@ -96,11 +93,11 @@ namespace com.dalrodor.reportutil
                     // Kelvin here adds 273.14, so 25.00 C prints as 298.14.
                     string MKTDegK = string.Format("{0:F}", (MKT + 273.14));
 
-                    ReportFormat.createCell(reportTable, channelName, true, ReportConstants.TABLE_HEADER_FONT, Color.LIGHT_GRAY, Element.ALIGN_LEFT, 1, 5, -1);
+                    ReportFormat.createCell(reportTable, channelName, true, ReportConstants.TABLE_HEADER_FONT, BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1);
                     // The middle cell is left empty so the shaded heading row spans the three
                     // columns visually.
-                    ReportFormat.createCell(reportTable, "", true, ReportConstants.TABLE_HEADER_FONT, Color.LIGHT_GRAY, Element.ALIGN_LEFT, 1, 5, -1);
-                    ReportFormat.createCell(reportTable, channelUnit, true, ReportConstants.TABLE_HEADER_FONT, Color.LIGHT_GRAY, Element.ALIGN_LEFT, 1, 5, -1);
+                    ReportFormat.createCell(reportTable, "", true, ReportConstants.TABLE_HEADER_FONT, BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1);
+                    ReportFormat.createCell(reportTable, channelUnit, true, ReportConstants.TABLE_HEADER_FONT, BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1);
 
                     ReportFormat.createCell(reportTable, "MKT", false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, -1);
                     ReportFormat.createCell(reportTable, MKTDegC, false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, -1);
@@ -132,6 +129,11 @@ namespace com.dalrodor.reportutil
                 ReportLogger.Write("MKTReport_PDF_Format_2 @ Generate() Exception : " + ex.ToString());
             }
 
+        }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
         }
     }
 }

@@ -3,9 +3,6 @@ using System.Windows.Forms;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using com.dalrodor.reportutil.bean;
-using com.dalrodor.graphutility.bean;
-using com.dalrodor.graphutility;
 
 namespace com.dalrodor.reportutil
 {
@@ -70,13 +67,13 @@ namespace com.dalrodor.reportutil
                 headerTable.WidthPercentage = 65;
                 headerTable.HorizontalAlignment = Element.ALIGN_CENTER;
 
-                ReportFormat.createCell(reportTable, "Parameter", true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.GRAY, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
-                ReportFormat.createCell(reportTable, "Value", true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.GRAY, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
-                ReportFormat.createCell(reportTable, "Unit", true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.GRAY, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "Parameter", true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.Gray, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "Value", true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.Gray, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "Unit", true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.Gray, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
 
                 ReportFormat.createCell(reportTable, "Activation Energy", false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
                 ReportFormat.createCell(reportTable, "" + ReportInputs.ActivityEnergy, false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
-                ReportFormat.createCell(reportTable, "K Cal/mol", false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
+                ReportFormat.createCell(reportTable, "kJ/mol", false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
 
                 string MKTDegC;
                 string MKTDegF;
@@ -109,9 +106,9 @@ namespace com.dalrodor.reportutil
                        MKTDegK = string.Format(ReportConstants.GetPrecision(int.Parse(AlarmDataTable.Rows[3][i].ToString())), (MKT + 273.14)); 
                     }
 
-                    ReportFormat.createCell(reportTable, channelName, true, ReportConstants.TABLE_HEADER_FONT, Color.LIGHT_GRAY, Element.ALIGN_LEFT, 1, 5, -1);
-                    ReportFormat.createCell(reportTable, "", true, ReportConstants.TABLE_HEADER_FONT, Color.LIGHT_GRAY, Element.ALIGN_LEFT, 1, 5, -1);
-                    ReportFormat.createCell(reportTable, channelUnit, true, ReportConstants.TABLE_HEADER_FONT, Color.LIGHT_GRAY, Element.ALIGN_LEFT, 1, 5, -1);
+                    ReportFormat.createCell(reportTable, channelName, true, ReportConstants.TABLE_HEADER_FONT, BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1);
+                    ReportFormat.createCell(reportTable, "", true, ReportConstants.TABLE_HEADER_FONT, BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1);
+                    ReportFormat.createCell(reportTable, channelUnit, true, ReportConstants.TABLE_HEADER_FONT, BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1);
 
                     ReportFormat.createCell(reportTable, "MKT", false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, -1);
                     ReportFormat.createCell(reportTable, MKTDegC, false, ReportConstants.TABLE_TEXT_FONT, null, Element.ALIGN_LEFT, 1, 5, -1);
@@ -143,6 +140,11 @@ namespace com.dalrodor.reportutil
                 ReportLogger.Write("MKTReport_PDF_Format_3 @ Generate() Exception : " + ex.ToString());
             }
 
+        }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
         }
     }
     

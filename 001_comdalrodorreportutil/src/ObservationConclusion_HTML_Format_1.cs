@@ -3,11 +3,8 @@ using System.Windows.Forms;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using com.dalrodor.reportutil.bean;
 
 using System.Drawing.Imaging;
-using com.dalrodor.graphutility;
-using com.dalrodor.graphutility.bean;
 
 namespace com.dalrodor.reportutil
 {

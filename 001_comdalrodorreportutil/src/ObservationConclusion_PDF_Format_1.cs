@@ -3,9 +3,6 @@ using System.Windows.Forms;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using com.dalrodor.reportutil.bean;
-using com.dalrodor.graphutility;
-using com.dalrodor.graphutility.bean;
 
 namespace com.dalrodor.reportutil
 {
@@ -103,6 +100,11 @@ namespace com.dalrodor.reportutil
                 document.Add(sectionLogs);
             else
                 document.Add(chapterLogs);
+        }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
         }
     }
 }

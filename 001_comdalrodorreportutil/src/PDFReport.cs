@@ -313,7 +313,7 @@ namespace com.dalrodor.reportutil
             // and no index page is built.
             if (objReportInputs.IsCombineReport || this.objReportInputs.IsIndexSkip)
             {
-                bytContents = msReports.GetBuffer();                
+                bytContents = msReports.ToArray();                
             }
             else
             {
@@ -321,7 +321,7 @@ namespace com.dalrodor.reportutil
 
                 MemoryStream msContents = combinePdfFiles(msIndex, msReports);
 
-                bytContents = msContents.GetBuffer();
+                bytContents = msContents.ToArray();
             }
 
             if (bytContents == null)
@@ -427,9 +427,9 @@ namespace com.dalrodor.reportutil
             // The index and merged streams are always built above. This choice only decides which
             // buffer is returned.
             if (objReportInputs.IsCombineReport || this.objReportInputs.IsIndexSkip)
-                bytContents = msReports.GetBuffer();
+                bytContents = msReports.ToArray();
             else
-                bytContents = msContents.GetBuffer();
+                bytContents = msContents.ToArray();
 
             return bytContents;
         }
@@ -552,13 +552,13 @@ namespace com.dalrodor.reportutil
                 dataTable.AddCell(cellHeading);
 
                 objReportFormat.createCell(dataTable,
-                    "Sr.No.", true, ReportConstants.INDEX_TABLE_HEADER_FONT, Color.LIGHT_GRAY, 1, 1, 1, 10f);
+                    "Sr.No.", true, ReportConstants.INDEX_TABLE_HEADER_FONT, BaseColor.LightGray, 1, 1, 1, 10f);
 
                 objReportFormat.createCell(dataTable,
-                   "Contents", true, ReportConstants.INDEX_TABLE_HEADER_FONT, Color.LIGHT_GRAY, 1, 1, 1, 10f);
+                   "Contents", true, ReportConstants.INDEX_TABLE_HEADER_FONT, BaseColor.LightGray, 1, 1, 1, 10f);
 
                 objReportFormat.createCell(dataTable,
-                    "Page No.", true, ReportConstants.INDEX_TABLE_HEADER_FONT, Color.LIGHT_GRAY, 1, 1, 1, 10f);
+                    "Page No.", true, ReportConstants.INDEX_TABLE_HEADER_FONT, BaseColor.LightGray, 1, 1, 1, 10f);
 
 
                 // Serial numbers start at 1 and follow the dictionary's enumeration order.

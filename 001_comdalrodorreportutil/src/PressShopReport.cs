@@ -76,7 +76,7 @@ namespace com.dalrodor.reportutil
             table1.TableFitsPage = true;
             table1.Width = 98;
             table1.SetAlignment("CENTER");
-            table1.BorderColorRight = Color.RED;
+            table1.BorderColorRight = BaseColor.Red;
             table1.BorderWidth = 1f;
 
             

@@ -38,9 +38,9 @@ namespace com.dalrodor.reportutil
         internal static int TOP_MARGIN_INDEX = 2;
         internal static int BOTTOM_MARGIN_INDEX = 3;
 
-        internal static iTextSharp.text.Color HEADER_CELL_BACKGROUND = iTextSharp.text.Color.GRAY;
-        internal static iTextSharp.text.Color BLOCK_CELL_BACKGROUND = iTextSharp.text.Color.LIGHT_GRAY;
-        internal static iTextSharp.text.Color TIMESTAMP_CELL_BACKGROUND = iTextSharp.text.Color.GRAY;
+        internal static iTextSharp.text.BaseColor HEADER_CELL_BACKGROUND = iTextSharp.text.BaseColor.Gray;
+        internal static iTextSharp.text.BaseColor BLOCK_CELL_BACKGROUND = iTextSharp.text.BaseColor.LightGray;
+        internal static iTextSharp.text.BaseColor TIMESTAMP_CELL_BACKGROUND = iTextSharp.text.BaseColor.Gray;
 
         #endregion
 
@@ -106,6 +106,53 @@ namespace com.dalrodor.reportutil
         internal static string CHANNEL_DATA_FORMAT_2 = "{0:0.00}";
        
         #endregion
+
+        #region HTML_TEMPLATE_TAGS
+        /// <summary>
+        /// Markers the HTML sections split the resource templates on; each must occur in the
+        /// templates exactly as written here.
+        /// </summary>
+        internal static string STAGE_TAG = "{STAGE}";
+        internal static string STAGE_STAG1 = "{STAGE}";
+        internal static string STAGE_NAME_TAG = "{STAGE_NAME}";
+        internal static string REPORT_TYPE_TAG = "{REPORT_TYPE}";
+        internal static string DATA_REPORT_START_TAG = "{DATA_REPORT}";
+        internal static string DATA_REPORT_COLSPAN_TAG = "{DATA_REPORT_COLSPAN}";
+        internal static string HEADER_COLUMN_CHANNEL_START_TAG = "{HEADER_COLUMN_CHANNEL}";
+        internal static string DATA_ROW_TAG = "{DATA_ROW}";
+        internal static string DATA_CHANNEL_COLUMN_TAG = "{DATA_CHANNEL_COLUMN}";
+        internal static string DATA_VALUE_TAG = "{DATA_VALUE}";
+        internal static string DATE_TAG = "{DATE}";
+        internal static string TIME_TAG = "{TIME}";
+        internal static string DEVICE_NAME_SECTION = "{DEVICE_NAME}";
+        internal static string ALARM_DATA_GRAPH_TAG = "{ALARM_DATA_GRAPH}";
+        internal static string GRAPH_IMAGE_SOURCE_TAG = "{GRAPH_IMAGE_SOURCE}";
+
+        internal static string DEFAULT_STAGE_NAME = "Default";
+        internal static string DEFAULT_DATA_TABLE_TIME_HEADER = "Time";
+        internal static string NEW_LINE_HTML = "<br>";
+        internal static string NEW_LINE_PDF = "\n";
+        /// <summary>
+        /// Separates the date from the time in DATE_TIME_FORMAT.
+        /// </summary>
+        internal static char DEFAULT_TOKEN = ' ';
+        #endregion
+
+        internal static int ZERO_UNIT = 0;
+        internal static int ONE_UNIT = 1;
+        internal static int FIVE_UNIT = 5;
+        internal static int EIGHT_UNIT = 8;
+
+        /// <summary>
+        /// Slots of the interval summary labels; slot 0 is left unused.
+        /// </summary>
+        internal enum CHANNELSUMMARYCALCULATION_INDEX
+        {
+            SUMMARY_MIN_INDEX = 1,
+            SUMMARY_MAX_INDEX = 2,
+            AVERAGE_MIN_INDEX = 3,
+            AVERAGE_MAX_INDEX = 4
+        }
 
         /// <summary>
         /// Process-wide flag, also written through ReportInputs.IsCumulativeCalculation, so the

@@ -32,12 +32,9 @@ namespace com.dalrodor.reportutil
             ReportConstants.PORTRAIT_PAGE_MARGINS = (new float[] { fLeft, fRight, fTop, fBottom });
         }
 
-        /// <summary>
-        /// Writes PORTRAIT_PAGE_MARGINS, the same setting SetPortraitPageMargins writes.
-        /// </summary>
         public void SetLandscapePageMargins(float fLeft, float fRight, float fTop, float fBottom)
         {
-            ReportConstants.PORTRAIT_PAGE_MARGINS = (new float[] { fLeft, fRight, fTop, fBottom });
+            ReportConstants.LANDSCAPE_PAGE_MARGINS = (new float[] { fLeft, fRight, fTop, fBottom });
         }
 
         public void SetMaximumChannelsForPortrait(int iValue)
@@ -50,17 +47,17 @@ namespace com.dalrodor.reportutil
             ReportConstants.MAX_RECORDS_PER_PAGE = iValue;
         }
 
-        public void SetHeaderCellBackground(iTextSharp.text.Color objColor)
+        public void SetHeaderCellBackground(iTextSharp.text.BaseColor objColor)
         {
             ReportConstants.HEADER_CELL_BACKGROUND = objColor;
         }
 
-        public void SetBlockCellBackground(iTextSharp.text.Color objColor)
+        public void SetBlockCellBackground(iTextSharp.text.BaseColor objColor)
         {
             ReportConstants.BLOCK_CELL_BACKGROUND = objColor;
         }
 
-        public void SetTimestampCellBackground(iTextSharp.text.Color objColor)
+        public void SetTimestampCellBackground(iTextSharp.text.BaseColor objColor)
         {
             ReportConstants.TIMESTAMP_CELL_BACKGROUND = objColor;
         }
@@ -106,7 +103,7 @@ namespace com.dalrodor.reportutil
             foreach (string label in headerNames)
             {
                 createCell(table, label, true, ReportConstants.DATA_TABLE_HEADER_FONT,
-                    iTextSharp.text.Color.GRAY, 0, Element.ALIGN_CENTER, Element.ALIGN_MIDDLE, -1f);
+                    iTextSharp.text.BaseColor.Gray, 0, Element.ALIGN_CENTER, Element.ALIGN_MIDDLE, -1f);
             }
         }
 
@@ -114,21 +111,28 @@ namespace com.dalrodor.reportutil
         /// Shorter overloads default padding to 0 and column span to 1.
         /// </summary>
         internal void createCell(PdfPTable table, string value, bool header, iTextSharp.text.Font font,
-            iTextSharp.text.Color background, int border, int hAlign, int vAlign, float leading)
+            iTextSharp.text.BaseColor background, int border, int hAlign, int vAlign, float leading)
         {
             createCell(table, value, header, font,
             background, border, hAlign, vAlign, leading, 0.0f, 1);
         }
 
         internal void createCell(PdfPTable table, string value, bool header, iTextSharp.text.Font font,
-            iTextSharp.text.Color background, int border, int hAlign, int vAlign, float leading, float padding)
+            iTextSharp.text.BaseColor background, int border, int hAlign, int vAlign, float leading, float padding)
         {
             createCell(table, value, header, font,
                     background, border, hAlign, vAlign, leading, padding, 1);
         }
 
         internal void createCell(PdfPTable table, string value, bool header, iTextSharp.text.Font font,
-            iTextSharp.text.Color background, int border, int hAlign, int vAlign, float leading, float padding, int colSpan)
+            iTextSharp.text.BaseColor background, float border, int hAlign, int vAlign, float leading, float padding)
+        {
+            createCell(table, value, header, font,
+                    background, (int)border, hAlign, vAlign, leading, padding, 1);
+        }
+
+        internal void createCell(PdfPTable table, string value, bool header, iTextSharp.text.Font font,
+            iTextSharp.text.BaseColor background, int border, int hAlign, int vAlign, float leading, float padding, int colSpan)
         {
             // The line count sets header cell height, e.g. "Temp\n(°C)" gives two lines and a
             // fixed height of 30.
@@ -164,7 +168,7 @@ namespace com.dalrodor.reportutil
             foreach (string label in headerNames)
             {
                 createCell(table, label, true, ReportConstants.DATA_TABLE_HEADER_FONT,
-                    iTextSharp.text.Color.GRAY, 0, Element.ALIGN_CENTER, Element.ALIGN_MIDDLE, -1f);
+                    iTextSharp.text.BaseColor.Gray, 0, Element.ALIGN_CENTER, Element.ALIGN_MIDDLE, -1f);
             }
 
             // Marks the rows added so far as the header, which the Table repeats on each new page;
@@ -173,7 +177,7 @@ namespace com.dalrodor.reportutil
         }
 
         internal void createCell(Table table, string value, bool header, iTextSharp.text.Font font,
-            iTextSharp.text.Color background, int border, int hAlign, int vAlign, float leading)
+            iTextSharp.text.BaseColor background, int border, int hAlign, int vAlign, float leading)
         {
             Chunk chunk = new Chunk(value, font);
             Cell cell = new Cell(chunk);
@@ -202,7 +206,7 @@ namespace com.dalrodor.reportutil
         /// Same as createCell but returns the added cell so the caller can change it further.
         /// </summary>
         internal Cell _createCell(Table table, string value, bool header, iTextSharp.text.Font font,
-            iTextSharp.text.Color background, int border, int hAlign, int vAlign, float leading)
+            iTextSharp.text.BaseColor background, int border, int hAlign, int vAlign, float leading)
         {
             Chunk chunk = new Chunk(value, font);
             Cell cell = new Cell(chunk);

@@ -30,8 +30,8 @@ namespace com.dalrodor.reportutil {
          if (loggerPath.Length == 0 && loggerSizeInMB == 0)
             return;
 
-         String strFilePath = loggerPath + "\\ReportUtility.log";
-         String strFilePath1 = loggerPath + "\\ReportUtility0.bin";
+         String strFilePath = loggerPath + Path.DirectorySeparatorChar + "ReportUtility.log";
+         String strFilePath1 = loggerPath + Path.DirectorySeparatorChar + "ReportUtility0.bin";
 
          FileStream fileStream;
          StreamWriter streamWriter = null;

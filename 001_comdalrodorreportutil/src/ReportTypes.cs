@@ -4,14 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 
-using com.dalrodor.controls.Graph;
-using com.dalrodor.controls.Graph.Events;
-using com.dalrodor.controls.Table;
-using com.dalrodor.graphutility;
-using com.dalrodor.gutility;
 using com.dalrodor.reportutil;
-using com.dalrodor.resourcemanager;
-using com.dalrodor.systemutility;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -95,7 +88,7 @@ namespace com.dalrodor.reportutil
         internal DataTable AnnotationDataTable { get; set; }
         internal DataTable QualityBatchDataTable { get; set; }
 
-        internal ReportConstants.ReportFormat ReportFormat { get; set; }
+        internal ReportFormat ReportFormat { get; set; }
         internal ReportInputs ReportInputs { get; set; }
         internal Stage Stage { get; set; }
 

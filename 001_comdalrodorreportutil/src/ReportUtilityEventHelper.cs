@@ -67,7 +67,7 @@ namespace com.dalrodor.reportutil
                 PageText = "Page " + PageNumber.ToString() + " of ";
                 PageNumberTextWidth = objBaseFont.GetWidthPoint(PageText, 8);
                 pageSize = document.PageSize;
-                objContentByte.SetRGBColorFill(0, 0, 0);
+                objContentByte.SetRgbColorFill(0, 0, 0);
                 objContentByte.BeginText();
                 objContentByte.SetFontAndSize(this.objBaseFont, 8);
                 objContentByte.SetTextMatrix(pageSize.GetLeft(pageSize.Width / 2 - 25), pageSize.GetBottom(15));
@@ -84,7 +84,7 @@ namespace com.dalrodor.reportutil
                 PageNumberTextWidth = objBaseFont.GetWidthPoint(PageText, 8);
                 pageSize = document.PageSize;
                 // SetRGBColorFill takes 0-255 components, so 100,100,100 gives a dark grey.
-                objContentByte.SetRGBColorFill(100, 100, 100);
+                objContentByte.SetRgbColorFill(100, 100, 100);
                 objContentByte.BeginText();
                 objContentByte.SetFontAndSize(objBaseFont, 8);
                 objContentByte.SetTextMatrix(pageSize.GetLeft(40), pageSize.GetBottom(15));
@@ -146,7 +146,7 @@ namespace com.dalrodor.reportutil
         {
             
             iTextSharp.text.Rectangle pageSize = document.PageSize;
-            objContentByte.SetRGBColorFill(0, 0, 0);
+            objContentByte.SetRgbColorFill(0, 0, 0);
 
             // Resizes the shared page-number template, which is also the one that later receives
             // the total page count.

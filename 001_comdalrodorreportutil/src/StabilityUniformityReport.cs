@@ -1,8 +1,3 @@
-using com.dalrodor.controls.Graph;
-using com.dalrodor.gutility;
-using com.dalrodor.systemutility;
-using com.dalrodor.graphutility;
-using com.dalrodor.resourcemanager;
 
 using iTextSharp.text;
 using iTextSharp.text.pdf;

@@ -125,7 +125,7 @@ namespace com.dalrodor.reportutil
                     rowsOnPage++;
                     dtTime = DateTime.ParseExact(BatchDataTable.Rows[recNo][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                     string strVal = null;
-                    Color blockColor;
+                    BaseColor blockColor;
 
                     // A date row is emitted on each change of day of week, and it costs two rows
                     // of the page budget.
@@ -135,7 +135,7 @@ namespace com.dalrodor.reportutil
                         Chunk c = new Chunk(strVal, ReportConstants.DATA_TABLE_HEADER_FONT);
                         Phrase p = new Phrase(c);
                         PdfPCell cell = new PdfPCell(p);
-                        cell.BackgroundColor = Color.LIGHT_GRAY;
+                        cell.BackgroundColor = BaseColor.LightGray;
                         cell.Border = 0;
                         cell.HorizontalAlignment = Element.ALIGN_CENTER;
                         cell.Colspan = colCount + 1;
@@ -179,25 +179,26 @@ namespace com.dalrodor.reportutil
                     else strAverage = "--";
                     ReportFormat.createCell(dataTable, strAverage, false, ReportConstants.DATA_TABLE_TEXT_FONT, blockColor, 0, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
 
+                    // Channel averages are collected on the last record, with or without the
+                    // fixed-header page breaks below.
+                    if (BatchDataTable.Rows.Count == recNo + 1)
+                    {
+                        ReportFormat.createCell(dataTable, "Average", false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, ReportConstants.BLOCK_CELL_BACKGROUND, 0, 1, 5, 8f);
+                        for (int ch = 0; ch < batchChannelStatistics.Length; ch++)
+                        {
+                            lChannelAverages.Add(Convert.ToDouble(batchChannelStatistics[ch].getParameterValue(ReportConstants.ChannelStatisticsParameter.AVERAGE)));
+                            string strChannelAverage = String.Format(this.ReportInputs.GetPrecision, batchChannelStatistics[ch].getParameterValue(ReportConstants.ChannelStatisticsParameter.AVERAGE));
+                            ReportFormat.createCell(dataTable, strChannelAverage, false, ReportConstants.DATA_TABLE_TEXT_FONT, ReportConstants.BLOCK_CELL_BACKGROUND, 0, 1, 5, 8f);
+                        }
+                        ReportFormat.createCell(dataTable, "---", false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, ReportConstants.BLOCK_CELL_BACKGROUND, 0, 1, 5, 8f);
+                    }
+
                     // Page breaks are handled by hand only for standalone reports with a fixed
                     // header; otherwise the whole table is added once after the loop.
                     if (!ReportInputs.IsCombineReport && ReportInputs.IsFixedHeader)
                     {
                         if (rowsOnPage >= rowsPerPage || BatchDataTable.Rows.Count == recNo + 1)
                         {
-                            // Channel averages are collected only here, on the last record, so
-                            // stability stays 0 whenever the fixed-header path is not taken.
-                            if (BatchDataTable.Rows.Count == recNo + 1)
-                            {
-                                ReportFormat.createCell(dataTable, "Average", false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, ReportConstants.BLOCK_CELL_BACKGROUND, 0, 1, 5, 8f);
-                                for (int ch = 0; ch < batchChannelStatistics.Length; ch++)
-                                {
-                                    lChannelAverages.Add(Convert.ToDouble(batchChannelStatistics[ch].getParameterValue(ReportConstants.ChannelStatisticsParameter.AVERAGE)));
-                                    string strChannelAverage = String.Format(this.ReportInputs.GetPrecision, batchChannelStatistics[ch].getParameterValue(ReportConstants.ChannelStatisticsParameter.AVERAGE));
-                                    ReportFormat.createCell(dataTable, strChannelAverage, false, ReportConstants.DATA_TABLE_TEXT_FONT, ReportConstants.BLOCK_CELL_BACKGROUND, 0, 1, 5, 8f);
-                                }
-                                ReportFormat.createCell(dataTable, "---", false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, ReportConstants.BLOCK_CELL_BACKGROUND, 0, 1, 5, 8f);
-                            }
                             document.Add(dataTable);
                             // Body rows are cleared after each flush so the next page starts with
                             // only the repeated header.

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Collections.Generic;
 
 using com.dalrodor.reportutil;
-using com.dalrodor.systemutility;
 
 namespace com.dalrodor.reportutil
 {
@@ -105,8 +104,8 @@ namespace com.dalrodor.reportutil
         
         /// <summary>
         /// Keeps every Interval-th row, counting from row 0, whose time falls inside [StartTime,
-        /// EndTime] inclusive. With Interval 3 it checks rows 0, 3, 6 and so on. An Interval of 0
-        /// or less would never advance the loop.
+        /// EndTime] inclusive. With Interval 3 it checks rows 0, 3, 6 and so on; an Interval of 0
+        /// or less checks every row.
         /// </summary>
         private DataTable GetBatchDataTable(DataTable objDataTable)
         {
@@ -119,7 +118,7 @@ namespace com.dalrodor.reportutil
                 newBatchTable.Columns.Add(dc);
             }
 
-            for (int i = 0; i < objDataTable.Rows.Count; i = i + Interval)
+            for (int i = 0; i < objDataTable.Rows.Count; i = i + Math.Max(Interval, 1))
             {
                 DateTime currentTime = DateTime.ParseExact(objDataTable.Rows[i][0].ToString(), dateTimeFormat, CultureInfo.InvariantCulture);
                 if (currentTime >= StartTime && currentTime <= EndTime)

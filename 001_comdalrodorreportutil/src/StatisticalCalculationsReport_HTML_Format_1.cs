@@ -4,7 +4,6 @@ using System.Globalization;
 using iTextSharp;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using com.dalrodor.zedgraphutil;
 using ReportUtility.Properties;
 
 namespace com.dalrodor.reportutil
@@ -130,7 +129,7 @@ namespace com.dalrodor.reportutil
 
             // Every fifth record (recNo 4, 9, 14...) gets the block colour, but the HTML output
             // never uses it.
-            Color cc = ((recNo + 1) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
+            BaseColor cc = ((recNo + 1) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
             string strVal = null;
 
             double dMin = recordStatistics.getMinVal();

@@ -6,7 +6,6 @@ using iTextSharp;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 
-using com.dalrodor.zedgraphutil;
 using ReportUtility.Properties;
 
 
@@ -115,7 +114,7 @@ namespace com.dalrodor.reportutil
 
             // The offset here is recNo + 2, so the highlighted records are 3, 8, 13... instead of
             // format 1's 4, 9, 14; the colour is not used in the HTML.
-            Color cc = ((recNo + 2) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
+            BaseColor cc = ((recNo + 2) % 5 == 0) ? ReportConstants.BLOCK_CELL_BACKGROUND : null;
 
 
             if (!Double.IsNaN(recordStatistics.getMinVal())) strDataRowTemplate = strDataRowTemplate.Replace("{MINIMUM}", String.Format(this.ReportInputs.GetPrecision, recordStatistics.getMinVal()));

@@ -83,7 +83,7 @@ namespace com.dalrodor.reportutil
                     Dt = DateTime.ParseExact(BatchDataTable.Rows[iIndex][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
 
                     String sDateStamp = null;
-                    Color baseColor;
+                    BaseColor baseColor;
                     String sValue;
                     double dMinimum;
                     double dMaximum;
@@ -102,7 +102,7 @@ namespace com.dalrodor.reportutil
 
                         Chunk dateChunk = new Chunk(sDateStamp, ReportConstants.DATA_TABLE_HEADER_FONT);
                         PdfPCell dateCell = new PdfPCell(new Phrase(dateChunk));
-                        dateCell.BackgroundColor = Color.LIGHT_GRAY;
+                        dateCell.BackgroundColor = BaseColor.LightGray;
                         dateCell.Border = 0;
                         dateCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         // Spanning all 11 columns makes the banner a full row, so the cell count
@@ -115,7 +115,7 @@ namespace com.dalrodor.reportutil
                     }
 
                     sDateStamp = Dt.ToString(ReportConstants.TIME_STAMP_FORMAT);
-                    ReportFormat.createCell(table, sDateStamp, false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, Color.LIGHT_GRAY, 00, 1, 05, ReportConstants.REPORT_TABLE_LEADING);
+                    ReportFormat.createCell(table, sDateStamp, false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, BaseColor.LightGray, 00, 1, 05, ReportConstants.REPORT_TABLE_LEADING);
                     // compute must run before any getter, which returns values for the record last
                     // computed.
                     batchRecordStatistics.compute(iIndex);
@@ -200,5 +200,9 @@ namespace com.dalrodor.reportutil
             }
         }
 
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -100,7 +100,7 @@ namespace com.dalrodor.reportutil
                     Dt = DateTime.ParseExact(BatchDataTable.Rows[iIndex][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
 
                     String sDateStamp = null;
-                    Color baseColor;
+                    BaseColor baseColor;
                     String sValue;
                     double dMinimum;
                     double dMaximum;
@@ -120,7 +120,7 @@ namespace com.dalrodor.reportutil
                         Chunk dateChunk = new Chunk(sDateStamp, ReportConstants.DATA_TABLE_HEADER_FONT);
                         Phrase dateStampPhrase = new Phrase(dateChunk);
                         PdfPCell dateCell = new PdfPCell(dateStampPhrase);
-                        dateCell.BackgroundColor = Color.LIGHT_GRAY;
+                        dateCell.BackgroundColor = BaseColor.LightGray;
                         dateCell.Border = 0;
                         dateCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         dateCell.Colspan = iColumns;
@@ -134,7 +134,7 @@ namespace com.dalrodor.reportutil
                     }
                     bNewPage = false;
                     sDateStamp = Dt.ToString(ReportConstants.TIME_STAMP_FORMAT);
-                    ReportFormat.createCell(table, sDateStamp, false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, Color.LIGHT_GRAY, 00, 1, 05, ReportConstants.REPORT_TABLE_LEADING);
+                    ReportFormat.createCell(table, sDateStamp, false, ReportConstants.DATA_TABLE_TIME_STAMP_FONT, BaseColor.LightGray, 00, 1, 05, ReportConstants.REPORT_TABLE_LEADING);
                     batchRecordStatistics.compute(iIndex);
                     // Shading follows the overall index, not the page position, so the pattern
                     // carries across pages.
@@ -229,5 +229,9 @@ namespace com.dalrodor.reportutil
             }
         }
 
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

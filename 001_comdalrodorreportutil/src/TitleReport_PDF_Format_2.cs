@@ -185,5 +185,10 @@ namespace com.dalrodor.reportutil
             }
            
         }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -247,5 +247,10 @@ namespace com.dalrodor.reportutil
             phrase.Add(title);
             return phrase;
         }
+
+        internal override string Generate()
+        {
+            throw new NotSupportedException();
+        }
     }
 }
