@@ -101,6 +101,19 @@ namespace LMView.Tests
         }
 
         [Fact]
+        public void AlarmRowsAfterTheTwoLimitsDoNotWidenTheYRange()
+        {
+            // The report engine adds the channel type and precision as rows 2 and 3.
+            DataTable alarm = Alarm();
+            alarm.Rows.Add("0");
+            alarm.Rows.Add("1");
+
+            GraphPane pane = new Graph().getGraph(Data(), alarm, null, "", GraphConstants.ChartType.CHART, true, false, null, Fmt).GraphPane;
+
+            Assert.True(pane.YAxis.Scale.Min > 10, pane.YAxis.Scale.Min.ToString());
+        }
+
+        [Fact]
         public void BarChartDrawsTheLastReadingOfEachChannel()
         {
             DataTable data = new DataTable();

@@ -986,11 +986,11 @@ namespace GraphicsUtility.CLASS
         private double getAlarmMinimumValueY()
         {
             double alarmminvalY = double.MaxValue;
-            // Every cell of the alarm table is treated as a limit, across all rows and columns. A
-            // cell that cannot be converted to double throws.
+            // The limits are rows 0 and 1, as setAlarmOn reads them; the report engine's later
+            // rows hold the channel type and precision. A cell that cannot be converted throws.
             for (int column = 0; column < alarmDataTable.Columns.Count; column++)
             {
-                for (int row = 0; row < alarmDataTable.Rows.Count; row++)
+                for (int row = 0; row < Math.Min(2, alarmDataTable.Rows.Count); row++)
                 {
                     double alarm = Convert.ToDouble(alarmDataTable.Rows[row][column]);
                     if (alarm < alarmminvalY)
@@ -1007,7 +1007,7 @@ namespace GraphicsUtility.CLASS
             double alarmmaxvalY = double.MinValue;
             for (int column = 0; column < alarmDataTable.Columns.Count; column++)
             {
-                for (int row = 0; row < alarmDataTable.Rows.Count; row++)
+                for (int row = 0; row < Math.Min(2, alarmDataTable.Rows.Count); row++)
                 {
                     double alarm = Convert.ToDouble(alarmDataTable.Rows[row][column]);
                     if (alarm > alarmmaxvalY)
