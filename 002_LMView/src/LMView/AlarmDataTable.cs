@@ -139,11 +139,10 @@ namespace LMView
                             return  Double.Parse(string.Format("{0:0.00}", lstLMDevice[iDeviceNo].BatchConfiguration.getAlarmTempLow()));
                         return  Double.Parse(string.Format("{0:0.00}", lstLMDevice[iDeviceNo].BatchConfiguration.getAlarmTempHigh()));
                     case 2:
-                        // The humidity column returns the temperature alarm limits, so the dew
-                        // point columns take these values as RH.
+                        // The humidity limits are the file's, as the graph's humidity band uses.
                         if (row == 0)
-                            return Double.Parse(string.Format("{0:0.00}", lstLMDevice[iDeviceNo].BatchConfiguration.getAlarmTempLow()));
-                        return Double.Parse(string.Format("{0:0.00}", lstLMDevice[iDeviceNo].BatchConfiguration.getAlarmTempHigh()));
+                            return Double.Parse(string.Format("{0:0.00}", littleMasterFileData.getAlarmHumLow()));
+                        return Double.Parse(string.Format("{0:0.00}", littleMasterFileData.getAlarmHumHigh()));
                     case 3://F
                         // Converts Celsius to Fahrenheit and rounds to one decimal. For example,
                         // 25.0 gives 77.0.

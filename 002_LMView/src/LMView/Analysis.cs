@@ -49,9 +49,35 @@ namespace LMView
         private int tableCount;
         private long dataCount;
 
+        /// <summary>
+        /// Fills the analysis box with the out-of-limit periods of the readings in the filter
+        /// window, one row per period.
+        /// </summary>
         public void showBatchData()
         {
-            MessageBox.Show("code update required");
+            DataTable dtAnalysis = AnalysisData();
+            dataCount = dtAnalysis.Rows.Count;
+
+            DataGrid dataGrid = new DataGrid();
+            dataGrid.Dock = DockStyle.Fill;
+            dataGrid.ReadOnly = true;
+            dataGrid.CaptionText = "Out of Limit Periods : " + dataCount.ToString();
+
+            DataGridTableStyle tableStyle = new DataGridTableStyle();
+            tableStyle.MappingName = dtAnalysis.TableName;
+            foreach (DataColumn column in dtAnalysis.Columns)
+            {
+                DataGridTextBoxColumn gridColumn = new DataGridTextBoxColumn();
+                gridColumn.MappingName = column.ColumnName;
+                gridColumn.HeaderText = column.ColumnName;
+                gridColumn.Width = column.Ordinal == 0 ? 55 : 125;
+                gridColumn.Alignment = HorizontalAlignment.Center;
+                tableStyle.GridColumnStyles.Add(gridColumn);
+            }
+            setDataGridControl(dataGrid, tableStyle);
+            dataGrid.TableStyles.Add(tableStyle);
+            dataGrid.DataSource = dtAnalysis;
+            frmAnalysis.Controls.Add(dataGrid);
         }
 
         private void setDataGridControl(DataGrid dataGrid, DataGridTableStyle aGridTableStyle)

@@ -204,10 +204,9 @@ namespace LMView
                     string response = "response";
                     response = modbusArr.UserDefinedFunction(modQuery);
 
-                    // A reply starting with "02" counts as a failure. An empty reply counts as
-                    // success, so the record is still saved when the unit answers nothing.
+                    // A reply starting with "02" counts as a failure, and so does no reply at all.
                     if (response != "") isResponseError = response.StartsWith("02");
-                    else if (response == "") isResponseError = false;
+                    else if (response == "") isResponseError = true;
 
                     if (!isResponseError)
                     {

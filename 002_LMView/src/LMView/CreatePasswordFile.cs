@@ -30,6 +30,8 @@ namespace LMView
                 passwordCode = md5.ComputeHash(System.Text.Encoding.Default.GetBytes("<DEFAULT_PASSWORD>"));
                 file.seek(Constants.PASSWORD_OFFSET);
                 file.write(passwordCode);
+                // Closed, so that the password can be checked and changed in it.
+                file.close();
             }
             catch (FileNotFoundException e)
             {

@@ -58,8 +58,9 @@ namespace LMView
             alarmsLow[0] = config.getAlarmTempLow();
             if (alarmsHigh.Length == 2)
             {
-                alarmsHigh[1] = config.getAlarmTempHigh();
-                alarmsLow[1] = config.getAlarmTempLow();
+                // The batch configuration has no humidity limits; the humidity range stands in.
+                alarmsHigh[1] = Constants.RH_HIGH_RANGE;
+                alarmsLow[1] = Constants.RH_LOW_RANGE;
             }
             units[0] = (config.getUnit() == 'C'? "C":"F");
             if (units.Length == 2)

@@ -7,7 +7,6 @@
     using System.IO;
     using System.Linq;
     using System.Windows.Forms;
-    using com.dalrodor.dalroDorLib;
     using com.dalrodor.lmview.ado;
 
     namespace LMView

@@ -178,7 +178,7 @@ namespace LMView
                     // The copy goes to the startup folder as "Header" plus the picked file's last
                     // four characters, so a ".jpg" pick becomes "Header.jpg"; a four-letter
                     // extension such as ".jpeg" would keep only "jpeg" without its dot.
-                    HeaderImagePath = Application.StartupPath + "\\Header" + strFile.Substring(strFile.Length - 4);
+                    HeaderImagePath = Path.Combine(Application.StartupPath, "Header" + strFile.Substring(strFile.Length - 4));
                     img.Save(sImageHeaderPath);
                 }
             }

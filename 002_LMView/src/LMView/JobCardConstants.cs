@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Drawing;
+using System.IO;
 
 namespace LMView
 {
@@ -284,10 +286,18 @@ namespace LMView
         public static int iProductIdLength = 6;
         public static int iSerialIdLength = 8;
         /// <summary>
-        /// The path ends with a separator, so a file name can be appended directly.
+        /// The job-card folder (JOBCARD_FOLDER) and the factory file (JOBCARD_XML_FILE) are set in
+        /// LMView.exe.config; a relative path is taken from the program's folder. The folder path
+        /// ends with a separator, so a file name can be appended directly.
         /// </summary>
-        public static string CsvFilePath = @"E:\Projects\lmQcData\Jobcard\";
-        public static string XmlFilePath = @"E:\Projects\lmQcData\Jobcard\LmFactory.xml";
+        public static string CsvFilePath = GetConfigPath("JOBCARD_FOLDER");
+        public static string XmlFilePath = GetConfigPath("JOBCARD_XML_FILE");
+
+        private static string GetConfigPath(string key)
+        {
+            string path = ConfigurationManager.AppSettings[key] ?? "";
+            return Path.Combine(Path.GetDirectoryName(typeof(JobCardConstants).Assembly.Location), path);
+        }
 
         public static int QcPersonNameLength = 10;
         public static int RemarkLength = 300;

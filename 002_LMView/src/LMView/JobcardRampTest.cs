@@ -365,7 +365,7 @@ namespace LMView
                         MyMessageBox.ShowBox("Ramp test fail.", "Info", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
                         textBoxRampTestResult.Text = "Fail";
 
-                        LMJobCardDefect lmJobCardDefect = new LMJobCardDefect(objIdMapping.lmview_test_record_id, JobCardConstants.enumStage.JOBCARD);
+                        LMJobCardDefect lmJobCardDefect = new LMJobCardDefect(objIdMapping.lmview_test_record_id, JobCardConstants.enumStage.RAMP_TEST);
                         lmJobCardDefect.ShowDialog();
 
                         // The rework count is taken from the label, not the database, so it counts

@@ -6,6 +6,7 @@ using System.IO;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
+using GraphicsUtility.UI;
 
 namespace LMView
 {
@@ -427,8 +428,8 @@ namespace LMView
             // box runs from Y=25 down to Y=10 on the temperature scale.
             BoxObj alarmTempBox = new BoxObj(0, tempHigh ,  1, tempHigh - tempLow, Color.Empty, Color.FromArgb(150, Color.LightBlue));
             alarmTempBox.Fill   = new Fill(Color.White, Color.FromArgb(200, Color.LightBlue), 45.0f);
-            // D_BehindAxis keeps the band behind the curves and grid so the data stays readable.
-            alarmTempBox.ZOrder                                     = ZOrder.D_BehindAxis;
+            // E_BehindCurves keeps the band behind the curves so the data stays readable.
+            alarmTempBox.ZOrder                                     = ZOrder.E_BehindCurves;
             alarmTempBox.IsClippedToChartRect                       = true;
             // The coordinate frame is set after construction, so the x 0 and width 1 values are
             // read as chart fractions, not as dates.
@@ -457,7 +458,7 @@ namespace LMView
                     double humLow                           = littleMasterTableModel.getAlarmHumLow();
                     BoxObj alarmHumBox                      = new BoxObj(0, humHigh, 1, humHigh - humLow, Color.Empty, Color.FromArgb(150, Color.LightPink));
                     alarmHumBox.Fill                        = new Fill(Color.White, Color.FromArgb(200, Color.LightPink), 45.0f);
-                    alarmHumBox.ZOrder                      = ZOrder.D_BehindAxis;
+                    alarmHumBox.ZOrder                      = ZOrder.E_BehindCurves;
                     alarmHumBox.IsClippedToChartRect        = true;
                     // The humidity band uses the Y2 scale so it lines up with the humidity curve,
                     // not the temperature axis.
@@ -842,6 +843,15 @@ namespace LMView
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// Tooltip of a point: the curve name, the reading's date and time and its value.
+        /// </summary>
+        private string MyPointValueHandler(ZedGraphControl control, GraphPane pane, CurveItem curve, int iPt)
+        {
+            PointPair pt = curve[iPt];
+            return curve.Label.Text + "\n" + XDate.XLDateToDateTime(pt.X).ToString(Constants.DATE_AND_TIME_FORMAT) + "\n" + pt.Y.ToString();
         }
 
         private void MyContextMenuBuilder(ZedGraphControl control, ContextMenuStrip menuStrip,

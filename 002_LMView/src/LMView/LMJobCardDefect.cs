@@ -78,25 +78,12 @@ namespace LMView
                     objTestDef.current_stage = objEnum.GetHashCode();
                     objTestDefADO.SaveTestingDefects(objTestDef);
                 }
-                // The count rises once per submission, not once per defect.
+                // The count rises once per submission, not once per defect. Whether the unit is
+                // scrapped is decided by the form that opened this one, against REWORK_COUNT.
                 iRework = iRework + 1;
 
                 objTestRec.rework_number = iRework;
                 bool bUpdate = objModelTest.UpdateTestRecord(objTestRec);
-
-                // A stored count of 2 becomes 3 here, so the third submission scraps the part.
-                if (iRework >= 3)
-                {
-                    IdMapping objIdMap = new IdMapping();
-                    objIdMap.lmview_test_record_id = iTestRecord;
-                    objIdMap.scrap = true;
-                    IdMappingADO objIdADO = new IdMappingADO();
-                    bool bScrap = objIdADO.DeviceScrap(objIdMap);
-                    if (bScrap)
-                        MessageBox.Show("Device scrapped.");
-                    else
-                        MessageBox.Show("Device not scrapped.");
-                }
 
                 this.Close();
             }

@@ -153,9 +153,8 @@ namespace LMView
         /// <returns></returns>
         public object getValueAt(int row, int col)
         {
-            // This two-argument overload has no device index and always returns a fresh object.
-            // Casting its result to DateTime or double throws InvalidCastException.
-            return new object();
+            // The graph, the min/max/MKT sums and the analysis read the first enabled device.
+            return this.getValueAt(0, row, col);
         }
         /// <summary>
         /// This method returns the cell values for the given device index which contains the cell, 
@@ -342,7 +341,8 @@ namespace LMView
                    && !(dateAndTime.Ticks > this.filterMaxDateTime.Ticks))
                 {
                     newRow = this.NewRow();
-                    newRow["Date And Time"] = dateAndTime.ToString(this.DateTimeFormat);
+                    // The callers make this a DateTime column; the grids format it themselves.
+                    newRow["Date And Time"] = dateAndTime;
                     for (int index = 0; index < lstLMDevice.Count; index++)
                     {
                         LMDevice dev = lstLMDevice[index];

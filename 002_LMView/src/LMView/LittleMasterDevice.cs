@@ -13,7 +13,7 @@ namespace LMView
     /// configuration, and every later call talks to the device through objModbus inherited from
     /// refObject.
     /// </summary>
-    public class LittleMasterDevice : LMView.refObject 
+    public class LittleMasterDevice : refObject 
     {
         ASCIIEncoding ascii = new ASCIIEncoding();
         Encoding unicode = Encoding.Unicode;  //use Encoding.UTF8 if your prefer that
@@ -573,17 +573,13 @@ namespace LMView
                 }
                 catch (Exception ex)
                 {
-                    // Closes whichever form is active rather than the Waiting box; with no active
-                    // form this throws NullReferenceException.
-                    System.Windows.Forms.Form activeForm = System.Windows.Forms.Form.ActiveForm;
-                    activeForm.Close();
+                    Waiting.Close();
                     Logger.Log("LittleMasterDevice @ setUpBatchConfiguration Exception : " + ex.ToString());
                     throw;
                 }
                 finally
                 {
-                    System.Windows.Forms.Form activeForm = System.Windows.Forms.Form.ActiveForm;
-                    activeForm.Close();
+                    Waiting.Close();
                 }
                 
         }
@@ -1057,7 +1053,7 @@ namespace LMView
                
                //Ref_TimeZone_Name
                file.seek(178 + size);
-               string strTimeZoneInfo = LMView.Constants.objTimeZoneInfo.DisplayName;
+               string strTimeZoneInfo = Constants.objTimeZoneInfo.DisplayName;
                byte[] strRefTimeZoneInfo = enc.GetBytes(strTimeZoneInfo);
                file.write(strRefTimeZoneInfo);
                

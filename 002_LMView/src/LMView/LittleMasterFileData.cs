@@ -96,14 +96,14 @@ namespace LMView
         }
 
         /// <summary>
-        /// Converts milliseconds since the Unix epoch to DateTime: each millisecond is 10000 ticks,
-        /// and 0x89f7ff5f7b58000 is the tick count of 1970-01-01. Example: 1000 gives 1970-01-01
-        /// 00:00:01.
+        /// Converts the file's milliseconds to DateTime: each millisecond is 10000 ticks, counted
+        /// from 621356166000000000 ticks (1970-01-01 05:30), the base the download writes them
+        /// with. Example: 1000 gives 1970-01-01 05:30:01.
         /// </summary>
         private DateTime getDateTime(long lDateTime)
         {
             // Throws :- System.ArgumentOutOfRangeException
-            long ticks = (lDateTime * 0x2710L) + 0x89f7ff5f7b58000L;
+            long ticks = (lDateTime * 0x2710L) + 621356166000000000L;
             return new DateTime(ticks);
         }
 
@@ -447,15 +447,15 @@ namespace LMView
                     batchConfiguration.setInterval(this.interval);
                     fs.Seek(0x36L + num2, SeekOrigin.Begin);
                     this.currentTime = this.readLong();
-                    batchConfiguration.setCurrentTime(this.currentTime);
+                    batchConfiguration.setCurrentTime(this.getDateTime(this.currentTime).Ticks);
                     fs.Seek(0x3eL + num2, SeekOrigin.Begin);
                     this.startTime = this.readLong();
                     this.sStartTime = this.getDateTime(this.startTime).ToString("dd-MMM-yyyy HH:mm:ss");
-                    batchConfiguration.setStartTime(this.startTime);
+                    batchConfiguration.setStartTime(this.getDateTime(this.startTime).Ticks);
                     fs.Seek(70L + num2, SeekOrigin.Begin);
                     this.stopTime = this.readLong();
                     this.sStopTime = this.getDateTime(this.stopTime).ToString("dd-MMM-yyyy HH:mm:ss");
-                    batchConfiguration.setStopTime(this.stopTime);
+                    batchConfiguration.setStopTime(this.getDateTime(this.stopTime).Ticks);
                     fs.Seek(0x72L + num2, SeekOrigin.Begin);
                     this.alarmTempHigh = this.readDouble();
                     batchConfiguration.setAlarmTempHigh(this.alarmTempHigh);
@@ -505,11 +505,11 @@ namespace LMView
                     if (item.BatchData1.Count > 0)
                     {
                         // Replaces the header stop time with the time of the last normal reading,
-                        // converted back to Unix milliseconds. Example: a reading at 1970-01-01
-                        // 00:00:01 gives 1000.
+                        // converted back to the file's milliseconds. Example: a reading at
+                        // 1970-01-01 05:30:01 gives 1000.
                         this.stopTime = (item.BatchData1[item.BatchData1.Count - 1].DataTime.Ticks - 621356166000000000L) / 10000L;
                         this.sStopTime = this.getDateTime(this.stopTime).ToString("dd-MMM-yyyy HH:mm:ss");
-                        batchConfiguration.setStopTime(this.stopTime);
+                        batchConfiguration.setStopTime(this.getDateTime(this.stopTime).Ticks);
                     }
                 }
                 this.arrData.Add(this.arrDateTime);
@@ -540,7 +540,6 @@ namespace LMView
             ArrayList datetimeList = null;
 
             long fileLength = 0;
-            int consecutiveOnes = 0;
             if (supportedSensors == 'T')
             {
                 // The loop bound is (length - 0x400) / 8 for 'T', which caps the number of
@@ -558,14 +557,16 @@ namespace LMView
                     {
 
                         byte tagByte = br.ReadByte();
-                        //To Stop Reading Invalid Byte..
+                        // Empty memory (0xFF) that the download copied after the last record is
+                        // skipped byte by byte; the end marker the download writes after it ends
+                        // the data.
                         if (tagByte == 0xFF)
                         {
-                            consecutiveOnes++;
+                            continue;
                         }
-                        else
+                        if (isFileEndMarker(tagByte))
                         {
-                            consecutiveOnes = 0;
+                            break;
                         }
                         // A normal record is an 'N' tag, five bytes of BCD-like date and time
                         // (with seconds set to "00"), then a temperature Int16 in hundredths. That
@@ -589,15 +590,10 @@ namespace LMView
                         }
                         else
                         {
-                            // Any non-'N' byte, including 0xFF, is treated as a tag, and
-                            // GetTaggedData consumes its payload.
+                            // Any other byte is treated as a tag, and GetTaggedData consumes
+                            // its payload.
                             BatchData obj = GetTaggedData(tagByte);
                             if (obj != null) toReturnBatchDataTagged.Add(obj);
-                        }
-                        if (consecutiveOnes == Constants.FileEndMarkerCount)
-                        {
-                            break;
-
                         }
                     }
                     catch (Exception ex)
@@ -621,6 +617,28 @@ namespace LMView
             objLMDevice.BatchData1 = toReturnBatchDataNormal.OrderBy(x => x.DataTime).ToList();
             return this.arrData;
         }
+        /// <summary>
+        /// True when the byte just read begins the end marker (FileEndMarkerValue, little-endian,
+        /// FileEndMarkerCount times); otherwise the stream is left after that byte.
+        /// </summary>
+        private bool isFileEndMarker(byte firstByte)
+        {
+            byte[] word = BitConverter.GetBytes(Constants.FileEndMarkerValue);
+            if (firstByte != word[0])
+                return false;
+            long position = fs.Position;
+            byte[] rest = br.ReadBytes(2 * Constants.FileEndMarkerCount - 1);
+            fs.Position = position;
+            if (rest.Length != 2 * Constants.FileEndMarkerCount - 1)
+                return false;
+            for (int i = 0; i < rest.Length; i++)
+            {
+                if (rest[i] != word[(i + 1) % 2])
+                    return false;
+            }
+            return true;
+        }
+
         private string stDateTime = "";
         private BatchData GetTaggedData(byte tagByte)
         {
@@ -702,7 +720,7 @@ namespace LMView
         /// <summary>
         /// Trailing readings equal to Constants.dSkipLimit are trimmed from every series, and the
         /// stop time moves back one interval per trimmed reading. Example: 3 trimmed readings at a
-        /// 60 s interval move it back 180000 ms.
+        /// 60 s interval move it back 180 s.
         /// </summary>
         private void validateAndUpdateDevice(LMDevice lmDevice)
         {
@@ -728,7 +746,7 @@ namespace LMView
                     lmDevice.BatchData = null;
                     lmDevice.BatchData = tempBatch;
                     long newStopTime = lmDevice.BatchConfiguration.getStopTime();
-                    newStopTime = newStopTime - ((lmDevice.BatchConfiguration.getInterval() * count * 1000L));
+                    newStopTime = newStopTime - TimeSpan.FromSeconds(lmDevice.BatchConfiguration.getInterval() * count).Ticks;
                     lmDevice.BatchConfiguration.setStopTime(newStopTime);
                 }
                 catch

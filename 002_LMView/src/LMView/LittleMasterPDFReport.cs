@@ -54,7 +54,6 @@ namespace LMView
             try
             {
                 pdfWriter = PdfWriter.GetInstance(document, new FileStream(pdfFileName, FileMode.Create));
-                document.Open();
             }
             catch (IOException e)
             {
@@ -86,25 +85,6 @@ namespace LMView
 
         private void printReportHeader()
         {
-            Paragraph companyLabel = new Paragraph(companyName,
-                FontFactory.GetFont("Helvetica",
-                22, Font.BOLD));
-            companyLabel.SetAlignment("CENTER");
-            document.Add(companyLabel);
-
-            Paragraph summaryLabel = new Paragraph(reportTitle,
-                FontFactory.GetFont("Helvetica",
-                16, Font.NORMAL));
-            document.Add(summaryLabel);
-
-            if (!summary.Equals(""))
-            {
-                Paragraph summmaryText = new Paragraph(summary,
-                    FontFactory.GetFont("Helvetica",
-                                         12, Font.NORMAL));
-                document.Add(summmaryText);
-            }
-
             string prodCode = null;
             string sno = null;
             string version = null;
@@ -168,6 +148,30 @@ namespace LMView
                 FontFactory.GetFont("Helvetica",
                    8, Font.NORMAL));
             phrase2.Add(phrase3);
+
+            // The footer goes on every page, "Page n of total" with the signature lines, so it is
+            // set before the document opens its first page.
+            document.Footer = new iTextSharp.text.HeaderFooter(phrase1, phrase2);
+            document.Open();
+
+            Paragraph companyLabel = new Paragraph(companyName,
+                FontFactory.GetFont("Helvetica",
+                22, Font.BOLD));
+            companyLabel.SetAlignment("CENTER");
+            document.Add(companyLabel);
+
+            Paragraph summaryLabel = new Paragraph(reportTitle,
+                FontFactory.GetFont("Helvetica",
+                16, Font.NORMAL));
+            document.Add(summaryLabel);
+
+            if (!summary.Equals(""))
+            {
+                Paragraph summmaryText = new Paragraph(summary,
+                    FontFactory.GetFont("Helvetica",
+                                         12, Font.NORMAL));
+                document.Add(summmaryText);
+            }
 
             try
             {
@@ -261,7 +265,7 @@ namespace LMView
                 battchDetails.AddCell(p6d);
 
                 Cell p7c = new Cell("Store Interval");
-                long sInterval = littleMasterFileData.getInterval() * 1000 * 10000;
+                long sInterval = littleMasterFileData.getInterval() * 1000L * 10000L;
 
                 Logger.Log("Interval In the Report Dialog = " + sInterval.ToString());
 
@@ -301,16 +305,16 @@ namespace LMView
                 Cell al = new Cell("Alarm Low");
                 Cell unit = new Cell("Unit");
 
-                parameter.BackgroundColor = Color.PINK;
+                parameter.BackgroundColor = BaseColor.Pink;
                 parameter.Border = 5;
 
-                ah.BackgroundColor = Color.PINK;
+                ah.BackgroundColor = BaseColor.Pink;
                 ah.Border = 5;
 
-                al.BackgroundColor = Color.PINK;
+                al.BackgroundColor = BaseColor.Pink;
                 al.Border = 5;
 
-                unit.BackgroundColor = Color.PINK;
+                unit.BackgroundColor = BaseColor.Pink;
                 unit.Border = 5;
 
                 parameter.SetHorizontalAlignment("CENTER");
@@ -488,7 +492,7 @@ namespace LMView
                 pdfCell = new Cell(littleMasterTableModel.Columns[c].ColumnName);
 
                 pdfCell.Header = true;
-                pdfCell.BackgroundColor = Color.PINK;
+                pdfCell.BackgroundColor = BaseColor.Pink;
                 pdfCell.Border = 5;
 
                 pdfCell.SetHorizontalAlignment("CENTER");
@@ -539,7 +543,7 @@ namespace LMView
             pdfCell = new Cell("Parameter");
 
             pdfCell.Header = true;
-            pdfCell.BackgroundColor = Color.PINK;
+            pdfCell.BackgroundColor = BaseColor.Pink;
             pdfCell.Border = 5;
 
             pdfCell.SetHorizontalAlignment("CENTER");
@@ -547,12 +551,13 @@ namespace LMView
 
             pdfTable.AddCell(pdfCell);
 
-            for (int c = 0; c < table.Columns.Count - 1; c++)
+            // Column 0 is the placeholder date column; the row names take its place.
+            for (int c = 1; c < table.Columns.Count; c++)
             {
                 pdfCell = new Cell(table.Columns[c].ColumnName);
 
                 pdfCell.Header = true;
-                pdfCell.BackgroundColor = Color.PINK;
+                pdfCell.BackgroundColor = BaseColor.Pink;
                 pdfCell.Border = 5;
 
                 pdfCell.SetHorizontalAlignment("CENTER");
@@ -567,7 +572,7 @@ namespace LMView
             {
                 for (int c = 0; c < table.Columns.Count; c++)
                 {
-                    pdfCell = new Cell(table.Rows[r][c].ToString() ?? "");
+                    pdfCell = new Cell(c == 0 ? new LittleMasterTableGridView().getRowHeader(r) : table.Rows[r][c].ToString() ?? "");
 
                     pdfCell.SetHorizontalAlignment("CENTER");
                     pdfTable.AddCell(pdfCell);
@@ -598,7 +603,7 @@ namespace LMView
                 graphControl.Width = 500;
                 graphControl.Height = 400;
 
-                Image.GetInstance(graphControl.GetImage(), Color.WHITE );
+                Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(graphControl.GetImage(), typeof(byte[])));
             }
             catch
             {
@@ -612,7 +617,7 @@ namespace LMView
                      14, Font.BOLD));
             document.Add(l1);
 
-            Image image = Image.GetInstance(graphControl.GetImage(), Color.WHITE);
+            Image image = Image.GetInstance((byte[])new System.Drawing.ImageConverter().ConvertTo(graphControl.GetImage(), typeof(byte[])));
 
             document.Add(image);
             

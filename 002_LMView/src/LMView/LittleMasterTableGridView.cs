@@ -153,9 +153,8 @@ namespace LMView
                 if ((dateAndTime.Ticks >= littleMasterTableModel.filterMinDateTime.Ticks)
                    && !(dateAndTime.Ticks > littleMasterTableModel.filterMaxDateTime.Ticks))
                 {
-                    // The column value is multiplied straight by R and is not shifted first. It is
-                    // only a valid absolute temperature when column holds Kelvin values.
-                    double exponent = (double)littleMasterTableModel.getValueAt(row, column) * R;
+                    // The column holds degrees C; the Arrhenius weight needs kelvin.
+                    double exponent = ((double)littleMasterTableModel.getValueAt(row, column) + 273.15) * R;
                     double numerator = -activationEnergy;
                     // Computes -ΔH/(R·T) for one reading. e^(-ΔH/RT) is the Arrhenius weight that
                     // gets averaged below.
@@ -169,9 +168,9 @@ namespace LMView
             // NaN, and the result is then NaN.
             double totalValue = sum / numberOfValues;
             double log = Math.Log(totalValue);
-            // MKT = (ΔH/R) / -ln(mean of e^(-ΔH/RT)). For example, a constant 298.15 K returns
-            // 298.15.
-            double mKT = (-activationEnergy / R) / log;
+            // MKT = (ΔH/R) / -ln(mean of e^(-ΔH/RT)), back in degrees C. For example, a constant
+            // 25 C returns 25.
+            double mKT = (-activationEnergy / R) / log - 273.15;
             // Round-trips through the "F" format, which rounds to two decimals in the current
             // culture before parsing back.
             return double.Parse(string.Format("{0:F}", mKT));

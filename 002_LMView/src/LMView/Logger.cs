@@ -12,7 +12,7 @@ namespace LMView
         /// </summary>
         public static void Log(string strContent)
         {
-            string strLogFile = Application.StartupPath + @"\LMViewXSE006.bin";
+            string strLogFile = Path.Combine(Application.StartupPath, "LMViewXSE006.bin");
 
             try
             {

@@ -33,7 +33,7 @@ namespace LMView
         static Button btnStopBatch;
         static Button btnStopDownloadBatch;
         /// <summary>
-        /// A click handler sets this just before disposing the box, and ShowBox reads it once
+        /// A click handler sets this just before closing the box, and ShowBox reads it once
         /// ShowDialog returns.
         /// </summary>
         static DialogResult MyReturnButton;
@@ -103,7 +103,7 @@ namespace LMView
             if (errorType == MyMessageIcon.Question)
                 newMessageBox.pictureBox.Image = (global::LMView.Properties.Resources.Helpmsg);
             
-            // Buttons must be added before ShowDialog, which blocks until a handler disposes the
+            // Buttons must be added before ShowDialog, which blocks until a handler closes the
             // box.
             ButtonStatements(MButtons);
             newMessageBox.ShowDialog(refObject.lmView);
@@ -342,25 +342,26 @@ namespace LMView
 
         
         /// <summary>
-        /// Each handler stores the result before Dispose, because disposing ends ShowDialog and
-        /// ShowBox then returns MyReturnButton at once.
+        /// Each handler stores the result before Close, because closing ends ShowDialog and
+        /// ShowBox then returns MyReturnButton at once. (Disposing the box instead would end it
+        /// too, but under Mono it leaves the owner window disabled.)
         /// </summary>
         static void btnOK_Click(object sender, EventArgs e)
         {
             MyReturnButton = System.Windows.Forms.DialogResult.OK;
-            newMessageBox.Dispose();
+            newMessageBox.Close();
         }
 
         static void btnAbort_Click(object sender, EventArgs e)
         {
             MyReturnButton = System.Windows.Forms.DialogResult.Abort;
-            newMessageBox.Dispose();
+            newMessageBox.Close();
         }
 
         static void btnRetry_Click(object sender, EventArgs e)
         {
             MyReturnButton = System.Windows.Forms.DialogResult.Retry;
-            newMessageBox.Dispose();
+            newMessageBox.Close();
         }
 
         /// <summary>
@@ -369,31 +370,31 @@ namespace LMView
         static void btnContinue_Click(object sender, EventArgs e)
         {
             MyReturnButton = System.Windows.Forms.DialogResult.OK;
-            newMessageBox.Dispose();
+            newMessageBox.Close();
         }
 
         static void btnIgnore_Click(object sender, EventArgs e )
         {
             MyReturnButton = System.Windows.Forms.DialogResult.Ignore;
-            newMessageBox.Dispose();
+            newMessageBox.Close();
         }
 
         static void btnCancel_Click(object sender, EventArgs e)
         {
             MyReturnButton = System.Windows.Forms.DialogResult.Cancel;
-            newMessageBox.Dispose();
+            newMessageBox.Close();
         }
 
         static void btnYes_Click(object sender, EventArgs e)
         {
             MyReturnButton = System.Windows.Forms.DialogResult.Yes;
-            newMessageBox.Dispose();
+            newMessageBox.Close();
         }
 
         static void btnNo_Click(object sender, EventArgs e)
         {
             MyReturnButton = System.Windows.Forms.DialogResult.No;
-            newMessageBox.Dispose();
+            newMessageBox.Close();
         }
 
         /// <summary>
@@ -403,13 +404,13 @@ namespace LMView
         static void btnStopBatch_Click(object sender, EventArgs e)
         {
             MyReturnButton = System.Windows.Forms.DialogResult.Abort;
-            newMessageBox.Dispose();
+            newMessageBox.Close();
         }
 
         static void btnStopDownloadBatch_Click(object sender, EventArgs e)
         {
             MyReturnButton = System.Windows.Forms.DialogResult.Retry;
-            newMessageBox.Dispose();
+            newMessageBox.Close();
         }
 
         protected override void Dispose(bool disposing)

@@ -286,7 +286,7 @@ namespace LMView
                         if (response != "")
                             flag = response.StartsWith("02");
                         else if (response == "")
-                            flag = false;
+                            flag = true;
 
                         if (flag == false)
                         {

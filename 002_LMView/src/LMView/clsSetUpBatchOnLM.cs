@@ -126,6 +126,10 @@ namespace LMView
 
             config.setBatchName(batchName);
 
+            // intervalField is in milliseconds, the device keeps seconds; setStopTime below counts
+            // the readings with it.
+            config.setInterval((int)(intervalField / 1000));
+
             double alarmTempHighValue;
             double alarmTempLowValue;
             // Errors from the time setters are only shown to the user. Execution then continues,

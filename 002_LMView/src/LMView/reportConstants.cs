@@ -37,9 +37,9 @@ namespace LMView
         internal static int RIGHT_MARGIN_INDEX = 1;
         internal static int TOP_MARGIN_INDEX = 2;
         internal static int BOTTOM_MARGIN_INDEX = 3;
-        internal static Color HEADER_CELL_BACKGROUND = Color.GRAY;
-        internal static Color BLOCK_CELL_BACKGROUND = Color.LIGHT_GRAY;
-        internal static Color TIMESTAMP_CELL_BACKGROUND = Color.GRAY;
+        internal static BaseColor HEADER_CELL_BACKGROUND = BaseColor.Gray;
+        internal static BaseColor BLOCK_CELL_BACKGROUND = BaseColor.LightGray;
+        internal static BaseColor TIMESTAMP_CELL_BACKGROUND = BaseColor.Gray;
         internal static Font REPORT_TITLE_FONT = FontFactory.GetFont(FontFactory.HELVETICA, 22, Font.NORMAL);
         internal static Font REPORT_SUB_TITLE_FONT = FontFactory.GetFont(FontFactory.HELVETICA, 16, Font.BOLD);
         internal static Font TITLE_PAGE_TOPIC_FONT = FontFactory.GetFont(FontFactory.HELVETICA, 14, Font.BOLD);

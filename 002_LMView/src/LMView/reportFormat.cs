@@ -61,17 +61,17 @@ namespace LMView
         }
 
 
-        public void SetHeaderCellBackground(Color objColor)
+        public void SetHeaderCellBackground(BaseColor objColor)
         {
             ReportConstants.HEADER_CELL_BACKGROUND = objColor;
         }
 
-        public void SetBlockCellBackground(Color objColor)
+        public void SetBlockCellBackground(BaseColor objColor)
         {
             ReportConstants.BLOCK_CELL_BACKGROUND = objColor;
         }
 
-        public void SetTimestampCellBackground(Color objColor)
+        public void SetTimestampCellBackground(BaseColor objColor)
         {
             ReportConstants.TIMESTAMP_CELL_BACKGROUND = objColor;
         }
@@ -123,19 +123,19 @@ namespace LMView
         {
             foreach (string header in headerNames)
             {
-                createCell(table, header, true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.LIGHT_GRAY, 0, Element.ALIGN_CENTER, Element.ALIGN_MIDDLE, -1);
+                createCell(table, header, true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.LightGray, 0, Element.ALIGN_CENTER, Element.ALIGN_MIDDLE, -1);
             }
         }
 
         /// <summary>
         /// The overloads pass padding 0 and colspan 1 down to the full createCell.
         /// </summary>
-        internal void createCell(PdfPTable table, string value, bool header, Font font, Color background, int border, int hAlign, int vAlign, float leading)
+        internal void createCell(PdfPTable table, string value, bool header, Font font, BaseColor background, int border, int hAlign, int vAlign, float leading)
         {
             createCell(table, value, header, font, background, border, hAlign, vAlign, leading, 0f, 1);
         }
 
-        internal void createCell(PdfPTable table, string value, bool header, Font font, Color background, int border, int hAlign, int vAlign, float leading, float padding)
+        internal void createCell(PdfPTable table, string value, bool header, Font font, BaseColor background, int border, int hAlign, int vAlign, float leading, float padding)
         {
             createCell(table, value, header, font, background, border, hAlign, vAlign, leading, padding, 1);
         }
@@ -145,7 +145,7 @@ namespace LMView
         {
             foreach (string header in headerNames)
             {
-                createPdfPCell(table, header, true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.LIGHT_GRAY, height, border, colSpan);
+                createPdfPCell(table, header, true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.LightGray, height, border, colSpan);
             }
         }
 
@@ -153,7 +153,7 @@ namespace LMView
         /// Unlike createCell, this always centres the text and sets a fixed height regardless of
         /// the header flag. The header flag is not used.
         /// </summary>
-        internal void createPdfPCell(PdfPTable table, string value, bool header, Font font, Color backgournd, float height, int border, int colSpan)
+        internal void createPdfPCell(PdfPTable table, string value, bool header, Font font, BaseColor backgournd, float height, int border, int colSpan)
         {
             PdfPCell cell = new PdfPCell(new Phrase(value, font));
             cell.HorizontalAlignment = Element.ALIGN_CENTER;
@@ -171,7 +171,7 @@ namespace LMView
         /// that wrap inside the cell are not counted and can be clipped. A null value throws on the
         /// Split call.
         /// </summary>
-        internal void createCell(PdfPTable table, string value, bool header, Font font, Color background, int border, int hAlign, int vAlign, float leading, float padding, int colSpan)
+        internal void createCell(PdfPTable table, string value, bool header, Font font, BaseColor background, int border, int hAlign, int vAlign, float leading, float padding, int colSpan)
         {
             int numberOfRows = value.Split("\n".ToCharArray()).Length;
 
@@ -208,12 +208,12 @@ namespace LMView
         {
             foreach (string header in headerNames)
             {
-                createCell(table, header, true, ReportConstants.DATA_TABLE_HEADER_FONT, Color.GRAY, 0, Element.ALIGN_CENTER, Element.ALIGN_MIDDLE, -1);
+                createCell(table, header, true, ReportConstants.DATA_TABLE_HEADER_FONT, BaseColor.Gray, 0, Element.ALIGN_CENTER, Element.ALIGN_MIDDLE, -1);
             }
             table.EndHeaders();
         }
 
-        internal void createCell(Table table, string value, bool header, Font font, Color background, int border, int hAlign, int vAlign, float leading)
+        internal void createCell(Table table, string value, bool header, Font font, BaseColor background, int border, int hAlign, int vAlign, float leading)
         {
             iTextSharp.text.Chunk chunk = new Chunk(value, font);
             Cell cell = new Cell(chunk);
@@ -235,7 +235,7 @@ namespace LMView
         /// Same as createCell, but it returns the cell after adding it. Changes made through the
         /// returned reference affect the cell already placed in the table.
         /// </summary>
-        internal Cell _createCell(Table table, string value, bool header, Font font, Color background, int border, int hAlign, int vAlign, float leading)
+        internal Cell _createCell(Table table, string value, bool header, Font font, BaseColor background, int border, int hAlign, int vAlign, float leading)
         {
             iTextSharp.text.Chunk chunk = new Chunk(value, font);
             Cell cell = new Cell(chunk);

@@ -82,24 +82,26 @@ namespace LMView.UI
 
             littleMasterDataTable.setColumnList(0);
             dtTagDataTable.setColumnList(0);
+            dtTagDataTable.setColumnList(1);
 
             // Column list 0 is always selected. Lists 1, 3 and 2 are then added according to the
-            // unit and the sensor type.
+            // unit and the sensor type; the tag table numbers the same fields 2, 4 and 3, after
+            // its tag name (0) and date (1).
             if (objLittleMasterFileData.getUnit() == 'C')
             {
                 littleMasterDataTable.setColumnList(1);
-                dtTagDataTable.setColumnList(1);
+                dtTagDataTable.setColumnList(2);
 
             }
             if (objLittleMasterFileData.getUnit() == 'F')
             {
                 littleMasterDataTable.setColumnList(3);
-                dtTagDataTable.setColumnList(3);
+                dtTagDataTable.setColumnList(4);
             }
             if (objLittleMasterFileData.getSupportedSensors() == 'B')
             {
                 littleMasterDataTable.setColumnList(2);
-                dtTagDataTable.setColumnList(2);
+                dtTagDataTable.setColumnList(3);
             }
 
             littleMasterDataTable.Columns.Add(littleMasterDataTable.getColumnName(0), System.Type.GetType("System.DateTime"));
@@ -137,6 +139,10 @@ namespace LMView.UI
                     dtTagDataTable.Columns[littleMasterDataTable.Columns.Count - 1].Caption = objLMDevice.SerialNumber + "\n" + littleMasterDataTable.getColumnName(2);
                 }
             }
+            // The tag table's own date and remark columns go last, so the device columns above
+            // keep the data table's positions.
+            dtTagDataTable.Columns.Add(dtTagDataTable.getColumnName(1), System.Type.GetType("System.String"));
+            dtTagDataTable.Columns.Add(dtTagDataTable.getColumnName(8), System.Type.GetType("System.String"));
         }
 
         public void showBatchData()
@@ -188,7 +194,7 @@ namespace LMView.UI
                             dr = table.NewRow();
                             dr["Sr.No"] = "TAG";
                             dr["Date And Time"] = DateTime.Parse(drList[0].ToString()).ToString(Constants.DATE_AND_TIME_FORMAT);
-                            for (int j = 1; j < dtTagDataTable.Columns.Count; j++)
+                            for (int j = 1; j < littleMasterDataTable.Columns.Count; j++)
                             {
                                 // A "-" marks a value absent for that tag and is kept as is. All
                                 // other values are formatted.
@@ -446,12 +452,14 @@ namespace LMView.UI
                     Byte[] strBatchName = Encoding1252.GetBytes(objLMDevice.BatchConfiguration.getBatchName());
                     lmFile.seek(44L + nOffset);
                     lmFile.write(strBatchName);
+                    // The configuration keeps ticks; the file keeps milliseconds counted from
+                    // 621356166000000000 ticks, as the download writes them.
                     lmFile.seek(54L + nOffset);
-                    lmFile.writeLong(objBatchConfiguration.getCurrentTime());
+                    lmFile.writeLong((objBatchConfiguration.getCurrentTime() - 621356166000000000L) / 10000L);
                     lmFile.seek(62L + nOffset);
-                    lmFile.writeLong(objBatchConfiguration.getStartTime());
+                    lmFile.writeLong((objBatchConfiguration.getStartTime() - 621356166000000000L) / 10000L);
                     lmFile.seek(70L + nOffset);
-                    lmFile.writeLong(objBatchConfiguration.getStopTime());
+                    lmFile.writeLong((objBatchConfiguration.getStopTime() - 621356166000000000L) / 10000L);
                     lmFile.seek(78L + nOffset);
                     lmFile.writeShort((short)objBatchConfiguration.getInterval());
                     lmFile.seek(86L + nOffset);
@@ -460,9 +468,16 @@ namespace LMView.UI
                     lmFile.writeDouble(objBatchConfiguration.getAlarmTempHigh());
                     lmFile.seek(122L + nOffset);
                     lmFile.writeDouble(objBatchConfiguration.getAlarmTempLow());
+                    lmFile.seek(130L + nOffset);
+                    lmFile.writeShort((short)objBatchConfiguration.getAlarmHighDelay());
+                    lmFile.seek(138L + nOffset);
+                    lmFile.writeShort((short)objBatchConfiguration.getAlarmLowDelay());
                     lmFile.seek(146L + nOffset);
                     // The unit is stored as 0 for 'C'. Any other unit is stored as 0x0F.
                     lmFile.writeShort((short)(objBatchConfiguration.getUnit() == 'C' ? 0 : 0x0F));
+                    // Date format: 85 for day first, 170 for month first.
+                    lmFile.seek(152L + nOffset);
+                    lmFile.write(new byte[] { (byte)(objBatchConfiguration.GetDateTimeFormat() == "dd-MM-yyyy HH:mm:ss" ? 85 : 170), 255 });
                     lmFile.seek(158L + nOffset);
                     String sRecordType = objLMDevice.ProductCode;
                     byte[] recordType = Encoding1252.GetBytes(sRecordType);
@@ -478,6 +493,8 @@ namespace LMView.UI
                     String sFirmwareVersion = objLMDevice.VersionNumber;
                     byte[] firmwareVersion = Encoding1252.GetBytes(sFirmwareVersion);
                     lmFile.write(firmwareVersion);
+                    lmFile.seek(178L + nOffset);
+                    lmFile.write(Encoding1252.GetBytes(Constants.offlineTimezoneID));
                     Logger.Log("End of Writing file headers Start Time :" + DateTime.Now.ToString("HH:mm:ss"));
 
                     lmFile.seek(1024L + nOffset);
@@ -488,17 +505,21 @@ namespace LMView.UI
                     MemoryStream mem = new MemoryStream();
                     BinaryWriter bw = new BinaryWriter(mem, Encoding1252);
 
-                    // Readings are interleaved by time. For each index i, one value is written per
-                    // channel, so two channels give T0 H0 T1 H1 and so on. Every channel array
-                    // must be at least as long as batchData[0].
+                    // Each reading is a normal record as the logger stores it: 'N', its time as
+                    // DD MM YY hh mm in BCD, then one value per channel. Every channel array must
+                    // be at least as long as batchData[0].
+                    int rtcLength;
                     for (int i = 0; i < batchData[0].Length; i++)
                     {
+                        bw.Write((byte)'N');
+                        bw.Write(HexEncoding.GetBytes(objLMDevice.BatchData1[i].DataTime.ToString(Constants.RTC_FORMAT).Substring(0, 10), out rtcLength));
                         for (int j = 0; j < batchData.Count; j++)
                         {
                             // Each reading is scaled by 100 and stored as a 16-bit integer, so
                             // 23.45 becomes 2345. This is why edits are limited to -327..327: 327
-                            // * 100 = 32700 still fits in a short.
-                            double value = batchData[j][i] * 100;
+                            // * 100 = 32700 still fits in a short. Rounded, as 0.57 * 100 is
+                            // 56.999...
+                            double value = Math.Round(batchData[j][i] * 100);
                             // A scaled value of exactly 8000 (a reading of 80.00) is written as
                             // 8001. All other values are written unchanged.
                             if (value == 8000) value = 8001;
@@ -508,31 +529,37 @@ namespace LMView.UI
                     List<BatchData> objTaggedDataList = objLMDevice.TaggedData;
                     for (int i = 0; i < objTaggedDataList.Count; i++)
                     {
-                        String sRTC = objTaggedDataList[i].DataTime.ToString(Constants.RTC_FORMAT);
+                        String sRTC = objTaggedDataList[i].DataTime.ToString(Constants.RTC_FORMAT).Substring(0, 10);
 
                         int num;
-                        // The RTC text produced by Constants.RTC_FORMAT is turned into raw bytes
-                        // by HexEncoding. The byte count comes back through num.
+                        // The RTC text, DD MM YY hh mm, is turned into raw bytes by HexEncoding.
+                        // The byte count comes back through num.
                         byte[] arrByte = HexEncoding.GetBytes(sRTC, out num);
                         double actualValue = 0;
 
-                        // Each tagged entry begins with short.MinValue. It is followed by the RTC
-                        // bytes and then one value (sensor 'T') or two values (temperature, then
-                        // humidity), each scaled by 100.
-                        bw.Write(short.MinValue);
+                        // Each tagged entry begins with its tag letter and the RTC bytes. A time
+                        // set then carries the old time (hh mm), a sensor error two unused bytes,
+                        // any other tag the temperature scaled by 100; a logger with humidity adds
+                        // the humidity scaled by 100.
+                        bw.Write((byte)objTaggedDataList[i].GetDataType());
                         bw.Write(arrByte);
 
-                        if (objLMDevice.SupportedSensors == 'T')
+                        if (objTaggedDataList[i].GetDataType() == BatchData.enumDataType.TIME_SET)
                         {
-                            actualValue = objTaggedDataList[i].TempValue * 100;
-                            bw.Write((short)actualValue);
+                            bw.Write(HexEncoding.GetBytes(objTaggedDataList[i].TagValue.Replace(":", ""), out num));
+                        }
+                        else if (objTaggedDataList[i].GetDataType() == BatchData.enumDataType.SENSOR_ERROR)
+                        {
+                            bw.Write((short)0);
                         }
                         else
                         {
-                            actualValue = objTaggedDataList[i].TempValue * 100;
+                            actualValue = Math.Round(objTaggedDataList[i].TempValue * 100);
                             bw.Write((short)actualValue);
-
-                            actualValue = objTaggedDataList[i].HumValue * 100;
+                        }
+                        if (objLMDevice.SupportedSensors == 'B')
+                        {
+                            actualValue = Math.Round(objTaggedDataList[i].HumValue * 100);
                             bw.Write((short)actualValue);
                         }
                     }

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Windows.Forms;
 
 namespace com.dalrodor.lmview
@@ -11,13 +12,18 @@ namespace com.dalrodor.lmview
     {
         static com.dalrodor.databaseutil.Database objDatabase;
         /// <summary>
-        /// Any exception during static setup is shown in a message box and swallowed, so the type
-        /// still loads.
+        /// The connection string is the LMView entry of connectionStrings in LMView.exe.config,
+        /// unless the environment variable LMVIEW_DB gives one. Any exception during static setup
+        /// is shown in a message box and swallowed, so the type still loads.
         /// </summary>
         static AppDatabase()
         {
             try
             {
+                string connectionString = Environment.GetEnvironmentVariable("LMVIEW_DB");
+                if (string.IsNullOrEmpty(connectionString))
+                    connectionString = ConfigurationManager.ConnectionStrings["LMView"].ConnectionString;
+                objDatabase = new com.dalrodor.databaseutil.Database(connectionString);
             }
             catch (Exception exp)
             {

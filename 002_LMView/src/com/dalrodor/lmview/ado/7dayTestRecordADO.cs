@@ -4,7 +4,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.Linq;
 using com;
-using LMView.JobCardConstants;
+using static LMView.JobCardConstants;
 
 namespace com.dalrodor.lmview.ado
 {

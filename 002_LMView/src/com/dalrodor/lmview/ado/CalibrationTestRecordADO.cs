@@ -7,9 +7,8 @@ using System.Data;
 using System.Data.Common;
 
 using LMView;
-using LMView.datalayer;
 using com.dalrodor.databaseutil;
-using LMView.JobCardConstants;
+using static LMView.JobCardConstants;
 
 namespace com.dalrodor.lmview.ado
 {

@@ -1,4 +1,4 @@
-using LMView.JobCardConstants;
+using static LMView.JobCardConstants;
 
 namespace com.dalrodor.lmview.ado
 {

@@ -6,7 +6,6 @@ using System.Data;
 using System.Data.Common;
 
 using LMView;
-using LMView.datalayer;
 using com.dalrodor.databaseutil;
 
 namespace com.dalrodor.lmview.ado

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using LMView.JobCardConstants;
+using static LMView.JobCardConstants;
 using System.Data;
 
 namespace com.dalrodor.lmview.ado

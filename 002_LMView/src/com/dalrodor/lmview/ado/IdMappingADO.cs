@@ -67,9 +67,9 @@ namespace com.dalrodor.lmview.ado
              // Weeks start on Monday and week 1 is the first with four days in the new year, so
              // early January can still fall in week 52 or 53.
              int iWeekNum = ciCurr.Calendar.GetWeekOfYear(dt, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
-             // The prefix is the two-digit year followed by the week number without padding; in
-             // year 2017 week 17 it is "1717", but week 5 gives only "175".
-             String finalSerialNumber = Convert.ToString(dt.Year).Substring(2, 2) + iWeekNum.ToString();
+             // The prefix is the two-digit week followed by the two-digit year, as
+             // CommonFunctions.CreateSerialNumber builds serials: week 5 of 2024 gives "0524".
+             String finalSerialNumber = iWeekNum.ToString("00") + Convert.ToString(dt.Year).Substring(2, 2);
 
              List<IdMapping> lstIdMapping = new List<IdMapping>();
 

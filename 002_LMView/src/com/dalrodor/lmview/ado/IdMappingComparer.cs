@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using LMView.JobCardConstants;
+using static LMView.JobCardConstants;
 
 namespace com.dalrodor.lmview.ado
 {

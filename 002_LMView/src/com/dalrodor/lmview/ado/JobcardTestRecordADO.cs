@@ -5,7 +5,7 @@ using com.dalrodor.databaseutil;
 using System.Data;
 using System.Collections.Generic;
 using LMView;
-using LMView.JobCardConstants;
+using static LMView.JobCardConstants;
 
 namespace com.dalrodor.lmview.ado
 {
