@@ -124,6 +124,27 @@ CREATE TABLE lmview_final_mei (
   final_mei_datetime timestamp NOT NULL,
   workoder_number varchar(50) NOT NULL DEFAULT '');
 
+-- The reference standards a calibration certificate names (all rows, each table as stored): the
+-- humidity standards, the reference instruments for temperature and the reference sensors.
+CREATE TABLE lmview_calibration_rh (
+  calibration_rh_id serial PRIMARY KEY,
+  standard_humidity double precision NOT NULL,
+  standard varchar(100) NOT NULL,
+  uncertainty varchar(20) NOT NULL);
+
+CREATE TABLE lmview_calibration_temp_device (
+  calibration_temp_device_id serial PRIMARY KEY,
+  instrument varchar(100) NOT NULL,
+  serial_number varchar(50) NOT NULL,
+  certificate_number varchar(50) NOT NULL,
+  valid_till date NOT NULL);
+
+CREATE TABLE lmview_calibration_temp_sensor (
+  calibration_temp_sensor_id serial PRIMARY KEY,
+  set_point double precision NOT NULL,
+  reference_sensor varchar(100) NOT NULL,
+  uncertainty varchar(20) NOT NULL);
+
 -- Seed rows.
 INSERT INTO lmview_stage (stage_id, stage_name) VALUES
   (1, 'MEI'), (2, 'Jobcard'), (3, 'Calibration'), (4, 'Normal Batch'),
@@ -132,6 +153,21 @@ INSERT INTO lmview_stage (stage_id, stage_name) VALUES
 INSERT INTO lmview_lock (lock_id, lock_flag) VALUES (1, false);
 
 INSERT INTO lmview_calibration_certificate (certificte_id, certificte_count) VALUES (1, 0);
+
+INSERT INTO lmview_calibration_rh (standard_humidity, standard, uncertainty) VALUES
+  (11.3, 'Lithium chloride, saturated salt solution', '0.3 %RH'),
+  (33.0, 'Magnesium chloride, saturated salt solution', '0.2 %RH'),
+  (75.3, 'Sodium chloride, saturated salt solution', '0.2 %RH');
+
+INSERT INTO lmview_calibration_temp_device (instrument, serial_number, certificate_number, valid_till) VALUES
+  ('Temperature calibration bath', 'TB-0001', 'CAL-TB-0001', '2099-12-31'),
+  ('Reference thermometer', 'RT-0001', 'CAL-RT-0001', '2099-12-31');
+
+INSERT INTO lmview_calibration_temp_sensor (set_point, reference_sensor, uncertainty) VALUES
+  (-20, 'PT100 reference probe', '0.1 C'),
+  (0, 'PT100 reference probe', '0.1 C'),
+  (25, 'PT100 reference probe', '0.1 C'),
+  (50, 'PT100 reference probe', '0.1 C');
 
 INSERT INTO lmview_defects (defect_description, defect_catecory, defect_catecory_code, defect_subcode,
                             defect_injection_stage, defect_injection_stage_code) VALUES

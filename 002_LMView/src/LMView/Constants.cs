@@ -6,6 +6,7 @@ using com.dalrodor.audittrail;
 using System.Data.OleDb;
 using System.Globalization;
 using System.Configuration;
+using com.dalrodor.reportutil;
 
 namespace LMView
 {
@@ -188,6 +189,7 @@ namespace LMView
         public static readonly string FOOTER_KEY = "FOOTER";
         public static readonly string HEADER_KEY = "HEADER";
         public static readonly string FOOTER_WITH_REPORT_INFO_KEY = "FOOTER_WITH_REPORT_INFO";
+        public static readonly string REPORT_INFO_ON_KEY = "REPORT_INFO_ON";
         public static readonly string COMBINE_REPORT_KEY = "COMBINE_REPORT";
 
         public const string BATCH_NAME_PATTERN_STRING = "[a-zA-Z0-9_\\$\\.\\-]{1,10}+";
@@ -218,7 +220,9 @@ namespace LMView
             try
             {
                 List<ReportConstants.ReportType> objReportTypeList = new List<ReportConstants.ReportType>();
-                string strReportSeq = ConfigurationManager.AppSettings[REPORTS_SEQUENCE_KEY];
+                // Read from the file: under Mono, ConfigurationManager.AppSettings keeps the values
+                // it first read, whatever UpdateAppSettings saved and refreshed since.
+                string strReportSeq = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[REPORTS_SEQUENCE_KEY]?.Value;
                 
                 if(strReportSeq == null || strReportSeq.Split(',').Length < reportTypes.Length)
                 {

@@ -118,7 +118,13 @@ namespace LMView
 
         public void addData(int row, int col, string data, string cell1, string cell2, string format, Color forecolor)
         {
-            worksheet.Cells[row, col].Value = data;
+            // A number is written as a number, so its format and the chart apply to it; text that
+            // only looks like one, such as the defect code 030701, stays text.
+            double number;
+            if (double.TryParse(data, out number) && !double.IsNaN(number) && !double.IsInfinity(number) && number.ToString() == data)
+                worksheet.Cells[row, col].Value = number;
+            else
+                worksheet.Cells[row, col].Value = data;
             worksheet.Cells[row, col].Style.Numberformat.Format = format;
             worksheet.Cells[row, col].Style.Font.Color.SetColor(forecolor);
             
@@ -162,7 +168,7 @@ namespace LMView
         {
             // The folder name joins unpadded day, month, year, hour, minute and second with
             // underscores. Two reports made within the same second share one folder.
-            string DirPath =@"E:\Projects\lmQcData\Jobcard\Report\" + DateTime.Now.Day + "_" + DateTime.Now.Month + "_" + DateTime.Now.Year + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second;
+            string DirPath = Path.Combine(JobCardConstants.CsvFilePath, "Report", DateTime.Now.Day + "_" + DateTime.Now.Month + "_" + DateTime.Now.Year + "_" + DateTime.Now.Hour + "_" + DateTime.Now.Minute + "_" + DateTime.Now.Second);
             try
             {
                 DateTime sDate = DateTime.Now;
@@ -188,9 +194,8 @@ namespace LMView
             worksheet.Name = report_type;
 
             try{
-            // The file name is report_type exactly as given, with no extension added. The caller
-            // must include ".xlsx" if it wants one.
-            app.SaveAs(new FileInfo(path + "\\" + report_type));
+            // The workbook is report_type + ".xlsx" in the folder path.
+            app.SaveAs(new FileInfo(Path.Combine(path, report_type + ".xlsx")));
             }
             catch (Exception exc)
             {
@@ -217,10 +222,10 @@ namespace LMView
         public void AddNewWorkSheet(string sTestType)
         {
             app.Workbook.Worksheets.Add("LM1");
-            // Index 2 assumes only the "LM" sheet existed before this call. Later addData and
-            // createHeaders calls write to this new sheet, not to "LM".
-            worksheet = app.Workbook.Worksheets[2];
-            worksheet.Name = sTestType;
+            // Index 2 assumes only the "LM" sheet existed before this call. addDataToNewWorkSheet
+            // writes to this new sheet; addData and createHeaders stay on the first.
+            newWorksheet = app.Workbook.Worksheets[2];
+            newWorksheet.Name = sTestType;
 
         }
        
@@ -266,12 +271,18 @@ namespace LMView
         {
         
 
-                var chart = ws.Drawings.AddChart("Line Time Graph", OfficeOpenXml.Drawing.Chart.eChartType.Line);
+                var chart = worksheet.Drawings.AddChart("Line Time Graph", OfficeOpenXml.Drawing.Chart.eChartType.Line);
+                // Beside the table it plots, from row 6 on in column K.
+                chart.SetPosition(5, 0, 10, 0);
+                chart.SetSize(640, 320);
                 // Each series plots one value column against the shared category range B8:B19, so
-                // the rows are fixed at 8 to 19.
-                var series = chart.Series.Add(worksheet.Cells["B8:B19"], worksheet.Cells["E8:E19"]);
-                series = chart.Series.Add(worksheet.Cells["B8:B19"], worksheet.Cells["H8:H19"]);
-                series = chart.Series.Add(worksheet.Cells["B8:B19"], worksheet.Cells["I8:I19"]);
+                // the rows are fixed at 8 to 19; the column's header (row 7) names it.
+                var series = chart.Series.Add(worksheet.Cells["E8:E19"], worksheet.Cells["B8:B19"]);
+                series.HeaderAddress = worksheet.Cells["E7"];
+                series = chart.Series.Add(worksheet.Cells["H8:H19"], worksheet.Cells["B8:B19"]);
+                series.HeaderAddress = worksheet.Cells["H7"];
+                series = chart.Series.Add(worksheet.Cells["I8:I19"], worksheet.Cells["B8:B19"]);
+                series.HeaderAddress = worksheet.Cells["I7"];
                
         }
     }

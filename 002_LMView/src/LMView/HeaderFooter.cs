@@ -30,7 +30,7 @@ namespace LMView
             
             // A custom footer keeps the typed text; both fixed footer choices clear it, and the
             // empty text is what HeaderFooter_Load later reads as a fixed footer.
-            if (!IsFixedFooter)
+            if (!IsFixedFooter && !IsFixedFooterWithReportInfo)
                 sFooter = rtxtboxFooter.Text;
             else
                 sFooter = "";

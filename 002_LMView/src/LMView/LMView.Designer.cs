@@ -13,6 +13,7 @@ namespace LMView
         private System.Windows.Forms.ToolStripMenuItem pdfReportMenuItem;
         private System.Windows.Forms.ToolStripMenuItem htmlReportMenuItem;
         private System.Windows.Forms.ToolStripMenuItem csvExportMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem reportMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem2;
         private System.Windows.Forms.ToolStripMenuItem exitMenuItem;
         private System.Windows.Forms.ToolStripMenuItem deviceMenuItem;
@@ -23,6 +24,7 @@ namespace LMView
         private System.Windows.Forms.ToolStripMenuItem setUpBatchMenuItem;
         private System.Windows.Forms.ToolStripMenuItem stopBatchMenuItem;
         private System.Windows.Forms.ToolStripMenuItem downloadBatchMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem productionTestMenuItem;
         private System.Windows.Forms.ToolStripMenuItem dataMenuItem;
         private System.Windows.Forms.ToolStripMenuItem graphMenuItem;
         private System.Windows.Forms.ToolStripMenuItem analysisMenuItem;
@@ -88,9 +90,11 @@ namespace LMView
             this.pdfReportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.htmlReportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.csvExportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.reportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripSeparator();
             this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.deviceMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.productionTestMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.connectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.offlineMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
@@ -170,6 +174,7 @@ namespace LMView
             this.pdfReportMenuItem,
             this.htmlReportMenuItem,
             this.csvExportMenuItem,
+            this.reportMenuItem,
             this.toolStripMenuItem2,
             this.exitMenuItem});
             this.fileMenuItem.Name = "fileMenuItem";
@@ -203,6 +208,12 @@ namespace LMView
             this.csvExportMenuItem.Text = "Export to &CSV...";
             this.csvExportMenuItem.Click += new System.EventHandler(this.csvExportMenuItem_Click);
             // 
+            // reportMenuItem
+            // 
+            this.reportMenuItem.Name = "reportMenuItem";
+            this.reportMenuItem.Text = "&Report (PDF, HTML or CSV)...";
+            this.reportMenuItem.Click += new System.EventHandler(this.reportMenuItem_Click);
+            // 
             // exitMenuItem
             // 
             this.exitMenuItem.Image = global::LMView.Properties.Resources.Exit;
@@ -219,9 +230,16 @@ namespace LMView
             this.currentDataMenuItem,
             this.setUpBatchMenuItem,
             this.stopBatchMenuItem,
-            this.downloadBatchMenuItem});
+            this.downloadBatchMenuItem,
+            this.productionTestMenuItem});
             this.deviceMenuItem.Name = "deviceMenuItem";
             this.deviceMenuItem.Text = "&Device";
+            // 
+            // productionTestMenuItem
+            // 
+            this.productionTestMenuItem.Name = "productionTestMenuItem";
+            this.productionTestMenuItem.Text = "&Production Test...";
+            this.productionTestMenuItem.Click += new System.EventHandler(this.productionTestMenuItem_Click);
             // 
             // connectMenuItem
             // 

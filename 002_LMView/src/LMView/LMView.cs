@@ -445,6 +445,8 @@ namespace LMView
                 return;
 
             littleMasterFileData = fileData;
+            // The graph is titled with this name.
+            littleMasterMain.FILE_NAME = lmFilePath;
             splitContainer.Panel1.Controls.Clear();
             splitContainer.Panel1.Controls.Add(littleMasterMain.getOfflinePanel(splitContainer, this, littleMasterFileData));
             showDataGrids();
@@ -547,6 +549,8 @@ namespace LMView
                 report.setLittleMasterTable(lmDataTable);
                 report.setMinMaxTable(minMaxDataTable);
                 report.setActivationEnergy(activationEnergy);
+                report.setMKT(true);
+                report.setMkt(activationEnergy);
                 report.print();
                 MyMessageBox.ShowBox(fileName + " \nPDF File Created.", "PDF Report", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
             }
@@ -580,6 +584,8 @@ namespace LMView
                     report.setLittleMasterTable(lmDataTable);
                     report.setMinMaxTable(minMaxDataTable);
                     report.setActivationEnergy(activationEnergy);
+                    report.setMKT(true);
+                    report.setMkt(activationEnergy);
                     report.print();
                 }
                 MyMessageBox.ShowBox(fileName + " \nHTML File Created.", "HTML Report", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
@@ -634,6 +640,7 @@ namespace LMView
                 Constants.UpdateAppSettings(Constants.HEADER_KEY, headerFooter.Header);
                 Constants.UpdateAppSettings(Constants.FOOTER_KEY, headerFooter.Footer);
                 Constants.UpdateAppSettings(Constants.FOOTER_WITH_REPORT_INFO_KEY, headerFooter.IsFixedFooterWithReportInfo.ToString());
+                Constants.UpdateAppSettings(Constants.REPORT_INFO_ON_KEY, headerFooter.ReportInfoOnPage.ToString());
             }
         }
 
@@ -700,6 +707,24 @@ namespace LMView
             }
             LittleMasterUtils.updatePassword(txtNewPassword.Text);
             MyMessageBox.ShowBox("Password Changed.", "Change Password", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
+        }
+
+        /// <summary>
+        /// The production-test module (units, MEI, ramp test, final MEI) opens after the password.
+        /// </summary>
+        private void productionTestMenuItem_Click(object sender, EventArgs e)
+        {
+            if (!File.Exists(Constants.PASSWORD_FILE))
+                new CreatePasswordFile();
+            InputBoxResult password = InputBox.Show("Password", "Production Test", "");
+            if (password.ReturnCode != DialogResult.OK)
+                return;
+            if (!LittleMasterUtils.authenticatePassword(password.Text))
+            {
+                MyMessageBox.ShowBox("Wrong Password.", "Production Test", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Error);
+                return;
+            }
+            new LMJobCard_New(this).Show();
         }
 
         private void exitMenuItem_Click(object sender, EventArgs e)
@@ -849,6 +874,7 @@ namespace LMView
             pdfReportMenuItem.Enabled = pdfButton.Enabled = fileOpen;
             htmlReportMenuItem.Enabled = fileOpen;
             csvExportMenuItem.Enabled = csvButton.Enabled = fileOpen;
+            reportMenuItem.Enabled = fileOpen;
             analysisMenuItem.Enabled = fileOpen;
             editDataMenuItem.Enabled = fileOpen;
         }
@@ -864,9 +890,13 @@ namespace LMView
             return saveFileDialog.FileName;
         }
 
+        /// <summary>
+        /// Read from the file: under Mono, ConfigurationManager.AppSettings keeps the values it
+        /// first read, so a setting saved since (Header Footer) would not be seen.
+        /// </summary>
         private static string getAppSetting(string key, string defaultValue)
         {
-            return ConfigurationManager.AppSettings[key] ?? defaultValue;
+            return ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[key]?.Value ?? defaultValue;
         }
 
         #endregion

@@ -342,6 +342,11 @@ namespace LMView
                             Thread.Sleep(10);
                             
                         }
+                        catch (ThreadAbortException)
+                        {
+                            // setOffline stops this thread; that is no device error.
+                            throw;
+                        }
                         catch (Exception)
                         {
                             Constants.OFFLINE = true;

@@ -318,13 +318,15 @@ namespace LMView.UI
                 String sSerialNumber = arr[0];
                 String columnName = arr[1];
                 int rNo = Convert.ToInt32(rowNo);
-                // Sr.No starts at 1, but BatchData indexes start at 0. Tag rows never reach this
-                // method, so row numbers map directly onto batch readings.
+                // Sr.No starts at 1 and numbers the rows of the data table, which holds only the
+                // readings from the batch's start time on. Tag rows never reach this method. The
+                // reading is found by the row's time.
                 rNo = --rNo;
 
                 double actualValue = Convert.ToDouble(sValue);
                 LMDevice objLMDevice = objListLMDevice.FirstOrDefault(x => x.SerialNumber == sSerialNumber);
                 LMDevice objDevice = objLMDevice;
+                rNo = objDevice.BatchData1.FindIndex(x => x.DataTime == (DateTime)littleMasterDataTable.Rows[rNo][0]);
                 // Any column other than the Celsius temperature column is written to channel 1.
                 // Channel 0 is used only for "Temperature (C)".
                 if (columnName == "Temperature (C)") objDevice.BatchData[0][rNo] = actualValue;
