@@ -40,7 +40,7 @@ namespace LMView.Tests
 
                     ToolStripMenuItem[] jobs = window.MainMenuStrip.Items.OfType<ToolStripMenuItem>()
                         .SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).ToArray();
-                    Assert.Equal(19, jobs.Length);
+                    Assert.Equal(20, jobs.Length);
                     Assert.True(jobs.Single(m => m.Name == "connectMenuItem").Enabled);
                     Assert.False(jobs.Single(m => m.Name == "stopBatchMenuItem").Enabled);
                     Assert.False(jobs.Single(m => m.Name == "graphMenuItem").Enabled);

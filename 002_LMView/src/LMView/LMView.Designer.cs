@@ -21,6 +21,7 @@ namespace LMView
         private System.Windows.Forms.ToolStripMenuItem offlineMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem3;
         private System.Windows.Forms.ToolStripMenuItem currentDataMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem saveLiveDataMenuItem;
         private System.Windows.Forms.ToolStripMenuItem setUpBatchMenuItem;
         private System.Windows.Forms.ToolStripMenuItem stopBatchMenuItem;
         private System.Windows.Forms.ToolStripMenuItem downloadBatchMenuItem;
@@ -99,6 +100,7 @@ namespace LMView
             this.offlineMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
             this.currentDataMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.saveLiveDataMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.setUpBatchMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.stopBatchMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.downloadBatchMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -228,6 +230,7 @@ namespace LMView
             this.offlineMenuItem,
             this.toolStripMenuItem3,
             this.currentDataMenuItem,
+            this.saveLiveDataMenuItem,
             this.setUpBatchMenuItem,
             this.stopBatchMenuItem,
             this.downloadBatchMenuItem,
@@ -261,6 +264,13 @@ namespace LMView
             this.currentDataMenuItem.Name = "currentDataMenuItem";
             this.currentDataMenuItem.Text = "C&urrent Data";
             this.currentDataMenuItem.Click += new System.EventHandler(this.currentDataMenuItem_Click);
+            // 
+            // saveLiveDataMenuItem
+            // 
+            this.saveLiveDataMenuItem.Image = global::LMView.Properties.Resources.Save;
+            this.saveLiveDataMenuItem.Name = "saveLiveDataMenuItem";
+            this.saveLiveDataMenuItem.Text = "Save &Live Data...";
+            this.saveLiveDataMenuItem.Click += new System.EventHandler(this.saveLiveDataMenuItem_Click);
             // 
             // setUpBatchMenuItem
             // 

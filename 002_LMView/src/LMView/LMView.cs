@@ -103,6 +103,7 @@ namespace LMView
             connectMenuItem.Enabled = connectButton.Enabled = offline;
             offlineMenuItem.Enabled = offlineButton.Enabled = !offline;
             currentDataMenuItem.Enabled = currentDataButton.Enabled = !offline;
+            saveLiveDataMenuItem.Enabled = !offline;
             setUpBatchMenuItem.Enabled = setUpBatchButton.Enabled = !offline;
             stopBatchMenuItem.Enabled = stopBatchButton.Enabled = !offline;
             downloadBatchMenuItem.Enabled = downloadButton.Enabled = !offline;
@@ -484,6 +485,37 @@ namespace LMView
         {
             showCurrentData();
         }
+
+        /// <summary>
+        /// Saving the live readings to a CSV file is switched on with a file and off again; the
+        /// current-data panel writes one row for each reading.
+        /// </summary>
+        private void saveLiveDataMenuItem_Click(object sender, EventArgs e)
+        {
+            CurrentDataPanel panel = littleMasterMain.currentDataPanel;
+            if (liveDataFile != null)
+            {
+                if (panel != null)
+                    panel.setSave = false;
+                liveDataFile.Close();
+                liveDataFile = null;
+                saveLiveDataMenuItem.Checked = false;
+                return;
+            }
+            if (panel == null)
+                return;
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Filter = "CSV files (*.csv)|*.csv";
+            if (dialog.ShowDialog(this) != DialogResult.OK)
+                return;
+            liveDataFile = new StreamWriter(dialog.FileName);
+            liveDataFile.AutoFlush = true;
+            panel.CSVFile = liveDataFile;
+            panel.setSave = true;
+            saveLiveDataMenuItem.Checked = true;
+        }
+
+        private StreamWriter liveDataFile;
 
         /// <summary>
         /// The dialog edits the batch through clsSetUpBatchOnLM and writes it to the logger.
