@@ -150,7 +150,8 @@ namespace LMView.Tests
             }
         }
 
-        // From the file, as the program reads them (Mono's ConfigurationManager.AppSettings keeps the values of the start).
+        // From the file, as the program reads them: Mono's ConfigurationManager.AppSettings keeps
+        // the values it first read.
         static string setting(string key)
         {
             return ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[key]?.Value;
