@@ -189,8 +189,7 @@ namespace LMView
 
         public void openApp(string path, string report_type)
         {
-            // The active sheet is renamed before saving. After AddNewWorkSheet, the active sheet
-            // is the second one.
+            // The first sheet, the one addData writes to, is renamed before saving.
             worksheet.Name = report_type;
 
             try{
