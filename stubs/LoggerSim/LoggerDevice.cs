@@ -169,8 +169,9 @@ namespace LoggerSim
                 case 0x44: // SET_MEI: laid out as a multiple write, its reply echoes address and count
                     setIdentity(data);
                     return new byte[] { data[0], data[1], data[2], data[3] };
-                case 0x4C: // ramp test
+                case 0x4C: // ramp test: the batch's readings become a ramp of even steps
                     if (data.Length != 0) throw new ModbusException(3);
+                    rampValue = RAMP_START;
                     return new byte[0];
                 case 0x08: // diagnostics
                     if (data.Length != 4) throw new ModbusException(3);
@@ -272,6 +273,7 @@ namespace LoggerSim
             alarmHighDelay = registers[c + 46] * 60 + registers[c + 47];
             alarmLowDelay = registers[c + 48] * 60 + registers[c + 49];
             fahrenheit = registers[c + 50] != 0;
+            rampValue = null;
             for (int i = 0; i < memory.Length; i++)
                 memory[i] = 0xFF;
             memoryEnd = 0;
@@ -319,13 +321,19 @@ namespace LoggerSim
                     logging = false;
                     break;
                 }
-                double value = temperatureAt(nextRecord);
+                double value = rampValue ?? temperatureAt(nextRecord);
+                if (rampValue.HasValue)
+                    rampValue += RAMP_STEP;
                 store((byte)'N', nextRecord, reading(value));
                 remaining--;
                 checkAlarm(nextRecord, value);
                 nextRecord = nextRecord.AddSeconds(interval);
             }
         }
+
+        // In the ramp test the sensor is replaced by a ramp: RAMP_START, then RAMP_STEP more a record.
+        const double RAMP_START = 20.0, RAMP_STEP = 0.5;
+        double? rampValue;
 
         void checkAlarm(DateTime t, double value)
         {

@@ -154,9 +154,8 @@ namespace LMView.Tests
         }
 
         [Fact]
-        public void RampTestStartsOnTheLoggerThenDownloadsChecksSavesTheResultScrapsAtTheReworkLimitAndViewsTheFile()
+        public void RampTestStartsOnTheLoggerThenDownloadsChecksTheEvenStepsSavesTheResultAndViewsTheFile()
         {
-            // Two reworks so far: a failed ramp test is the third, the limit in LmFactory.xml.
             int id = AddUnit("05240004", 5, 2);
             LMJobCard_New module = OpenModule();
             EnterUnit(module, "btnTempWithoutDisplay", "05", "24", "0004");
@@ -181,20 +180,17 @@ namespace LMView.Tests
             string result = null;
             Dialogs(() => Click(module, "btnContinueTesting"), Step(form =>
             {
-                Dialogs(() => Click(form, "btnDownloadRampTest"), AnswerUntil("OK", "Ramp test fail."), Step(TickFirstDefect), Answer("OK"));
+                Dialogs(() => Click(form, "btnDownloadRampTest"), AnswerUntil("OK", "Ramp test sucessful.\nPlease remove device battery and reconnect device."));
                 result = Find<TextBox>(form, "textBoxRampTestResult").Text + " " + Find<TextBox>(form, "textBoxNoErrorTempRampTest").Text;
                 Dialogs(() => Click(form, "btnViewData"));
                 form.Close();
             }));
 
             ramp = Rows("SELECT * FROM lmview_ramp_test_record").Single();
-            Assert.Equal("Fail " + ramp["error_in_temp_measurement"], result);
-            Assert.Equal(false, ramp["ramp_test_result"]);
-            DataRow defect = Rows("SELECT * FROM lmview_testing_defects").Single();
-            Assert.Equal(new object[] { 5, 2 }, new[] { defect["current_stage"], defect["rework_number"] });
-            Assert.Equal(true, Scalar("SELECT scrap FROM lmview_id_mapping"));
-            Assert.Equal(4, Scalar("SELECT rework_number FROM lmview_test_record"));
-            Assert.Equal(1, messages.Count(m => m == "Device scrapped."));
+            // The logger's ramp steps evenly, so the check passes and the unit moves to the 7-day test.
+            Assert.Equal("Pass " + ramp["error_in_temp_measurement"], result);
+            Assert.Equal(true, ramp["ramp_test_result"]);
+            Assert.Equal(6, Scalar("SELECT current_stage FROM lmview_test_record"));
             string file = Directory.GetFiles(Path.Combine(jobcardFolder, "RampTest"), "*.lm").Single();
             Assert.Equal("LMView - " + Path.GetFileName(file), window.Text);
         }
