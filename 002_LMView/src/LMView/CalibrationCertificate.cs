@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using com.dalrodor.lmview.ado;
 using iTextSharp.text.pdf;
+using static LMView.StageFormLayout;
 
 namespace LMView
 {
@@ -222,20 +223,6 @@ namespace LMView
                 components.Dispose();
             }
             base.Dispose(disposing);
-        }
-
-        private static System.Drawing.Font boldFont(float size)
-        {
-            return new System.Drawing.Font("Microsoft Sans Serif", size, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-        }
-
-        private static void setLabel(Label label, string name, string text, int x, int y)
-        {
-            label.AutoSize = true;
-            label.Font = boldFont(14.25F);
-            label.Location = new System.Drawing.Point(x, y);
-            label.Name = name;
-            label.Text = text;
         }
 
         private void InitializeComponent()

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using com.dalrodor.lmview.ado;
+using static LMView.StageFormLayout;
 
 namespace LMView
 {
@@ -346,41 +347,6 @@ namespace LMView
                 components.Dispose();
             }
             base.Dispose(disposing);
-        }
-
-        private static System.Drawing.Font boldFont(float size)
-        {
-            return new System.Drawing.Font("Microsoft Sans Serif", size, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-        }
-
-        private static void setButton(Button button, string name, string text, int x, int y, int width)
-        {
-            button.BackColor = System.Drawing.Color.Black;
-            button.Font = boldFont(11.25F);
-            button.ForeColor = System.Drawing.Color.White;
-            button.Location = new System.Drawing.Point(x, y);
-            button.Name = name;
-            button.Size = new System.Drawing.Size(width, 48);
-            button.Text = text;
-            button.UseVisualStyleBackColor = false;
-        }
-
-        private static void setLabel(Label label, string name, string text, int x, int y)
-        {
-            label.AutoSize = true;
-            label.Font = boldFont(14.25F);
-            label.Location = new System.Drawing.Point(x, y);
-            label.Name = name;
-            label.Text = text;
-        }
-
-        private static void setResultBox(TextBox textBox, string name, int x, int y)
-        {
-            textBox.Enabled = false;
-            textBox.Font = boldFont(14.25F);
-            textBox.Location = new System.Drawing.Point(x, y);
-            textBox.Name = name;
-            textBox.Size = new System.Drawing.Size(166, 29);
         }
 
         private void InitializeComponent()
