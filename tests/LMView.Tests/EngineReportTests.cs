@@ -74,6 +74,7 @@ namespace LMView.Tests
 
                 Assert.Equal(readings.Select(r => ((DateTime)r[0]).ToString("dd-MM-yyyy HH:mm:ss") + "," + value(r)),
                     File.ReadAllLines(csv).Where(r => Regex.IsMatch(r, @"^\d\d-\d\d-\d{4} ")));
+                Assert.Single(File.ReadAllLines(csv), r => r.StartsWith("BATCH NAME"));
             }
         }
 

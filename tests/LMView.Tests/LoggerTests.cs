@@ -137,7 +137,7 @@ namespace LMView.Tests
                 fields.OfType<TextBox>().ElementAt(1).Text = "Ann";
                 fields.OfType<DateTimePicker>().ElementAt(0).Value = start;
                 fields.OfType<DateTimePicker>().ElementAt(1).Value = start.AddHours(2);
-                decimal[] numbers = { 120, 30.5M, 10.25M, 90, 15, 20 }; // interval, alarms, delays, acknowledge
+                decimal[] numbers = { 120, 30.5M, 20.4M, 90, 15, 20 }; // interval, alarms, delays, acknowledge
                 for (int i = 0; i < numbers.Length; i++)
                     fields.OfType<NumericUpDown>().ElementAt(i).Value = numbers[i];
                 fields.OfType<ComboBox>().ElementAt(0).SelectedIndex = 1; // F
@@ -158,7 +158,7 @@ namespace LMView.Tests
                 Assert.Equal(start.AddHours(2).Ticks, config.getStopTime());
                 Assert.Equal(120, config.getInterval());
                 Assert.Equal(61, config.getNumberOfReadings());
-                Assert.Equal(new[] { 30.5, 10.25 }, new[] { config.getAlarmTempHigh(), config.getAlarmTempLow() });
+                Assert.Equal(new[] { 30.5, 20.4 }, new[] { config.getAlarmTempHigh(), config.getAlarmTempLow() });
                 Assert.Equal(new[] { 90, 15, 20 }, new[] { config.getAlarmHighDelay(), config.getAlarmLowDelay(), config.getAlarmAcknowledge() });
                 Assert.Equal('F', config.getUnit());
                 Assert.True(config.getDisplayPermenantOn());
@@ -214,6 +214,7 @@ namespace LMView.Tests
             Assert.Equal("00000001", device.SerialNumber);
             Assert.Equal(start.ToString("dd-MMM-yyyy HH:mm:ss"), data.getsStartTime());
             Assert.Equal(start.Ticks, device.BatchConfiguration.getStartTime());
+            Assert.Equal("Ann", device.BatchConfiguration.getOperatorName());
             List<BatchData> readings = device.BatchData1;
             Assert.InRange(readings.Count, 4, 8);
             for (int i = 0; i < readings.Count; i++)

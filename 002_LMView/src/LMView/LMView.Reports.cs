@@ -47,7 +47,7 @@ namespace LMView
             reportInfo.ReportGenerationTime = DateTime.Now;
             reportInfo.DateTimeFormat = Constants.DATE_AND_TIME_FORMAT;
             reportInfo.BatchInfo = new List<KeyValuePair<string, string>>();
-            // The names are kept as stored, padded with spaces or NULs.
+            // The names are kept as stored, padded to the length of their fields.
             foreach (DataRow row in littleMasterFileData.BatchConfigurationDataTable(reportInfo.DateTimeFormat).Rows)
                 reportInfo.BatchInfo.Add(new KeyValuePair<string, string>(row[0].ToString(), row[1].ToString().TrimEnd('\0', ' ')));
             reportInfo.ActivationEnergy = activationEnergy;
@@ -142,15 +142,19 @@ namespace LMView
             batchInfo.BatchStartTime = reportInfo.StartTime.Ticks;
             batchInfo.BatchStopTime = reportInfo.EndTime.Ticks;
             batchInfo.StoreInterval = littleMasterFileData.getInterval();
-            // Start and stop have lines of their own, so the six fields are the other entries.
-            List<KeyValuePair<string, string>> fields = reportInfo.BatchInfo.FindAll(x => !x.Key.StartsWith("Report st"));
+            // Start and stop have lines of their own, so the six fields are the other entries. The
+            // CSV report writes the batch name on a line of its own too; its sixth field is left
+            // without a key.
+            List<KeyValuePair<string, string>> batchFields = reportInfo.BatchInfo.FindAll(x => !(generator is CSVReport && x.Key == "Batch Name"));
+            List<KeyValuePair<string, string>> fields = batchFields.FindAll(x => !x.Key.StartsWith("Report st"));
+            fields.Add(new KeyValuePair<string, string>("", ""));
             batchInfo.Field1 = fields[0];
             batchInfo.Field2 = fields[1];
             batchInfo.Field3 = fields[2];
             batchInfo.Field4 = fields[3];
             batchInfo.Field5 = fields[4];
             batchInfo.Field6 = fields[5];
-            batchInfo.BatchFields = reportInfo.BatchInfo;
+            batchInfo.BatchFields = batchFields;
             foreach (LMDevice device in littleMasterFileData.getEnableLMDevices())
             {
                 DeviceInfo deviceInfo = new DeviceInfo();

@@ -454,12 +454,12 @@ namespace LMView
 
             bw.Write((short)interval);
             bw.Write(readingCount);
-            // Alarms are sent in hundredths as 16-bit values, e.g. 25.5 becomes 2550; anything
+            // Alarms are sent in hundredths, rounded, as 16-bit values, e.g. 25.5 becomes 2550; anything
             // above 327.67 wraps.
-            bw.Write((short)(alarmHiTemp * 100));
-            bw.Write((short)(alarmLowTemp * 100));
-            bw.Write((short)(alarmHiRH * 100));
-            bw.Write((short)(alarmLowRH * 100));
+            bw.Write((short)Math.Round(alarmHiTemp * 100));
+            bw.Write((short)Math.Round(alarmLowTemp * 100));
+            bw.Write((short)Math.Round(alarmHiRH * 100));
+            bw.Write((short)Math.Round(alarmLowRH * 100));
             // 0 marks Celsius and 255 Fahrenheit; readBatchConfiguration maps any non-zero byte
             // back to 'F'.
             bw.Write((byte)(unit == 'C' ? 0 : 255));
@@ -529,8 +529,8 @@ namespace LMView
 
             bw.Write((short)objBatchConfig.getInterval());
             bw.Write(objBatchConfig.getNumberOfReadings());
-            bw.Write((short)(objBatchConfig.getAlarmTempHigh() * 100));
-            bw.Write((short)(objBatchConfig.getAlarmTempLow() * 100));
+            bw.Write((short)Math.Round(objBatchConfig.getAlarmTempHigh() * 100));
+            bw.Write((short)Math.Round(objBatchConfig.getAlarmTempLow() * 100));
 
 
             long AlarmHighDelay = objBatchConfig.getAlarmHighDelay();
@@ -871,7 +871,8 @@ namespace LMView
 
             try
             {
-                operatorNameAsBytes = enc.GetBytes(operatorName);
+                // The configuration keeps the operator name trimmed; its 10-byte field is space-padded.
+                operatorNameAsBytes = enc.GetBytes(operatorName.PadRight(10));
                 batchNameAsBytes = enc.GetBytes(batchName);
             }
             catch (Exception ex)

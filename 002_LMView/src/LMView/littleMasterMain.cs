@@ -347,7 +347,8 @@ namespace LMView
                             // setOffline stops this thread; that is no device error.
                             throw;
                         }
-                        catch (Exception)
+                        // Mono may hand the abort over as the IOException of an interrupted read.
+                        catch (Exception) when ((Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) == 0)
                         {
                             Constants.OFFLINE = true;
                             MyMessageBox.ShowBox("Error Communicating With Device....\nSwitching To Offline Mode", "LittleMaster",

@@ -448,7 +448,7 @@ namespace LMView.UI
                     lmFile.write(strVersion);
                     lmFile.seek(31L + nOffset);
                     lmFile.writeChar(objLMDevice.SupportedSensors);
-                    Byte[] strOpName = Encoding1252.GetBytes(objBatchConfiguration.getOperatorName());
+                    Byte[] strOpName = Encoding1252.GetBytes(objBatchConfiguration.getOperatorName().PadRight(10));
                     lmFile.seek(34L + nOffset);
                     lmFile.write(strOpName);
                     Byte[] strBatchName = Encoding1252.GetBytes(objLMDevice.BatchConfiguration.getBatchName());
