@@ -1484,19 +1484,12 @@ namespace LMView
         }
 
         /// <summary>
-        /// Always succeeds and fixes the device model: non-LMDISPO, USB, with display,
-        /// temperature-only probe, 34560 entries.
+        /// Takes the device model from the product code's digits; false when one of them is not
+        /// known.
         /// </summary>
         private bool validProductCode()
         {
-            Constants.LMDISPO = false;
-            Constants.PC_INTERFACE_USB = true;
-            isDeviseWithDisplay = true;
-            supportedSensors = 'T';
-            isInternalSensor = false;
-            maxNumberOfEntries = 34560;
-
-            return true;
+            return setLMType() && setPcInterface() && setDisplay() && setSensor() && setSensorType() && setMemorySize();
         }
 
         private bool setLMType()
