@@ -540,13 +540,14 @@ namespace LMView
             ArrayList datetimeList = null;
 
             long fileLength = 0;
-            if (supportedSensors == 'T')
+            if (supportedSensors == 'T' || supportedSensors == 'B')
             {
-                // The loop bound is (length - 0x400) / 8 for 'T', which caps the number of
-                // records. The loop can stop earlier at the end marker.
+                // The loop bound is (length - 0x400) / 8 for 'T' and / 4 for 'B', which caps the
+                // number of records. The loop can stop earlier at the end marker.
                 fileLength = getFileLength();
                 datetimeList = new ArrayList();
                 arrayList = new ArrayList();
+                ArrayList humidityList = new ArrayList();
                 GeneralUtility.TraceService("ReadFileData.log", "----- Device " + objLMDevice.SerialNumber +
                     " Data Start ----- " + System.DateTime.Now.ToString() + " No of data : " + fileLength.ToString());
                 // A read error on one record is logged and the loop moves to the next count, so a
@@ -569,22 +570,26 @@ namespace LMView
                             break;
                         }
                         // A normal record is an 'N' tag, five bytes of BCD-like date and time
-                        // (with seconds set to "00"), then a temperature Int16 in hundredths. That
-                        // Int16 is little-endian, unlike the header fields.
+                        // (with seconds set to "00"), then a temperature Int16 in hundredths, and
+                        // for 'B' a humidity Int16 in hundredths. The Int16s are little-endian,
+                        // unlike the header fields.
                         if (tagByte == (byte)'N')
                         {
                             dtByte = br.ReadBytes(5);
                             string x = HexEncoding.ToString(dtByte);
                             x += "00";
                             double val = br.ReadInt16();
+                            double hum = (supportedSensors == 'B') ? br.ReadInt16() : 0;
 
                             System.DateTime _dt = DateTime.ParseExact(x, Constants.RTC_FORMAT, null);
                             datetimeList.Add(_dt);
                             arrayList.Add(val / 100.00);
+                            humidityList.Add(hum / 100.00);
                             BatchData obj = new BatchData();
                             obj.SetTagType((char)tagByte);
                             obj.DataTime = _dt;
                             obj.TempValue = val / 100.00;
+                            obj.HumValue = hum / 100.00;
                             toReturnBatchDataNormal.Add(obj);
                             GeneralUtility.TraceService("ReadFileData.log", (cnt + 1).ToString() + " Normal data : " + _dt.ToString() + " , " + val.ToString());
                         }
@@ -605,9 +610,15 @@ namespace LMView
                 double[] array = (double[])arrayList.ToArray(typeof(System.Double));
                 this.arrData.Add(array);
                 toReturnBatchData.Add(array);
+                if (supportedSensors == 'B')
+                {
+                    double[] humidity = (double[])humidityList.ToArray(typeof(System.Double));
+                    this.arrData.Add(humidity);
+                    toReturnBatchData.Add(humidity);
+                }
             }
-            // For any sensor type other than 'T', datetimeList is still null here and this line
-            // throws.
+            // For any sensor type other than 'T' and 'B', datetimeList is still null here and
+            // this line throws.
             this.arrDateTime = (DateTime[])datetimeList.ToArray(typeof(System.DateTime));
             objLMDevice.BatchData = toReturnBatchData;
             objLMDevice.BatchDateTime = this.arrDateTime;
