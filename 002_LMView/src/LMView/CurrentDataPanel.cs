@@ -41,8 +41,8 @@ namespace LMView
 
         /// <summary>
         /// Alarm limits and unit labels are sized to the device channel count. Channel 0 is always
-        /// temperature, and channel 1, when present, is humidity. Both channels take their limits
-        /// from the temperature alarm settings.
+        /// temperature, and channel 1, when present, is humidity. Temperature takes its limits from
+        /// the temperature alarm settings, humidity from the humidity range.
         /// </summary>
         public CurrentDataPanel(LittleMasterDevice lmDevice, BatchConfiguration bConf)
         {
@@ -172,10 +172,9 @@ namespace LMView
                 humidity.Value = 0F;
                 interval = (humidity.Max - humidity.Min) / 10f;
                 interval = interval == 0 ? (Constants.METER_RH_HIGH - Constants.METER_RH_LOW) / 10f : interval;
-                // This compares the humidity minimum against the thermometer maximum, not the
-                // humidity maximum. The interval fallback on the line above still uses the
-                // humidity range.
-                if (humidity.Min == thermometer.Max)
+                // When the alarms give an empty range, the default meter limits are used
+                // instead, as for the thermometer.
+                if (humidity.Min == humidity.Max)
                 {
                     humidity.Min = Constants.METER_RH_LOW;
                     humidity.Max = Constants.METER_RH_HIGH;

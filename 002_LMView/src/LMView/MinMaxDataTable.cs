@@ -164,7 +164,8 @@ namespace LMView
 
         /// <summary>
         /// The list must be non-empty; FirstOrDefault would yield null and the dereference below
-        /// would throw, so loadDataTable writes "--" instead of calling this for empty lists.
+        /// would throw, so loadDataTable writes "--" instead of calling this for empty lists. The
+        /// humidity column takes the humidity of each reading, every other column its temperature.
         /// </summary>
         public Object getValueAt(List<BatchData> lstBatchDataWithAlarm, int iRow, int iCol)
         {
@@ -172,35 +173,36 @@ namespace LMView
             object minValue = "";
             object maxValue = "";
             string datetime = "";
+            Func<BatchData, double> reading = i => (iCol == HUMIDITY_FIELD) ? i.HumValue : i.TempValue;
             if (lstLMDevice != null)
             {
                 // Row 0 is the time of the lowest reading; on ties OrderBy is stable, so the
                 // earliest entry in list order wins.
                 if (iRow == 0)
                 {
-                    BatchData bd = lstBatchDataWithAlarm.OrderBy(i => i.TempValue).FirstOrDefault();
+                    BatchData bd = lstBatchDataWithAlarm.OrderBy(reading).FirstOrDefault();
                     datetime = bd.DataTime.ToString(DateTimeFormat);
                     value = datetime;
                     return value;
                 }
                 else if (iRow == 1)
                 {
-                    BatchData bd = lstBatchDataWithAlarm.OrderBy(i => i.TempValue).FirstOrDefault();
-                    minValue = Constants.GetFormatedValue((double)ConvertDataToUnit(iCol, bd.TempValue)).ToString();
+                    BatchData bd = lstBatchDataWithAlarm.OrderBy(reading).FirstOrDefault();
+                    minValue = Constants.GetFormatedValue((double)ConvertDataToUnit(iCol, reading(bd))).ToString();
                     value = minValue;
                     return value;
                 }
                 else if (iRow == 2)
                 {
-                    BatchData bd = lstBatchDataWithAlarm.OrderByDescending(i => i.TempValue).FirstOrDefault();
+                    BatchData bd = lstBatchDataWithAlarm.OrderByDescending(reading).FirstOrDefault();
                     datetime = bd.DataTime.ToString(DateTimeFormat);
                     value = datetime;
                     return value;
                 }
                 else if (iRow == 3)
                 {
-                    BatchData bd = lstBatchDataWithAlarm.OrderByDescending(i => i.TempValue).FirstOrDefault();
-                    maxValue = Constants.GetFormatedValue((double)ConvertDataToUnit(iCol, bd.TempValue)).ToString();
+                    BatchData bd = lstBatchDataWithAlarm.OrderByDescending(reading).FirstOrDefault();
+                    maxValue = Constants.GetFormatedValue((double)ConvertDataToUnit(iCol, reading(bd))).ToString();
                     value = maxValue;
                     return value;
                 }
@@ -208,7 +210,7 @@ namespace LMView
                 {
                     // The average is taken in Celsius and then converted, which gives the same
                     // result for the linear C, F and K conversions.
-                    double avgValue = lstBatchDataWithAlarm.Average(x => x.TempValue);
+                    double avgValue = lstBatchDataWithAlarm.Average(reading);
                     value = Constants.GetFormatedValue((double)ConvertDataToUnit(iCol, avgValue));
                     return value;
                 }
