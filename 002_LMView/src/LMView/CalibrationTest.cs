@@ -385,14 +385,16 @@ namespace LMView
             try
             {
                 // Every reading of every column after the time must lie within the normal batch's
-                // alarm limits.
+                // alarm limits: a humidity column its RH limits, the others its temperature limits.
                 DataTable normalData = CurrentFomInstance.GetLmView().GetLmData(downloadedLMFile);
                 normalBatchResult = normalData.Rows.Count > 0;
                 foreach (DataRow row in normalData.Rows)
                     for (int column = 1; column < normalData.Columns.Count; column++)
                     {
                         double value = Convert.ToDouble(row[column]);
-                        if (value < JobCardConstants.normal_batch_alaramLowTemp || value > JobCardConstants.normal_batch_alaramHiTemp)
+                        bool humidity = normalData.Columns[column].ColumnName.EndsWith("Humidity (%RH)");
+                        if (value < (humidity ? JobCardConstants.normal_batch_alarmLowRH : JobCardConstants.normal_batch_alaramLowTemp)
+                            || value > (humidity ? JobCardConstants.normal_batch_alarmHiRH : JobCardConstants.normal_batch_alaramHiTemp))
                             normalBatchResult = false;
                     }
             }

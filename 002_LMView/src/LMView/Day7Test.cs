@@ -208,14 +208,16 @@ namespace LMView
             try
             {
                 // Every reading of every column after the time must lie within the 7-day batch's
-                // alarm limits.
+                // alarm limits: a humidity column its RH limits, the others its temperature limits.
                 DataTable day7Data = CurrentFomInstance.GetLmView().GetLmData(downloadedLMFile);
                 day7TestResult = day7Data.Rows.Count > 0;
                 foreach (DataRow row in day7Data.Rows)
                     for (int column = 1; column < day7Data.Columns.Count; column++)
                     {
                         double value = Convert.ToDouble(row[column]);
-                        if (value < JobCardConstants.day7_alaramLowTemp || value > JobCardConstants.day7_alaramHiTemp)
+                        bool humidity = day7Data.Columns[column].ColumnName.EndsWith("Humidity (%RH)");
+                        if (value < (humidity ? JobCardConstants.day7_alarmLowRH : JobCardConstants.day7_alaramLowTemp)
+                            || value > (humidity ? JobCardConstants.day7_alarmHiRH : JobCardConstants.day7_alaramHiTemp))
                             day7TestResult = false;
                     }
             }
