@@ -77,6 +77,12 @@ namespace LoggerSim
             lock (sync) return temperatureAt(t);
         }
 
+        /// <summary>Humidity in %RH that the sensor reads at the given time of the logger's clock.</summary>
+        public double HumidityAt(DateTime t)
+        {
+            lock (sync) return humidityAt(t);
+        }
+
         /// <summary>A frame that failed its LRC check counts as a communication failure.</summary>
         public void CountCommunicationFailure()
         {

@@ -224,6 +224,47 @@ namespace LMView.Tests
         }
 
         [Fact]
+        public void TemperatureAndHumidityLoggerShowsTwoGaugesAndItsDownloadOpensWithTheHumidity()
+        {
+            string file = Path.GetTempFileName();
+            using (StandIn logger = new StandIn(60))
+            {
+                LoggerSim.LoggerDevice sensor = logger.Server.Device;
+                sensor.ProductCode = "211030";
+                using (new Boxes())
+                using (MainWindow main = new MainWindow())
+                {
+                    SplitContainer split = main.Window.Controls.OfType<SplitContainer>().Single();
+                    Assert.Contains("|Sensors|Temperature, Humidity|Channels|2|", string.Join("|", split.Panel1.Controls[0].Controls.OfType<Label>().Select(l => l.Text)));
+                    Control humidity = split.Panel2.Controls.Cast<Control>().Single(c => c.Name == "thermHumidity");
+                    Assert.True(waitFor(() => Math.Abs((float)humidity.GetType().GetProperty("Value").GetValue(humidity) - sensor.HumidityAt(sensor.Now)) < 2));
+
+                    DateTime start = wholeSecond(DateTime.Now).AddSeconds(60 - DateTime.Now.Second);
+                    setUpBatch(main.Window, start, start.AddDays(1), 60);
+                    Assert.True(waitFor(() => sensor.Now > start.AddMinutes(3.5)));
+                    main.Window.downloadStoredBatchFromLM(file);
+                    main.Window.goOffline();
+
+                    // Every reading at its minute with the logger's humidity (to 0.1 %RH), and
+                    // the humidity column's own minimum and maximum.
+                    main.Window.openDownloadedBatch(file);
+                    System.Data.DataTable data = main.Window.getLittleMasterTableModel();
+                    Assert.Equal("00000001\nHumidity (%RH)", data.Columns[2].ColumnName);
+                    Assert.InRange(data.Rows.Count, 4, 8);
+                    for (int i = 0; i < data.Rows.Count; i++)
+                    {
+                        Assert.Equal(start.AddMinutes(i), (DateTime)data.Rows[i][0]);
+                        Assert.InRange((double)data.Rows[i][2] - sensor.HumidityAt(start.AddMinutes(i)), -0.11, 0.01);
+                    }
+                    System.Data.DataTable minMax = (System.Data.DataTable)((DataGridView)main.Window.Controls.Find("dataGridViewMinMax", true)[0]).DataSource;
+                    Assert.Equal(data.Rows.Cast<System.Data.DataRow>().Min(r => (double)r[2]), double.Parse((string)minMax.Rows[1][2]));
+                    Assert.Equal(data.Rows.Cast<System.Data.DataRow>().Max(r => (double)r[2]), double.Parse((string)minMax.Rows[3][2]));
+                }
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
         public void DownloadOfABatchNotYetStartedIsRefused()
         {
             string file = Path.Combine(Path.GetTempPath(), "LoggerTests-not-started.lm");
