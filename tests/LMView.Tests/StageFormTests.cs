@@ -166,6 +166,34 @@ namespace LMView.Tests
         }
 
         [Fact]
+        public void NormalBatchOfATempWithRhUnitReadsAllItsReadingsAndFailsOnHumidityBelowTheRhLimit()
+        {
+            using (Production production = new Production(1000, "211030"))
+            {
+                Unit unit = production.NewUnit(JobCardConstants.enumStage.NORMAL_BATCH, "403154");
+                production.Scalar("INSERT INTO lmview_calibration_test_record (lmview_test_record_id, calibration_start_time, calibration_stop_time, calibration_result) VALUES (@p0, @p1, @p1, true)", unit.Id, DateTime.Now);
+                // The humidity sensor reads 5 %RH (RH offset x100, scale x1000), below the RH
+                // limit 10 but within the temperature limits.
+                production.WriteRegisters(42, 500, 0);
+                DateTime start = DateTime.Now.AddMinutes(5);
+                production.Window.littleMasterMain.littleMasterDevice.setUpBatchConfiguration("lmoperator", "test_batch", DateTime.Now.Ticks, start.Ticks, start.AddHours(1).Ticks,
+                    60, 61, 60, -30, 90, 10, 'C', false);
+                Assert.True(waitFor(() => production.Logger.Device.Now > start.AddMinutes(61)));
+                production.Dialogs.When<CalibrationTest>(form =>
+                {
+                    click(form, "btnCheckNormalBatch");
+                    form.Close();
+                });
+                production.ContinueTesting(unit);
+
+                Assert.Contains(production.Dialogs.Texts, t => t.Contains("Normal batch test fail."));
+                Assert.Equal(false, production.Scalar("SELECT normal_batch_result FROM lmview_normal_test_after_calibration WHERE lmview_test_record_id = @p0", unit.Id));
+                LittleMasterFileData downloaded = new LittleMasterFileData(Directory.GetFiles(Path.Combine(production.Folder, "NormalBatch")).Single());
+                Assert.Equal(61, downloaded.getLMDevices().Single().BatchData1.Count(r => r.HumValue == 5));
+            }
+        }
+
+        [Fact]
         public void SevenDayBatchIsDownloadedAfterTheTestDaysAndSavesTheErrorCountersAndBatteryVoltage()
         {
             // The logger's clock runs 100000 times as fast: the 7 days take about 6 s.
@@ -376,9 +404,10 @@ namespace LMView.Tests
             private readonly int port = modbus.LoggerPort;
             private readonly string connection = Environment.GetEnvironmentVariable("LMVIEW_DB");
 
-            public Production(double speed)
+            public Production(double speed, string productCode = "210030")
             {
                 Logger = new LoggerSim.Server(new LoggerSim.LoggerDevice(speed), 0);
+                Logger.Device.ProductCode = productCode;
                 Logger.Start();
                 modbus.LoggerHost = "127.0.0.1";
                 modbus.LoggerPort = Logger.Port;
@@ -410,11 +439,11 @@ namespace LMView.Tests
                 configuration.AppSettings.Settings.Add(key, value);
             }
 
-            /// <summary>A unit of type 403153 (temperature with display) at the given stage.</summary>
-            public Unit NewUnit(JobCardConstants.enumStage stage)
+            /// <summary>A unit of type 403153 (temperature with display) or the type given, at the given stage.</summary>
+            public Unit NewUnit(JobCardConstants.enumStage stage, string deviceType = "403153")
             {
                 Unit unit = new Unit();
-                unit.DeviceType = "403153";
+                unit.DeviceType = deviceType;
                 int next = Convert.ToInt32(Scalar("SELECT COALESCE(MAX(lmview_test_record_id), 0) + 1 FROM lmview_id_mapping"));
                 unit.Serial = "0199" + (next % 10000).ToString("D4");
                 unit.Id = Convert.ToInt32(Scalar("INSERT INTO lmview_id_mapping (device_type, internal_serial_number) VALUES (@p0, @p1) RETURNING lmview_test_record_id", unit.DeviceType, unit.Serial));
@@ -428,7 +457,7 @@ namespace LMView.Tests
             /// </summary>
             public void ContinueTesting(Unit unit)
             {
-                click(Console, "btnTempWithDisplay");
+                click(Console, unit.DeviceType == "403154" ? "btnTempWithRH" : "btnTempWithDisplay");
                 find<TextBox>(Console, "txtWeek").Text = unit.Serial.Substring(0, 2);
                 find<TextBox>(Console, "txtYear").Text = unit.Serial.Substring(2, 2);
                 find<TextBox>(Console, "txtProductCode").Text = unit.Serial.Substring(4, 4);
