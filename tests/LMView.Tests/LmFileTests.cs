@@ -333,8 +333,9 @@ namespace LMView.Tests
                     {
                         window.Show();
                         Application.DoEvents();
-                        DateTime now = new DateTime(2026, 3, 20, 7, 58, 0);
-                        Start = now.AddMinutes(2);
+                        // Two logger hours (0.2 s here) before the start, so that no reading is missed.
+                        DateTime now = new DateTime(2026, 3, 20, 6, 0, 0);
+                        Start = now.AddHours(2);
                         clsSetUpBatchOnLM setUp = new clsSetUpBatchOnLM(window.littleMasterMain);
                         setUp.batchNameField = "Batch";
                         setUp.operatorNameField = "Ann";
