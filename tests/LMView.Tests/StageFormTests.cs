@@ -63,6 +63,29 @@ namespace LMView.Tests
         }
 
         [Fact]
+        public void StageFormIsDisposedWhenItsDialogReturnsSoTheFinalizerLeavesItAndTheProgramLivesOn()
+        {
+            using (Production production = new Production(1))
+            {
+                Unit unit = production.NewUnit(JobCardConstants.enumStage.JOBCARD);
+                JobcardForm shown = null;
+                production.Dialogs.When<JobcardForm>(form =>
+                {
+                    shown = form;
+                    form.Close();
+                });
+                production.ContinueTesting(unit);
+                Assert.True(shown.IsDisposed);
+
+                // A form left undisposed would be disposed on Mono's finalizer thread, which fails
+                // on its freed font and ends the process.
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                GC.Collect();
+            }
+        }
+
+        [Fact]
         public void CalibrationFitOfTheLoggersHumidityCountsBecomesItsRhScaleAndOffsetAndTheNormalBatchAfterItPasses()
         {
             // The logger's clock runs 1000 times as fast, so the hour of the normal batch takes

@@ -154,6 +154,7 @@ namespace LMView
         {
             LMJobCardDefect lmJobCardDefect = new LMJobCardDefect(objIdMapping.lmview_test_record_id, stage);
             lmJobCardDefect.ShowDialog();
+            lmJobCardDefect.Dispose();
 
             int jobCardRejectedCount = Convert.ToInt32(lblTrailCount.Text) + 1;
             lblTrailCount.Text = jobCardRejectedCount.ToString();

@@ -830,6 +830,7 @@ namespace LMView
 
                 CalibrationCertificate objCalibrationCertificate = new CalibrationCertificate(serialNumber, strDisplaySerialNumber);
                 objCalibrationCertificate.ShowDialog();
+                objCalibrationCertificate.Dispose();
             }
             catch (Exception Exp)
             {

@@ -130,6 +130,7 @@ namespace LMView
 
             SetFinalMei objSetFinalMei = new SetFinalMei();
             objSetFinalMei.ShowDialog();
+            objSetFinalMei.Dispose();
         }
 
         private void btnStart7DayTest_Click(object sender, EventArgs e)
@@ -275,6 +276,7 @@ namespace LMView
 
                 LMJobCardDefect lmJobCardDefect = new LMJobCardDefect(objIdMapping.lmview_test_record_id, JobCardConstants.enumStage.DAY7_TEST);
                 lmJobCardDefect.ShowDialog();
+                lmJobCardDefect.Dispose();
 
                 // As in the ramp test: one more rework; at REWORK_COUNT the unit is scrapped and
                 // the form is closed to further action.

@@ -192,6 +192,7 @@ namespace LMView
 
                 LMJobCardDefect lmJobCardDefect = new LMJobCardDefect(objIdMapping.lmview_test_record_id, JobCardConstants.enumStage.JOBCARD);
                 lmJobCardDefect.ShowDialog();
+                lmJobCardDefect.Dispose();
 
                 // As in the ramp test: one more rework for this failure; at REWORK_COUNT the unit
                 // is scrapped and the form is closed to further action.

@@ -132,6 +132,7 @@ namespace LMView
 
             Day7Test objDay7Test = new Day7Test();
             objDay7Test.ShowDialog();
+            objDay7Test.Dispose();
         }
 
         private void btnStartRampTest_Click(object sender, EventArgs e)
@@ -367,6 +368,7 @@ namespace LMView
 
                         LMJobCardDefect lmJobCardDefect = new LMJobCardDefect(objIdMapping.lmview_test_record_id, JobCardConstants.enumStage.RAMP_TEST);
                         lmJobCardDefect.ShowDialog();
+                        lmJobCardDefect.Dispose();
 
                         // The rework count is taken from the label, not the database, so it counts
                         // failures made in this form since it opened, starting from the stored

@@ -330,6 +330,7 @@ namespace LMView
         {
             ChangeFinalMei obj = new ChangeFinalMei();
             obj.ShowDialog();
+            obj.Dispose();
         }
 
         private void btnDeviceType_Click(object sender, EventArgs e)
@@ -601,6 +602,7 @@ namespace LMView
                         {
                             ChangeFinalMei obj = new ChangeFinalMei(GetDeviceTypeNumber() + " - " + txtWeek.Text + txtYear.Text + txtProductCode.Text);
                             obj.ShowDialog();
+                            obj.Dispose();
                         }
                         // Units that already have a final MEI stop here, so no test actions are
                         // enabled for them.
@@ -643,6 +645,7 @@ namespace LMView
             SetGuiForProductSelectionChanged();
             JobcardForm objForm = new JobcardForm();
             objForm.ShowDialog();
+            objForm.Dispose();
         }
 
         private void dataGridView1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
@@ -671,31 +674,37 @@ namespace LMView
             {
                 JobcardForm objForm = new JobcardForm();
                 objForm.ShowDialog();
+                objForm.Dispose();
             }
             else if (objTestRecord.current_stage == (int)JobCardConstants.enumStage.CALIBRATION)
             {
                 CalibrationTest objForm = new CalibrationTest();
                 objForm.ShowDialog();
+                objForm.Dispose();
             }
             else if (objTestRecord.current_stage == (int)JobCardConstants.enumStage.NORMAL_BATCH)
             {
                 CalibrationTest objForm = new CalibrationTest();
                 objForm.ShowDialog();
+                objForm.Dispose();
             }
             else if (objTestRecord.current_stage == (int)JobCardConstants.enumStage.RAMP_TEST)
             {
                 JobcardRampTest objForm = new JobcardRampTest();
                 objForm.ShowDialog();
+                objForm.Dispose();
             }
             else if (objTestRecord.current_stage == (int)JobCardConstants.enumStage.DAY7_TEST)
             {                
                 Day7Test objForm = new Day7Test();
                 objForm.ShowDialog();
+                objForm.Dispose();
             }
             else if (objTestRecord.current_stage == (int)JobCardConstants.enumStage.FINAL_MEI_INFO)
             {
                 SetFinalMei objForm = new SetFinalMei();
                 objForm.ShowDialog();
+                objForm.Dispose();
             }
         }
 
@@ -921,6 +930,7 @@ namespace LMView
 
                 LMJobCardDefect objForm = new LMJobCardDefect(objMapping.lmview_test_record_id, (JobCardConstants.enumStage)objTestRecord.current_stage);
                 objForm.ShowDialog();
+                objForm.Dispose();
 
                 if (!objMapping.scrap)
                 {
@@ -992,6 +1002,7 @@ namespace LMView
 
                 LMJobCardDefect objForm = new LMJobCardDefect(objTestRecord.lm_test_record_id, (JobCardConstants.enumStage)objTestRecord.current_stage);
                 objForm.ShowDialog();
+                objForm.Dispose();
 
                 // The count is worked out from the record as it was read before the defect form
                 // opened. For example, with rework_number 2 and REWORK_COUNT 3, this defect scraps
@@ -1018,6 +1029,7 @@ namespace LMView
         {
             GenerateTestReport objForm = new GenerateTestReport();
             objForm.ShowDialog();
+            objForm.Dispose();
         }
 
         /// <summary>
