@@ -206,14 +206,14 @@ namespace LMView.Tests
             string proposed = null;
             Dialogs(() => Click(module, "btnSubmit"), Answer("OK"), Step(form =>
             {
-                proposed = Find<TextBox>(form, "txtProductCode").Text;
+                proposed = Find<TextBox>(form, "txtWeek").Text + Find<TextBox>(form, "txtYear").Text + Find<TextBox>(form, "txtProductCode").Text;
                 Find<TextBox>(form, "txtWorkOrderNumber").Text = "WO-17";
                 Dialogs(() => Click(form, "btnSetFinalMEI"), Answer("OK"), Answer("OK"));
                 form.Close();
             }));
 
             string serial = Week + Year + "0005";
-            Assert.Equal("0005", proposed);
+            Assert.Equal(serial, proposed);
             Assert.Equal(serial, Scalar("SELECT final_serial_number FROM lmview_id_mapping WHERE lmview_test_record_id = " + id));
             DataRow mei = Rows("SELECT * FROM lmview_final_mei").Single();
             Assert.Equal("200010 - " + serial, mei["final_serial_number"]);

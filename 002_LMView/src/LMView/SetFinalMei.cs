@@ -87,6 +87,13 @@ namespace LMView
             decreaseTimerWeek.Interval = 100;
             decreaseTimerWeek.Tick += new EventHandler(this.decreaseTimerWeek_Tick);
             decreaseTimerWeek.Enabled = false;
+
+            // The current year and week, set as LMJobCard_New.GenerateGUI sets them: the year
+            // first, so that its TextChanged handler sets maxWeek for it.
+            DateTime dt = DateTime.Now;
+            int week = System.Globalization.CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(dt, System.Globalization.CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+            txtYear.Text = Convert.ToString(dt.Year).Substring(2, 2);
+            txtWeek.Text = week.ToString();
             // The proposed sequence is the largest final serial number recorded so far plus one,
             // for example 41 + 1 = 42, shown as "0042".
             int maxSerial = objIdMappingADO.GetMaxFinalSerialNumber();
@@ -260,7 +267,6 @@ namespace LMView
                     modbus clsmodbus = new modbus();
                     string responseData = "";
                     string strQuery = "";
-                    int intproductCode = Convert.ToInt32(txtProductCode.Text);
                     responseData = CommonFunctions.ConvertStringToAsciiString(deviceType.GetHashCode().ToString());
                     // Only the first three digits of the device type value begin the product code.
                     // Substring throws if that value has fewer than three digits, and the catch
@@ -271,7 +277,8 @@ namespace LMView
                     // interval 3 gives "123123".
                     strQuery = strQuery + strSendor + strMemory + strInterval;
                     responseData = CommonFunctions.ConvertStringToAsciiString(strQuery);
-                    string strSerial50 = CommonFunctions.CreateSerialNumber(intproductCode);
+                    // The week, year and sequence the form shows, as the duplicate check takes them.
+                    string strSerial50 = txtWeek.Text + txtYear.Text + txtProductCode.Text;
                     string strFinalMEI = CommonFunctions.CreateFinalMEI(responseData, strSerial50);
                     try
                     {
