@@ -227,14 +227,15 @@ namespace LMView.Tests
         public void ChangeFinalMeiWritesTheNewProductCodeToTheSameUnitAndSavesIt()
         {
             string serial = Week + Year + "0001";
-            Sql("INSERT INTO lmview_id_mapping (device_type, internal_serial_number, final_serial_number, scrap) VALUES ('403152', '" + serial + "', '" + serial + "', false)");
+            Sql("INSERT INTO lmview_id_mapping (device_type, internal_serial_number, final_serial_number, scrap) VALUES ('403152', '05240001', '" + serial + "', false)");
             int id = Convert.ToInt32(Scalar("SELECT max(lmview_test_record_id) FROM lmview_id_mapping"));
             Sql("INSERT INTO lmview_final_mei (final_serial_number, lmview_test_record_id, final_mei_datetime) VALUES ('200010 - " + serial + "', " + id + ", now())");
             // The connected logger carries that final MEI.
             device.Handle(new byte[] { 0x60 }.Concat(CommonFunctions.ToByteArray(CommonFunctions.CreateFinalMEI(CommonFunctions.ConvertStringToAsciiString("200010"), serial)).Skip(1)).ToArray());
             window.ConnectDevice();
             LMJobCard_New module = OpenModule();
-            EnterUnit(module, "btnTempWithoutDisplay", Week, Year, "0001");
+            // The unit is entered by its internal serial; Change Final MEI opens it by its final one.
+            EnterUnit(module, "btnTempWithoutDisplay", "05", "24", "0001");
 
             string preset = null;
             Dialogs(() => Click(module, "btnSubmit"), Answer("OK"), Answer("OK"), Step(form =>

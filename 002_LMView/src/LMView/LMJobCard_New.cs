@@ -600,7 +600,7 @@ namespace LMView
                         DialogResult dr = MessageBox.Show("Final MEI is already set for device.\nDo you want to change final MEI?", "Info", MessageBoxButtons.OKCancel);
                         if (dr == DialogResult.OK)
                         {
-                            ChangeFinalMei obj = new ChangeFinalMei(GetDeviceTypeNumber() + " - " + txtWeek.Text + txtYear.Text + txtProductCode.Text);
+                            ChangeFinalMei obj = new ChangeFinalMei(GetDeviceTypeNumber() + " - " + objMapping.final_serial_number);
                             obj.ShowDialog();
                             obj.Dispose();
                         }
