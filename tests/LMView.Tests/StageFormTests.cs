@@ -238,6 +238,8 @@ namespace LMView.Tests
                 DateTime calibrated = new DateTime(2026, 5, 4, 10, 30, 0);
                 production.Scalar("UPDATE lmview_id_mapping SET final_serial_number = @p1 WHERE lmview_test_record_id = @p0", unit.Id, finalSerial);
                 production.Scalar("INSERT INTO lmview_calibration_test_record (lmview_test_record_id, calibration_query, calibration_start_time, calibration_stop_time, calibration_result) VALUES (@p0, '0,1000,-1500,80', @p1, @p2, true)", unit.Id, calibrated.AddHours(-1), calibrated);
+                // Its first final MEI, then the one it was changed to: the certificate takes the newer.
+                production.Scalar("INSERT INTO lmview_final_mei (final_serial_number, lmview_test_record_id, final_mei_query, final_mei_datetime) VALUES (@p1, @p0, '', @p2)", unit.Id, "210010 - " + finalSerial, calibrated.AddDays(8));
                 production.Scalar("INSERT INTO lmview_final_mei (final_serial_number, lmview_test_record_id, final_mei_query, final_mei_datetime) VALUES (@p1, @p0, '', @p2)", unit.Id, "210020 - " + finalSerial, calibrated.AddDays(9));
                 int counter = Convert.ToInt32(production.Scalar("SELECT certificte_count FROM lmview_calibration_certificate WHERE certificte_id = 1"));
 

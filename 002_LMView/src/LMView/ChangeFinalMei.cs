@@ -4,6 +4,7 @@ using com.dalrodor.lmview.ado;
 using System;
 using System.Drawing;
 using System.Collections.Generic;
+using System.Linq;
 using modbTcp;
 
 namespace LMView
@@ -563,10 +564,10 @@ namespace LMView
                 objFinalMei = objFinalMeiADO.GetIdsByTestRecordId(objIdMapping.lmview_test_record_id);
 
                 // Only when an earlier MEI has been saved are the combo boxes preset from it. The
-                // first record returned is the one used.
+                // newest record (the highest lmview_final_mei_id) is the one used.
                 if (objFinalMei.Count > 0)
                 {
-                    string[] MEI = objFinalMei[0].final_serial_number.Split(JobCardConstants.cSeprator);
+                    string[] MEI = objFinalMei.OrderBy(x => x.lmview_final_mei_id).Last().final_serial_number.Split(JobCardConstants.cSeprator);
                     
                     // Positions 3, 4 and 5 of the part before the separator hold the sensor,
                     // memory and store interval digits laid down at line 172. This relies on each
@@ -823,7 +824,7 @@ namespace LMView
                 // Needs objIdMapping from an earlier lookup and at least one saved MEI record;
                 // otherwise the exception is swallowed and no certificate opens.
                 objFinalMei = objFinalMeiADO.GetIdsByTestRecordId(objIdMapping.lmview_test_record_id);
-                string strFinalSerialNumber = objFinalMei[0].final_serial_number;
+                string strFinalSerialNumber = objFinalMei.OrderBy(x => x.lmview_final_mei_id).Last().final_serial_number;
 
                 string[] arrFinalSerialNumber = strFinalSerialNumber.Split(JobCardConstants.cSeprator);
                 string strDisplaySerialNumber = arrFinalSerialNumber[0].Trim();
