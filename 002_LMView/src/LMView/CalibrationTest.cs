@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using com.dalrodor.lmview.ado;
@@ -365,12 +363,7 @@ namespace LMView
                 return;
             }
 
-            string testName = "NormalBatch";
-            Directory.CreateDirectory(Path.Combine(JobCardConstants.CsvFilePath, testName));
-            string fileName = lblDeviceId.Text;
-            if (CommonFunctions.isAvailable(fileName, testName, "lm"))
-                fileName = fileName + "_" + (CommonFunctions.getMaxVersion(fileName, testName, "lm") + 1);
-            downloadedLMFile = Path.Combine(JobCardConstants.CsvFilePath, testName, fileName + ".lm");
+            downloadedLMFile = CommonFunctions.NextDownloadFile(lblDeviceId.Text, "NormalBatch");
 
             try
             {
@@ -385,19 +378,10 @@ namespace LMView
             bool normalBatchResult;
             try
             {
-                // Every reading of every column after the time must lie within the normal batch's
-                // alarm limits: a humidity column its RH limits, the others its temperature limits.
-                DataTable normalData = CurrentFomInstance.GetLmView().GetLmData(downloadedLMFile);
-                normalBatchResult = normalData.Rows.Count > 0;
-                foreach (DataRow row in normalData.Rows)
-                    for (int column = 1; column < normalData.Columns.Count; column++)
-                    {
-                        double value = Convert.ToDouble(row[column]);
-                        bool humidity = normalData.Columns[column].ColumnName.EndsWith("Humidity (%RH)");
-                        if (value < (humidity ? JobCardConstants.normal_batch_alarmLowRH : JobCardConstants.normal_batch_alaramLowTemp)
-                            || value > (humidity ? JobCardConstants.normal_batch_alarmHiRH : JobCardConstants.normal_batch_alaramHiTemp))
-                            normalBatchResult = false;
-                    }
+                // Every reading must lie within the normal batch's alarm limits.
+                normalBatchResult = CommonFunctions.IsWithinLimits(CurrentFomInstance.GetLmView().GetLmData(downloadedLMFile),
+                    JobCardConstants.normal_batch_alaramLowTemp, JobCardConstants.normal_batch_alaramHiTemp,
+                    JobCardConstants.normal_batch_alarmLowRH, JobCardConstants.normal_batch_alarmHiRH);
             }
             catch
             {

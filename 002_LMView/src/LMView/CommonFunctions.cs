@@ -315,6 +315,37 @@ namespace LMView
         }
 
 
+        /// <summary>
+        /// The file a test's download goes to: JOBCARD_FOLDER/testName/deviceId.lm, or
+        /// deviceId_n.lm after the versions already there. The folder is made when missing.
+        /// </summary>
+        public static string NextDownloadFile(string deviceId, string testName)
+        {
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(JobCardConstants.CsvFilePath, testName));
+            string fileName = deviceId;
+            if (isAvailable(fileName, testName, "lm"))
+                fileName = fileName + "_" + (getMaxVersion(fileName, testName, "lm") + 1);
+            return System.IO.Path.Combine(JobCardConstants.CsvFilePath, testName, fileName + ".lm");
+        }
+
+        /// <summary>
+        /// True when the downloaded readings are there and every reading of every column lies
+        /// within the limits: a humidity column its RH limits, the others the temperature limits.
+        /// </summary>
+        public static bool IsWithinLimits(DataTable data, double lowTemp, double hiTemp, double lowRH, double hiRH)
+        {
+            bool result = data.Rows.Count > 0;
+            foreach (DataRow row in data.Rows)
+                for (int column = 1; column < data.Columns.Count; column++)
+                {
+                    double value = Convert.ToDouble(row[column]);
+                    bool humidity = data.Columns[column].ColumnName.EndsWith("Humidity (%RH)");
+                    if (value < (humidity ? lowRH : lowTemp) || value > (humidity ? hiRH : hiTemp))
+                        result = false;
+                }
+            return result;
+        }
+
         public static string DoubleToHex(double value, int maxDecimals)
         {
             String ret = String.Empty;

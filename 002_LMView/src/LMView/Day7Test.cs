@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using com.dalrodor.lmview.ado;
@@ -188,12 +186,7 @@ namespace LMView
                 return;
             }
 
-            string testName = "Day7Test";
-            Directory.CreateDirectory(Path.Combine(JobCardConstants.CsvFilePath, testName));
-            string fileName = lblDeviceId.Text;
-            if (CommonFunctions.isAvailable(fileName, testName, "lm"))
-                fileName = fileName + "_" + (CommonFunctions.getMaxVersion(fileName, testName, "lm") + 1);
-            downloadedLMFile = Path.Combine(JobCardConstants.CsvFilePath, testName, fileName + ".lm");
+            downloadedLMFile = CommonFunctions.NextDownloadFile(lblDeviceId.Text, "Day7Test");
 
             try
             {
@@ -208,19 +201,10 @@ namespace LMView
             bool day7TestResult;
             try
             {
-                // Every reading of every column after the time must lie within the 7-day batch's
-                // alarm limits: a humidity column its RH limits, the others its temperature limits.
-                DataTable day7Data = CurrentFomInstance.GetLmView().GetLmData(downloadedLMFile);
-                day7TestResult = day7Data.Rows.Count > 0;
-                foreach (DataRow row in day7Data.Rows)
-                    for (int column = 1; column < day7Data.Columns.Count; column++)
-                    {
-                        double value = Convert.ToDouble(row[column]);
-                        bool humidity = day7Data.Columns[column].ColumnName.EndsWith("Humidity (%RH)");
-                        if (value < (humidity ? JobCardConstants.day7_alarmLowRH : JobCardConstants.day7_alaramLowTemp)
-                            || value > (humidity ? JobCardConstants.day7_alarmHiRH : JobCardConstants.day7_alaramHiTemp))
-                            day7TestResult = false;
-                    }
+                // Every reading must lie within the 7-day batch's alarm limits.
+                day7TestResult = CommonFunctions.IsWithinLimits(CurrentFomInstance.GetLmView().GetLmData(downloadedLMFile),
+                    JobCardConstants.day7_alaramLowTemp, JobCardConstants.day7_alaramHiTemp,
+                    JobCardConstants.day7_alarmLowRH, JobCardConstants.day7_alarmHiRH);
             }
             catch
             {
