@@ -256,6 +256,25 @@ namespace LMView.Tests
         }
 
         [Fact]
+        public void AnalysisOfAFileWithNoReadingOutsideTheLimitsOpensWithNoPeriodAndClosesAndTheProgramGoesOn()
+        {
+            string caption = null;
+            using (Answers answers = new Answers())
+            using (Window main = new Window(answers, lm.InLimitFile))
+            {
+                answers.On(f => f.Name == "Analysis", f =>
+                {
+                    caption = all(f).OfType<DataGrid>().Single().CaptionText;
+                    f.Close();
+                });
+                main.Click("analysisMenuItem");
+                Assert.Equal(25, main.W.getLittleMasterTableModel().Rows.Count);
+                Assert.True(main.W.Visible);
+            }
+            Assert.Equal("Out of Limit Periods : 0", caption);
+        }
+
+        [Fact]
         public void PasswordIsCheckedAgainstTheFileAndTheNewOneStoredAWrongOneRefused()
         {
             string current = Environment.CurrentDirectory;
@@ -309,7 +328,7 @@ namespace LMView.Tests
             public const int Interval = 300;
             /// <summary>A folder of this run's own for the file and what the jobs write.</summary>
             public readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "LmFileTests-" + Process.GetCurrentProcess().Id)).FullName;
-            public readonly string File;
+            public readonly string File, InLimitFile;
             public readonly DateTime Start;
             public readonly LoggerSim.LoggerDevice Sensor;
             /// <summary>The MKT of the stored readings, as Constants works it out.</summary>
@@ -318,6 +337,7 @@ namespace LMView.Tests
             public Downloaded()
             {
                 File = Path.Combine(Folder, "batch.lm");
+                InLimitFile = Path.Combine(Folder, "in-limit.lm");
                 LoggerSim.Server server = new LoggerSim.Server(new LoggerSim.LoggerDevice(36000), 0);
                 server.Start();
                 Sensor = server.Device;
@@ -354,6 +374,18 @@ namespace LMView.Tests
                             Thread.Sleep(20);
                         }
                         window.downloadStoredBatchFromLM(File);
+                        // Then two hours of the same readings, all within the limits 0 to 50 C.
+                        setUp.currentDateField = now;
+                        setUp.stopDateField = Start.AddHours(2);
+                        setUp.alarmTempHighField = "50";
+                        setUp.alarmTempLowField = "0";
+                        setUp.configureBatch();
+                        while (Sensor.Now < Start.AddHours(2.5) && watch.ElapsedMilliseconds < 40000)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(20);
+                        }
+                        window.downloadStoredBatchFromLM(InLimitFile);
                         window.goOffline();
                         window.Close();
                     }

@@ -76,6 +76,9 @@ namespace LMView
             }
             setDataGridControl(dataGrid, tableStyle);
             dataGrid.TableStyles.Add(tableStyle);
+            // No new row either: with no period the grid then has no cell to edit when it takes
+            // the focus.
+            dtAnalysis.DefaultView.AllowNew = false;
             dataGrid.DataSource = dtAnalysis;
             frmAnalysis.Controls.Add(dataGrid);
         }
