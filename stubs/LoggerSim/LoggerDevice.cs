@@ -443,6 +443,11 @@ namespace LoggerSim
         {
             double s = (t - new DateTime(2000, 1, 1)).TotalSeconds;
             double raw = 55 + 10 * Math.Sin(2 * Math.PI * s / 5400) + noise(t, 2) * 0.5;
+            // Once a raw count is written to register 33 (as in a humidity chamber), the sensor
+            // reads that count as LMView's Calibration turns it into capacitance.
+            ushort count = (ushort)getShort(FACTORY_CALIBRATION + 1);
+            if (count != 0)
+                raw = 7.142857143e+08 / (count * 100.0) - 0.16 * (2500 - getShort(FACTORY_CALIBRATION));
             double offset = getShort(SCALE_AND_OFFSET + 2) / 100.0, scale = getShort(SCALE_AND_OFFSET + 3) / 1000.0;
             return Math.Max(0, Math.Min(100, raw * scale + offset));
         }

@@ -189,7 +189,7 @@ namespace LMView.Tests
         }
 
         [Fact]
-        public void NormalBatchOfATempWithRhUnitReadsAllItsReadingsAndFailsOnHumidityBelowTheRhLimit()
+        public void NormalBatchOfATempWithRhUnitReadsAllItsReadingsFailsOnHumidityBelowTheRhLimitAndPassesAfterCalibrationAgain()
         {
             using (Production production = new Production(1000, "211030"))
             {
@@ -213,6 +213,34 @@ namespace LMView.Tests
                 Assert.Equal(false, production.Scalar("SELECT normal_batch_result FROM lmview_normal_test_after_calibration WHERE lmview_test_record_id = @p0", unit.Id));
                 LittleMasterFileData downloaded = new LittleMasterFileData(Directory.GetFiles(Path.Combine(production.Folder, "NormalBatch")).Single());
                 Assert.Equal(61, downloaded.getLMDevices().Single().BatchData1.Count(r => r.HumValue == 5));
+
+                // The unit goes back to calibration: Start, ten minutes later Calibrate, and the
+                // new normal batch after it passes.
+                Assert.Equal(3, production.Scalar("SELECT current_stage FROM lmview_test_record WHERE lmview_test_record_id = @p0", unit.Id));
+                production.Dialogs.When<CalibrationTest>(form =>
+                {
+                    click(form, "btnStartCalibration");
+                    form.Close();
+                });
+                production.ContinueTesting(unit);
+                production.Scalar("UPDATE lmview_calibration_test_record SET calibration_start_time = calibration_start_time - interval '10 minutes', calibration_stop_time = calibration_stop_time - interval '10 minutes' WHERE lmview_test_record_id = @p0 AND NOT calibration_result", unit.Id);
+                production.HumiditySensor(0.08, -15);
+                production.Dialogs.When<CalibrationTest>(form =>
+                {
+                    click(form, "btnCalibrate");
+                    form.Close();
+                });
+                production.ContinueTesting(unit);
+                DateTime end = DateTime.Now.AddMinutes(66);
+                Assert.True(waitFor(() => production.Logger.Device.Now > end));
+                production.Dialogs.When<CalibrationTest>(form =>
+                {
+                    click(form, "btnCheckNormalBatch");
+                    form.Close();
+                });
+                production.ContinueTesting(unit);
+                Assert.Equal(true, production.Scalar("SELECT normal_batch_result FROM lmview_normal_test_after_calibration WHERE lmview_test_record_id = @p0 ORDER BY lmview_normal_test_after_calibration_id DESC", unit.Id));
+                Assert.Equal(5, production.Scalar("SELECT current_stage FROM lmview_test_record WHERE lmview_test_record_id = @p0", unit.Id));
             }
         }
 

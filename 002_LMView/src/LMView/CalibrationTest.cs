@@ -15,7 +15,8 @@ namespace LMView
     /// with Calibration, writes the slope and intercept as the logger's RH scale and offset and
     /// sets up the normal batch of NORAML_TEST_AFTER_CALIBRATION. Once that batch has ended on
     /// the logger, Download / Check downloads it and checks every reading against its alarm
-    /// limits; a pass moves the unit to RAMP_TEST.
+    /// limits; a pass moves the unit to RAMP_TEST, a fail back to CALIBRATION unless it
+    /// scraps the unit.
     /// </summary>
     public class CalibrationTest : Form
     {
@@ -416,6 +417,12 @@ namespace LMView
                 textBoxNormalBatchResult.Text = "Fail";
                 MyMessageBox.ShowBox("Normal batch test fail.", "Info", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
                 recordFailure(JobCardConstants.enumStage.NORMAL_BATCH);
+                // As after a failed ramp test, a unit not scrapped is tested again: from calibration.
+                if (Convert.ToInt32(lblTrailCount.Text) < JobCardConstants.REWORK_COUNT)
+                {
+                    updateStage(JobCardConstants.enumStage.CALIBRATION);
+                    showStatus(JobCardConstants.enumStage.CALIBRATION.GetHashCode());
+                }
             }
         }
 
