@@ -266,6 +266,46 @@ namespace LMView.Tests
         }
 
         [Fact]
+        public void DisposableLoggersDownloadOpensWithEveryReadingItHolds()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "LoggerTests-disposable.lm");
+            File.Delete(file);
+            // The batch starts at the next whole minute, at least ten seconds ahead.
+            long ticks = DateTime.Now.AddSeconds(70).Ticks;
+            DateTime start = new DateTime(ticks - ticks % TimeSpan.TicksPerMinute);
+            using (StandIn logger = new StandIn(1))
+            using (Boxes boxes = new Boxes())
+            {
+                logger.Server.Device.ProductCode = "110030";
+                // Connecting asks for the file and the batch, which is set up and saved at once.
+                boxes.Forms.Enqueue(dialog =>
+                {
+                    dialog.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = file;
+                    dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                });
+                boxes.Forms.Enqueue(dialog =>
+                {
+                    List<DateTimePicker> times = dialog.Controls.OfType<DateTimePicker>().ToList();
+                    times[0].Value = start;
+                    times[1].Value = start.AddHours(1);
+                    dialog.Controls.OfType<NumericUpDown>().First().Value = 60;
+                    dialog.Controls.OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+                });
+                using (MainWindow main = new MainWindow())
+                {
+                    Assert.True(waitFor(() => logger.Server.Device.Now > start.AddSeconds(2), 75));
+                    main.Window.downloadStoredBatchFromLM(file);
+                    main.Window.openDownloadedBatch(file);
+                    List<BatchData> readings = new LittleMasterFileData(file).getLMDevices().Single().BatchData1;
+                    Assert.Equal(start, readings[0].DataTime);
+                    Assert.Equal(readings.Select(r => r.DataTime), main.Window.getLittleMasterTableModel().Rows.Cast<System.Data.DataRow>().Select(r => (DateTime)r[0]));
+                    main.Window.goOffline();
+                }
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
         public void DownloadOfABatchNotYetStartedIsRefused()
         {
             string file = Path.Combine(Path.GetTempPath(), "LoggerTests-not-started.lm");
@@ -304,13 +344,13 @@ namespace LMView.Tests
             return new DateTime(t.Ticks - t.Ticks % TimeSpan.TicksPerSecond);
         }
 
-        /// <summary>Pumps the window's messages until the condition holds, at most 10 s.</summary>
-        private static bool waitFor(Func<bool> condition)
+        /// <summary>Pumps the window's messages until the condition holds, at most 10 s or the seconds given.</summary>
+        private static bool waitFor(Func<bool> condition, int seconds = 10)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())
             {
-                if (watch.ElapsedMilliseconds > 10000)
+                if (watch.ElapsedMilliseconds > seconds * 1000)
                     return false;
                 Application.DoEvents();
                 Thread.Sleep(20);
@@ -384,11 +424,14 @@ namespace LMView.Tests
         }
 
         /// <summary>
-        /// Answers every modal message box the program shows (OK or Yes) and keeps its texts.
+        /// Answers every modal message box the program shows (OK or Yes) and keeps its texts,
+        /// and any other modal dialog with the next of Forms, run from the dialog's own loop.
         /// </summary>
         private class Boxes : IDisposable
         {
             public readonly List<string> Texts = new List<string>();
+            public readonly Queue<Action<Form>> Forms = new Queue<Action<Form>>();
+            private readonly HashSet<Form> answered = new HashSet<Form>();
             private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 
             public Boxes()
@@ -400,6 +443,11 @@ namespace LMView.Tests
 
             private void answer(object sender, EventArgs e)
             {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is MyMessageBox) && Forms.Count > 0 && answered.Add(f)).ToList())
+                {
+                    Action<Form> action = Forms.Dequeue();
+                    form.BeginInvoke((Action)(() => action(form)));
+                }
                 foreach (MyMessageBox box in Application.OpenForms.OfType<MyMessageBox>().ToList())
                 {
                     Button button = box.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>()))

@@ -717,8 +717,9 @@ namespace LMView
                     //Reset device RTC for the first time only
                     if (firstUse == true)
                     {
-                        //Use get elapsed time			
+                        //Use get elapsed time, in whole minutes as the readings are stamped
                         long SyncTime = DateTime.Now.Ticks - ticksCurrentTime;
+                        SyncTime -= SyncTime % TimeSpan.TicksPerMinute;
 
                         ticksCurrentTime = DateTime.Now.Ticks;
 
