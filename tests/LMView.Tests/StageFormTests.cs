@@ -104,32 +104,14 @@ namespace LMView.Tests
                 Assert.Equal(60, ((DateTime)started[1] - (DateTime)started[0]).TotalMinutes);
                 Assert.Equal(false, started[2]);
 
-                // Ten minutes later the calibration batch runs: the operator reads the logger at
-                // each standard humidity, where its sensor counts as one of slope 0.08 and
-                // intercept -15.
-                production.Scalar("UPDATE lmview_calibration_test_record SET calibration_start_time = calibration_start_time - interval '10 minutes', calibration_stop_time = calibration_stop_time - interval '10 minutes' WHERE lmview_test_record_id = @p0", unit.Id);
-                production.HumiditySensor(0.08, -15);
-                production.Dialogs.When<CalibrationTest>(form =>
-                {
-                    click(form, "btnCalibrate");
-                    form.Close();
-                });
-                production.ContinueTesting(unit);
+                calibrateTenMinutesLater(production, unit);
                 Assert.Equal(3, production.Dialogs.Texts.Count(t => t.Contains("standard humidity")));
                 // Temperature offset and scale as they were, RH offset x100 and scale x1000.
                 Assert.Equal(new short[] { 0, 1000, -1500, 80 }, production.ReadRegisters(40, 4));
                 Assert.Equal(new object[] { "0,1000,-1500,80", true }, production.Row("SELECT calibration_query, calibration_result FROM lmview_calibration_test_record WHERE lmview_test_record_id = @p0", unit.Id));
                 Assert.Equal(4, production.Scalar("SELECT current_stage FROM lmview_test_record WHERE lmview_test_record_id = @p0", unit.Id));
 
-                // The normal batch: an hour of readings from five minutes after calibration.
-                DateTime end = DateTime.Now.AddMinutes(66);
-                Assert.True(waitFor(() => production.Logger.Device.Now > end));
-                production.Dialogs.When<CalibrationTest>(form =>
-                {
-                    click(form, "btnCheckNormalBatch");
-                    form.Close();
-                });
-                production.ContinueTesting(unit);
+                checkNormalBatchOnceEnded(production, unit);
                 object[] batch = production.Row("SELECT n.calibration_test_record_id, c.calibration_test_record_id, n.normal_batch_start_time, n.normal_batch_stop_time, n.normal_batch_result FROM lmview_normal_test_after_calibration n, lmview_calibration_test_record c WHERE n.lmview_test_record_id = @p0 AND c.lmview_test_record_id = @p0", unit.Id);
                 Assert.Equal(batch[1], batch[0]);
                 Assert.Equal(60, ((DateTime)batch[3] - (DateTime)batch[2]).TotalMinutes);
@@ -223,22 +205,8 @@ namespace LMView.Tests
                     form.Close();
                 });
                 production.ContinueTesting(unit);
-                production.Scalar("UPDATE lmview_calibration_test_record SET calibration_start_time = calibration_start_time - interval '10 minutes', calibration_stop_time = calibration_stop_time - interval '10 minutes' WHERE lmview_test_record_id = @p0 AND NOT calibration_result", unit.Id);
-                production.HumiditySensor(0.08, -15);
-                production.Dialogs.When<CalibrationTest>(form =>
-                {
-                    click(form, "btnCalibrate");
-                    form.Close();
-                });
-                production.ContinueTesting(unit);
-                DateTime end = DateTime.Now.AddMinutes(66);
-                Assert.True(waitFor(() => production.Logger.Device.Now > end));
-                production.Dialogs.When<CalibrationTest>(form =>
-                {
-                    click(form, "btnCheckNormalBatch");
-                    form.Close();
-                });
-                production.ContinueTesting(unit);
+                calibrateTenMinutesLater(production, unit);
+                checkNormalBatchOnceEnded(production, unit);
                 Assert.Equal(true, production.Scalar("SELECT normal_batch_result FROM lmview_normal_test_after_calibration WHERE lmview_test_record_id = @p0 ORDER BY lmview_normal_test_after_calibration_id DESC", unit.Id));
                 Assert.Equal(5, production.Scalar("SELECT current_stage FROM lmview_test_record WHERE lmview_test_record_id = @p0", unit.Id));
             }
@@ -394,6 +362,38 @@ namespace LMView.Tests
                         production.Scalar("DELETE FROM " + table + " WHERE lmview_test_record_id IN (@p0, @p1)", passed.Id, failed.Id);
                 }
             }
+        }
+
+        /// <summary>
+        /// Ten minutes later the calibration batch runs: the operator reads the logger at each
+        /// standard humidity, where its sensor counts as one of slope 0.08 and intercept -15.
+        /// </summary>
+        private static void calibrateTenMinutesLater(Production production, Unit unit)
+        {
+            production.Scalar("UPDATE lmview_calibration_test_record SET calibration_start_time = calibration_start_time - interval '10 minutes', calibration_stop_time = calibration_stop_time - interval '10 minutes' WHERE lmview_test_record_id = @p0 AND NOT calibration_result", unit.Id);
+            production.HumiditySensor(0.08, -15);
+            production.Dialogs.When<CalibrationTest>(form =>
+            {
+                click(form, "btnCalibrate");
+                form.Close();
+            });
+            production.ContinueTesting(unit);
+        }
+
+        /// <summary>
+        /// The normal batch, an hour of readings from five minutes after calibration, is checked
+        /// once it has ended on the logger.
+        /// </summary>
+        private static void checkNormalBatchOnceEnded(Production production, Unit unit)
+        {
+            DateTime end = DateTime.Now.AddMinutes(66);
+            Assert.True(waitFor(() => production.Logger.Device.Now > end));
+            production.Dialogs.When<CalibrationTest>(form =>
+            {
+                click(form, "btnCheckNormalBatch");
+                form.Close();
+            });
+            production.ContinueTesting(unit);
         }
 
         private static void fillJobCard(JobcardForm form, string assemblyCurrent, string batteryVoltage)
