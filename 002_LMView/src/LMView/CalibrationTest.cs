@@ -147,9 +147,10 @@ namespace LMView
 
         /// <summary>
         /// As in the ramp test: the defect form for the failed stage, then one more rework; at
-        /// REWORK_COUNT the unit is scrapped and the form is closed to further action.
+        /// REWORK_COUNT the unit is scrapped and the form is closed to further action. True when
+        /// the unit is scrapped.
         /// </summary>
-        private void recordFailure(JobCardConstants.enumStage stage)
+        private bool recordFailure(JobCardConstants.enumStage stage)
         {
             LMJobCardDefect lmJobCardDefect = new LMJobCardDefect(objIdMapping.lmview_test_record_id, stage);
             lmJobCardDefect.ShowDialog();
@@ -164,7 +165,9 @@ namespace LMView
 
                 foreach (Control ctrl in Controls)
                     ctrl.Enabled = false;
+                return true;
             }
+            return false;
         }
 
         /// <summary>
@@ -416,9 +419,8 @@ namespace LMView
             {
                 textBoxNormalBatchResult.Text = "Fail";
                 MyMessageBox.ShowBox("Normal batch test fail.", "Info", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
-                recordFailure(JobCardConstants.enumStage.NORMAL_BATCH);
                 // As after a failed ramp test, a unit not scrapped is tested again: from calibration.
-                if (Convert.ToInt32(lblTrailCount.Text) < JobCardConstants.REWORK_COUNT)
+                if (!recordFailure(JobCardConstants.enumStage.NORMAL_BATCH))
                 {
                     updateStage(JobCardConstants.enumStage.CALIBRATION);
                     showStatus(JobCardConstants.enumStage.CALIBRATION.GetHashCode());
