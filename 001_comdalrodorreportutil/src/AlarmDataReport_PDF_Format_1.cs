@@ -93,7 +93,7 @@ namespace com.dalrodor.reportutil
                 this.ReportFormat.createTableHeaders(tableRecord, strHeader);
 
                 DateTime dtDataTime = default(DateTime);
-                int prevDayOfWeek = -1;
+                DateTime? prevDate = null;
                 int iRecMaxPerPage = maxRecordPerPage;
                 int irecCtr = 0;
                 for (int i = 0; i < base.BatchAlarmDataTable.Rows.Count; i++)
@@ -102,9 +102,9 @@ namespace com.dalrodor.reportutil
                     dtDataTime = DateTime.ParseExact(base.BatchAlarmDataTable.Rows[i][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
 
                     string strDate = null;
-                    if ((int)dtDataTime.DayOfWeek != prevDayOfWeek)
+                    if (dtDataTime.Date != prevDate)
                     {
-                        prevDayOfWeek = (int)dtDataTime.DayOfWeek;
+                        prevDate = dtDataTime.Date;
                         strDate = dtDataTime.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                         Chunk chunkFooter = new Chunk(strDate, ReportConstants.DATA_TABLE_HEADER_FONT);
                         Phrase phraseFooter = new Phrase(chunkFooter);
