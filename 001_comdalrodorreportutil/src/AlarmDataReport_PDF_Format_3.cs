@@ -152,8 +152,8 @@ namespace com.dalrodor.reportutil
                         }
                         this.ReportFormat.createTableHeaders(CurrentPageDataTable, headers);
                         DateTime date = new DateTime();
-                        // Starting at -1 makes the first row always get a date heading.
-                        int dayofweek = -1;
+                        // Starting at null makes the first row always get a date heading.
+                        DateTime? prevDate = null;
                         int currentMaxRecordsOnPage = maxRecordPerPage;
                         int currentPageWrittenRecordsCount = 0;
                         for (int i = 0; i < this.BatchAlarmDataTable.Rows.Count; i++)
@@ -165,10 +165,8 @@ namespace com.dalrodor.reportutil
                                                        ReportConstants.DATE_TIME_FORMAT,
                                                        CultureInfo.InvariantCulture);
                             string cellValue = null;
-                            // A heading is added when the day of week changes between consecutive
-                            // rows; rows exactly a week apart with nothing between share no new
-                            // heading.
-                            if ((int)date.DayOfWeek != dayofweek)
+                            // A heading is added when the date changes between consecutive rows.
+                            if (date.Date != prevDate)
                             {
                                 cellValue = date.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                                 Chunk nameChunk = new Chunk(cellValue, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -181,7 +179,7 @@ namespace com.dalrodor.reportutil
                                 // this block.
                                 mergedCell.Colspan = columnCount + 1;
                                 CurrentPageDataTable.AddCell(mergedCell);
-                                dayofweek = (int)date.DayOfWeek;
+                                prevDate = date.Date;
                                 // A date heading costs about two records of space, so the page
                                 // budget is lowered by two.
                                 currentMaxRecordsOnPage -= 2;
@@ -272,6 +270,7 @@ namespace com.dalrodor.reportutil
                     {
                         ReportLogger.Write("AlarmDataReport_PDF_Format_3 @ Generate() Exception in iLoop : " + iLoop.ToString() + " from " + numberOfPages.ToString());
                         ReportLogger.Write("AlarmDataReport_PDF_Format_3 @ Generate() Exception : " + e.ToString());
+                        LoopStartIndex += ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE;
                     }
                 }
             }
