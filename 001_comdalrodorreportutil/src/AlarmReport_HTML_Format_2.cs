@@ -180,7 +180,8 @@ namespace com.dalrodor.reportutil
                     //Since Batch On/Alarm Off row needs to be towards the end
 
                     string valueOut = string.Format(ReportInputs.GetPrecision, double.Parse(BatchAlarmDataTable.Rows[IstrtSoakPoint][icnt].ToString()));
-                    string valueIn = string.Format(ReportInputs.GetPrecision, double.Parse(BatchAlarmDataTable.Rows[BatchAlarmDataTable.Rows.Count - 1][icnt].ToString()));
+                    string lastSample = BatchAlarmDataTable.Rows[BatchAlarmDataTable.Rows.Count - 1][icnt].ToString();
+                    string valueIn = ((lastSample == "-") || (lastSample == "")) ? lastSample : string.Format(ReportInputs.GetPrecision, double.Parse(lastSample));
 
                     DateTime timeOut = DateTime.ParseExact(BatchAlarmDataTable.Rows[IstrtSoakPoint][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                     // Unlike the other layouts, an open alarm here ends at the last sample's
