@@ -246,9 +246,9 @@ namespace com.dalrodor.reportutil
 
 
 
-                        // The closing row of an open period is labelled "Alarm On" with the stop
+                        // The closing row of an open period is labelled "Alarm Off" with the stop
                         // time.
-                        ReportFormat.createCell(table, "Alarm On : ", false,
+                        ReportFormat.createCell(table, "Alarm Off : ", false,
                                                         ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5, 10);
 
 
