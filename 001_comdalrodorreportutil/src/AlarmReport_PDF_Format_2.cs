@@ -228,12 +228,13 @@ namespace com.dalrodor.reportutil
                     }
 
                     // An open period ends at the last row's timestamp, unlike format 1, which uses
-                    // the batch stop time. The last row may be a "-" cell, which is then shown as
-                    // is or fails to parse.
+                    // the batch stop time. The last row may be a "-" or empty cell, which is then
+                    // shown as is.
                     if (bInAlarm == true && bOutAlarm == false)
                     {
                         string lastValue = GetDataValue(BatchAlarmDataTable.Rows[StartIndex][i].ToString());
-                        string strDataAlarmOff = GetDataValue(BatchAlarmDataTable.Rows[(BatchAlarmDataTable.Rows.Count - 1)][i].ToString());
+                        string lastCell = BatchAlarmDataTable.Rows[(BatchAlarmDataTable.Rows.Count - 1)][i].ToString();
+                        string strDataAlarmOff = (lastCell == "-" || lastCell == "") ? lastCell : GetDataValue(lastCell);
 
                         DateTime time_value = DateTime.ParseExact(BatchAlarmDataTable.Rows[StartIndex][0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
                         DateTime time_alarmOff = DateTime.ParseExact(BatchAlarmDataTable.Rows[(BatchAlarmDataTable.Rows.Count - 1)][0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
@@ -255,8 +256,7 @@ namespace com.dalrodor.reportutil
                                                              ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5, 10, 1f);
 
 
-                        // The closing row here also reads "Time Out" instead of "Time In".
-                        ReportFormat.createCell(table, "Time Out : ", false,
+                        ReportFormat.createCell(table, "Time In : ", false,
                                                         ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5, 10, 1f);
 
 
