@@ -232,7 +232,7 @@ namespace com.dalrodor.reportutil
                         this.ReportFormat.createCell(datatable, "", false, ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5, 10);
                         this.ReportFormat.createCell(datatable, "", false, ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5, 10);
 
-                        this.ReportFormat.createCell(datatable, "Alarm On : ", false, ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5, 10, 1);
+                        this.ReportFormat.createCell(datatable, "Alarm Off : ", false, ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5, 10, 1);
                         this.ReportFormat.createCell(datatable, "" + new DateTime(BatchInfo.BatchStopTime).ToString(ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture), false, ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5, 10);
                         this.ReportFormat.createCell(datatable, "Value : ", false, ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5, 10, 1);
                         this.ReportFormat.createCell(datatable, "" + stopValuestr, false, ReportConstants.DATA_TABLE_TEXT_FONT, null, 0, 0, 5, 10, 1);
