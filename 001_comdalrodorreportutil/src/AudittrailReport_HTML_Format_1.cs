@@ -153,11 +153,11 @@ namespace com.dalrodor.reportutil
             for (int icolNum1 = 0; icolNum1 < columncount; icolNum1++)
             {
 
-                string strData = AudittrailDataTable.Rows[irecNo][icolNum1].ToString();
+                string strData = System.Net.WebUtility.HtmlEncode(AudittrailDataTable.Rows[irecNo][icolNum1].ToString());
                                 
 
-                // Every cell is rendered with the same template, filled with the value's
-                // ToString().
+                // Every cell is rendered with the same template, filled with the HTML-encoded
+                // value of ToString().
                 strhtml += strDataColumnChannelTemplate.Replace("{AUDITRAIL_DATA}", strData);
             }
 
