@@ -148,6 +148,8 @@ namespace com.dalrodor.reportutil
                 // nothing is added.
                 if (tempValues[i] > dCalculationTemperature)
                     currentF0Values[i] = previousF0Values[i] + (dStoreInterval / 60.0) * Math.Pow(10, (tempValues[i] - dBaseTemperature) / dZValue);
+                else
+                    currentF0Values[i] = previousF0Values[i];
                 // The current total becomes the base for the next call, so the order of calls is
                 // the time order of samples.
                 previousF0Values[i] = currentF0Values[i];
