@@ -266,6 +266,7 @@ namespace com.dalrodor.reportutil
             catch(Exception ex)
             {
                 ReportLogger.Write("CSVReport @ GenerateReport() Exception : " + ex.ToString());
+                return null;
             }
             
             finally
