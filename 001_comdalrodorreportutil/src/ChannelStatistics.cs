@@ -114,6 +114,7 @@ namespace com.dalrodor.reportutil
         private void compute()
         {
             goodValues.SetAll(false);
+            int validCount = 0;
             double temp = double.NaN;
             minVal = double.NaN;
             minValueIndex = -1;
@@ -139,6 +140,7 @@ namespace com.dalrodor.reportutil
                     continue;
                 }
                 goodValues.Set(i, true); 
+                ++validCount;
                 temp = value;
                 minVal = value;
                 minValueIndex = i;
@@ -176,6 +178,7 @@ namespace com.dalrodor.reportutil
                     continue;
                 }
                 goodValues.Set(i, true);
+                ++validCount;
                 temp += value;
                 double f0Value = ((i - prevIndex) * f0Increment / 60) * Math.Pow(10, (value - baseTemperature)/zValue);
                 if (ReportConstants.IsCumulativeCalculation)
@@ -223,10 +226,9 @@ namespace com.dalrodor.reportutil
                 }
             }
             average = Double.NaN;
-            // goodValues.Length is the total record count, not the count of non-NaN readings, so
-            // NaN records pull the average down.
-            if (goodValues.Length > 0)
-                average = temp / goodValues.Length;
+            // The average is taken over the non-NaN readings only.
+            if (validCount > 0)
+                average = temp / validCount;
         }
 
         public void compute(int channelIndex)
