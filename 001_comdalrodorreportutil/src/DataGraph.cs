@@ -81,9 +81,9 @@ namespace com.dalrodor.reportutil
 
                     for (int i = 0; i < listInvalidRows.Count; i++)
                     {
-                        // Writes NaN into column 1 of each matching row whatever column matched,
+                        // Writes NaN into the matching column of each matching row,
                         // so the graph leaves a gap there instead of a spike.
-                        listInvalidRows[i][1] = double.NaN;
+                        listInvalidRows[i][col] = double.NaN;
                     }
 
                     // Commits the edits so later readers of the table see NaN as the current
@@ -207,7 +207,7 @@ namespace com.dalrodor.reportutil
             // Code to replace Under and Over Range values -  START
 
             DataTable strTemp = BatchDataTable;
-            // Same blanking as the PDF format, with NaN always written into column 1.
+            // Same blanking as the PDF format, with NaN written into the matching column.
             foreach (DataColumn col in strTemp.Columns)
             {
                 var rInvalidRows = from oRows in strTemp.AsEnumerable()
@@ -219,7 +219,7 @@ namespace com.dalrodor.reportutil
 
                 for (int i = 0; i < listInvalidRows.Count; i++)
                 {
-                    listInvalidRows[i][1] = double.NaN;
+                    listInvalidRows[i][col] = double.NaN;
                 }
 
                 strTemp.AcceptChanges();
