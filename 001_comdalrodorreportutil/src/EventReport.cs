@@ -128,7 +128,7 @@ namespace com.dalrodor.reportutil
 
                         // split21[2] is the text after the row block. It is appended once after
                         // all rows are emitted.
-                        strReport_1 = strReport_1 + dataRowChannelTemplate1 + split21[2];
+                        strReport_1 = strReport_1 + split21[0] + dataRowChannelTemplate1 + split21[2];
                     }
                     else
                     {
