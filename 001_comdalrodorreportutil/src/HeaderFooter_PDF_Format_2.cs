@@ -141,15 +141,19 @@ namespace com.dalrodor.reportutil
             {
                 ReportLogger.Write("HeaderFooter_PDF_Format_2 @ CustomPageHeader() ------------------------ ");
                 // Reads the first column of the first and last batch rows as timestamps; an empty
-                // table or a value not in DATE_TIME_FORMAT throws before any header is built, so
-                // no header is set.
-                DateTime firstRowTime = System.DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
-                DateTime lastRowTime = System.DateTime.ParseExact(BatchDataTable.Rows[BatchDataTable.Rows.Count - 1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
+                // table or a value not in DATE_TIME_FORMAT is skipped and the header is still
+                // built.
+                try
+                {
+                    DateTime firstRowTime = System.DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
+                    DateTime lastRowTime = System.DateTime.ParseExact(BatchDataTable.Rows[BatchDataTable.Rows.Count - 1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
 
-                string FirstRuntime = firstRowTime.ToString(ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
+                    string FirstRuntime = firstRowTime.ToString(ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
 
-                string LastRuntime = null;
-                LastRuntime = lastRowTime.ToString(ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
+                    string LastRuntime = null;
+                    LastRuntime = lastRowTime.ToString(ReportConstants.DATE_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture);
+                }
+                catch (Exception) { }
 
                 iTextSharp.text.Phrase phHeader = new iTextSharp.text.Phrase("", iTextSharp.text.FontFactory.GetFont("Helvetica", 0.0f, 0));
 
