@@ -89,8 +89,8 @@ namespace com.dalrodor.reportutil
             // it, and it must be built here before those run. GetHoldTimeConclusionReport does not
             // create it when it is missing.
             batchChannelStatistics = new BatchChannelStatistics(BatchDataTable, SelectedChannels);
-            batchChannelStatistics.setZValue(ReportInputs.ZValue);
-            batchChannelStatistics.setBaseTemperature(ReportInputs.BaseTemperature, ReportInputs.IsHoleBatchF0Calculation);
+            batchChannelStatistics.setZValue(ReportInputs.IsFdReport ? dZValue : ReportInputs.ZValue);
+            batchChannelStatistics.setBaseTemperature(ReportInputs.IsFdReport ? dBaseTemperature : ReportInputs.BaseTemperature, ReportInputs.IsHoleBatchF0Calculation);
 
             ChannelStatistics[] channelStatistics = batchChannelStatistics.getHoldTimeChannelStatistics();
 
