@@ -40,7 +40,7 @@ namespace com.dalrodor.reportutil
                     string[] strArrStage = htmlTemplateString.Split(new string[] { "{STAGE}" }, StringSplitOptions.None);
                     // Only the part between the first and second {STAGE} markers is used; a
                     // template with fewer than two markers throws IndexOutOfRange here, which the
-                    // empty catch swallows, so Generate returns an empty string.
+                    // catch swallows, so Generate returns an empty string.
                     sHoldTimeContent = strArrStage[1];
 
                     // build Hold Time Report section
@@ -69,6 +69,7 @@ namespace com.dalrodor.reportutil
             }
             catch(Exception )
             {
+                sHoldTimeContent = "";
             }
 
             // An empty string means the template was missing or malformed, or a section builder
