@@ -202,11 +202,13 @@ namespace com.dalrodor.reportutil
                 Console.Out.WriteLine(tempMaxOfMeanChannelNo);
                 Console.Out.WriteLine(ChannelStatsArray.Length);
 
-                // In a combined report the summary table is added straight to the document,
-                // without a chapter or page break. Otherwise it joins the section and the whole
-                // chapter is added once, at the end.
+                // In a combined report the statistics and summary tables are added straight to the
+                // document, without a chapter or page break. Otherwise the summary joins the section
+                // and the whole chapter is added once, at the end.
                 if (ReportInputs.IsCombineReport)
                 {
+                    document.Add(new Paragraph(" "));
+                    document.Add(table);
                     document.Add(SummaryTable);
                 }
                 else {
