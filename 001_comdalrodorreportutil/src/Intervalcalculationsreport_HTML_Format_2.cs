@@ -27,7 +27,7 @@ namespace com.dalrodor.reportutil
                 List<DataRow> list = dtBatchDataTable.AsEnumerable().Where(x => x.Field<string>(col.ColumnName) == "UNDER" || x.Field<string>(col.ColumnName) == "OVER").ToList();
                 for (int i = 0; i < list.Count; i++)
                 {
-                    list[i][1] = double.NaN;
+                    list[i][col] = double.NaN;
                 }
                 // AcceptChanges runs once per column, so the NaN edits are committed before the
                 // next column is scanned and before the statistics read the table.
