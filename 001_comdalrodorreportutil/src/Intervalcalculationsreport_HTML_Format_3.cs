@@ -202,7 +202,7 @@ namespace com.dalrodor.reportutil
                 string[] arrSubTemplateSplit = strSubTemplate1.Split(new string[] { "{AVERAGE_INTERVAL_SUMMARY_REPORT}" }, StringSplitOptions.None);
                 string strIntervalDataRowTemplate = arrSubTemplateSplit[1];
                 //get Full Batch Channel Statistics
-                BatchChannelStatistics batchChannelStatistics = new BatchChannelStatistics(BatchDataTable, AlarmDataTable, SelectedChannels);
+                BatchChannelStatistics batchChannelStatistics = new BatchChannelStatistics(this.ReportInputs.IsCombineIntervalCalReport ? BatchAlarmDataTable : BatchDataTable, AlarmDataTable, SelectedChannels);
                 ChannelStatistics[] fullBatchChannelStatistics = batchChannelStatistics.getFullBatchChannelStatistics();
 
                 // All four searches start from channel 0, so an empty statistics array throws.
