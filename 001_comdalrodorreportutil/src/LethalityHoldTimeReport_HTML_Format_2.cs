@@ -124,7 +124,7 @@ namespace com.dalrodor.reportutil
 
                 String strF0DataContent = "";
 
-                int iTempDate = -1;
+                DateTime? iTempDate = null;
                 int iNoOfRecord = selectedChannelsF0Statistics[0].getF0Values().Length;
 
                 for (int i = 0; i < iNoOfRecord; i++)
@@ -141,10 +141,10 @@ namespace com.dalrodor.reportutil
                     String endT = strFhSplitFifth[2];
                     String strR = "";
 
-                    // A new date header is added when the weekday of the row time changes.
-                    if ((int)dtTimeVal.DayOfWeek != iTempDate)
+                    // A new date header is added when the date of the row time changes.
+                    if (dtTimeVal.Date != iTempDate)
                     {
-                        iTempDate = (int)dtTimeVal.DayOfWeek;
+                        iTempDate = dtTimeVal.Date;
                         strR = beginT.Replace("{FO_FH_REPORT_COLSPAN}", Convert.ToString(iNoOfColumns));
                         strR = strR.Replace("{DATE}", strD);
                     }
@@ -310,16 +310,16 @@ namespace com.dalrodor.reportutil
             }
             try
             {
-                // All sections share this file name. Save errors are ignored, so a later section
-                // can replace the image or leave an old one.
-                zgc.GetImage().Save(ReportImagePath + "F0FhChart.PNG", System.Drawing.Imaging.ImageFormat.Png);
+                // F0/Fh and Fd sections use their own file names. Save errors are ignored, so a
+                // later run can replace the image or leave an old one.
+                zgc.GetImage().Save(ReportImagePath + (bISF0Report ? "F0FhChart.PNG" : "FdChart.PNG"), System.Drawing.Imaging.ImageFormat.Png);
             }
             catch (FileNotFoundException)
             { }
             catch (IOException)
             { }
 
-            strF0FhContent = strKSIPicName.Replace("{GRAPH_IMAGE_SOURCE}", ReportImageWebPath + "Images/" + "F0FhChart.PNG");
+            strF0FhContent = strKSIPicName.Replace("{GRAPH_IMAGE_SOURCE}", ReportImageWebPath + "Images/" + (bISF0Report ? "F0FhChart.PNG" : "FdChart.PNG"));
 
             strKSIPicName = strF0FhContent;
 
