@@ -156,7 +156,7 @@ namespace com.dalrodor.reportutil
                 string strDataTable = strSplit3[2];
 
                 string[] strSplit4 = null;
-                int lastDay = -1;
+                DateTime? lastDay = null;
 
                 // The row count comes from the first channel only. Every channel's F0 array must
                 // be at least this long, because each row indexes all channels by the same row
@@ -185,12 +185,12 @@ namespace com.dalrodor.reportutil
                     string strDataRowTemplate = strSplit4[1];
                     string strDataRowEnd = strSplit4[2];
 
-                    //Calculate Day of Week and if the day has been changed - need to create a seperate full row to indicate day change
-                    if ((int)recordDateTime.DayOfWeek != lastDay)
+                    //Check if the date has been changed - need to create a seperate full row to indicate day change
+                    if (recordDateTime.Date != lastDay)
                     {
-                        // A separator is inserted whenever the weekday changes. The first row
-                        // always gets one because lastDay starts at -1.
-                        lastDay = (int)recordDateTime.DayOfWeek;
+                        // A separator is inserted whenever the date changes. The first row
+                        // always gets one because lastDay starts at null.
+                        lastDay = recordDateTime.Date;
 
                         // The colspan covers the time column plus every channel column.
                         string strDataDayHeader = strDataRow.Replace("{FO_FH_REPORT_COLSPAN}", nTblCols.ToString());
@@ -370,12 +370,13 @@ namespace com.dalrodor.reportutil
                 return;
             }
 
+            string strChartFile = bISF0Report ? "F0FhChart.PNG" : "FdChart.PNG";
             try
             {
-                // Save errors are ignored. The page refers to the file as Images/F0FhChart.PNG
-                // either way, so ReportImagePath and that relative path must resolve to the same
-                // file.
-                zedGraphControl.GetImage().Save(ReportImagePath + "F0FhChart.PNG", System.Drawing.Imaging.ImageFormat.Png);
+                // Save errors are ignored. The page refers to the file as Images/ plus the chart
+                // file name either way, so ReportImagePath and that relative path must resolve to
+                // the same file.
+                zedGraphControl.GetImage().Save(ReportImagePath + strChartFile, System.Drawing.Imaging.ImageFormat.Png);
             }
             catch (FileNotFoundException)
             {
@@ -385,7 +386,7 @@ namespace com.dalrodor.reportutil
 
             }
 
-            strGraphImgPath = strGraphImgPath.Replace("{GRAPH_IMAGE_SOURCE}", "Images/F0FhChart.PNG");
+            strGraphImgPath = strGraphImgPath.Replace("{GRAPH_IMAGE_SOURCE}", "Images/" + strChartFile);
             GetF0FhFdGraphData(strGraphImgPath, objStringBuilder);
         }
 
