@@ -76,10 +76,9 @@ namespace com.dalrodor.reportutil
                 sFahrenheit = String.Format("{0:F}", Fahrenheit);
                 sKelvin = String.Format("{0:F}", Kelvin);
 
-                // The condition Count > 2 is true when there are only 3 rows, yet row index 3
-                // needs at least 4 rows, so a 3-row table throws here. The row 3 value must parse
-                // as an integer.
-                if (AlarmDataTable.Rows.Count > 2)
+                // The condition Count > 3 ensures row index 3 exists before it is read. The row 3
+                // value must parse as an integer.
+                if (AlarmDataTable.Rows.Count > 3)
                 {
                     // Replaces the fixed two-decimal text from above with the channel's own
                     // decimal count.
