@@ -90,8 +90,8 @@ namespace com.dalrodor.reportutil
                     string MKTDegC = string.Format("{0:F}", MKT);
                     // Fahrenheit is C * 1.8 + 32, e.g. 25.00 C gives 77.00 F.
                     string MKTDegF = string.Format("{0:F}", (MKT * 1.8) + 32);
-                    // Kelvin here adds 273.14, so 25.00 C prints as 298.14.
-                    string MKTDegK = string.Format("{0:F}", (MKT + 273.14));
+                    // Kelvin here adds 273.15, so 25.00 C prints as 298.15.
+                    string MKTDegK = string.Format("{0:F}", (MKT + 273.15));
 
                     ReportFormat.createCell(reportTable, channelName, true, ReportConstants.TABLE_HEADER_FONT, BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1);
                     // The middle cell is left empty so the shaded heading row spans the three
