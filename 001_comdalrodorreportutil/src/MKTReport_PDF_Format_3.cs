@@ -92,8 +92,8 @@ namespace com.dalrodor.reportutil
                     MKTDegC = string.Format("{0:F}", MKT);
                     // Fahrenheit is C * 1.8 + 32, so 25.00 C gives 77.00 F.
                     MKTDegF = string.Format("{0:F}", (MKT * 1.8) + 32);
-                    // Kelvin adds 273.14, so 25.00 C gives 298.14.
-                    MKTDegK = string.Format("{0:F}", (MKT + 273.14));
+                    // Kelvin adds 273.15, so 25.00 C gives 298.15.
+                    MKTDegK = string.Format("{0:F}", (MKT + 273.15));
 
                     // Row 3 of AlarmDataTable holds an integer precision per channel, indexed by
                     // the same column i as the MKT table.
@@ -103,7 +103,7 @@ namespace com.dalrodor.reportutil
                        // into a missing table.
                        MKTDegC = string.Format(ReportConstants.GetPrecision(int.Parse(AlarmDataTable.Rows[3][i].ToString())), MKT);
                        MKTDegF = string.Format(ReportConstants.GetPrecision(int.Parse(AlarmDataTable.Rows[3][i].ToString())), (MKT * 1.8) + 32);
-                       MKTDegK = string.Format(ReportConstants.GetPrecision(int.Parse(AlarmDataTable.Rows[3][i].ToString())), (MKT + 273.14)); 
+                       MKTDegK = string.Format(ReportConstants.GetPrecision(int.Parse(AlarmDataTable.Rows[3][i].ToString())), (MKT + 273.15)); 
                     }
 
                     ReportFormat.createCell(reportTable, channelName, true, ReportConstants.TABLE_HEADER_FONT, BaseColor.LightGray, Element.ALIGN_LEFT, 1, 5, -1);
