@@ -140,7 +140,7 @@ namespace com.dalrodor.reportutil
         }
 
         /// <summary>
-        /// Expects at least four footer fields; indexes 2 and 3 are read without a count check.
+        /// Indexes 2 and 3 are read only when that many footer fields exist.
         /// </summary>
         private void FooterOnLastPage(iTextSharp.text.pdf.PdfWriter writer, iTextSharp.text.Document document)
         {
@@ -155,7 +155,7 @@ namespace com.dalrodor.reportutil
 
             // A field name split by ';' into more than two parts selects the three-row layout;
             // otherwise two rows are used.
-            if (HeaderFooter.FooterFields()[2].Name().Split(';').Length > 2 || HeaderFooter.FooterFields()[3].Name().Split(';').Length > 2)
+            if ((HeaderFooter.FooterFields().Count > 2 && HeaderFooter.FooterFields()[2].Name().Split(';').Length > 2) || (HeaderFooter.FooterFields().Count > 3 && HeaderFooter.FooterFields()[3].Name().Split(';').Length > 2))
                 FooterWithMoreThenTwoLine(document);
             else
                 FooterWithTwoLine(document);
