@@ -61,9 +61,9 @@ namespace com.dalrodor.reportutil
                 string[] arrDataRow = null;
                 string finalStr = "";
                 
-                int tempcheck;
+                DateTime? tempcheck;
 
-                tempcheck = -1;
+                tempcheck = null;
                 int rowCount = BatchDataTable.Rows.Count;
 
                 for (int recNo = 0; recNo < rowCount; recNo++)
@@ -83,12 +83,10 @@ namespace com.dalrodor.reportutil
                     string strDataRowTemplate = arrDataRow[1];
 
                     string Date = "";
-                    // A date row is emitted only when the day of week changes from the previous
-                    // record, so two records exactly a week apart with nothing between them share
-                    // one date heading.
-                    if ((int)dtTime.DayOfWeek != tempcheck)
+                    // A date row is emitted only when the date changes from the previous record.
+                    if (dtTime.Date != tempcheck)
                     {
-                        tempcheck = (int)dtTime.DayOfWeek;
+                        tempcheck = dtTime.Date;
                         Date = strDateRow.Replace("{DATE}", strTime);
                     }
 
@@ -178,9 +176,9 @@ namespace com.dalrodor.reportutil
 
             // Elapsed cycle time assumes an even interval taken from the first two records: with
             // 30 s between them, record 4 shows 00:02:00 in the time format. A batch with one row
-            // throws on Rows[1].
+            // shows a zero cycle time.
             dtTime =
-                new System.DateTime(recNo * 
+                new System.DateTime(rowCount < 2 ? 0 : recNo * 
                     (DateTime.ParseExact(BatchDataTable.Rows[1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks - 
                     DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks));
             string strCycleTime = dtTime.ToString(ReportConstants.TIME_STAMP_FORMAT);
