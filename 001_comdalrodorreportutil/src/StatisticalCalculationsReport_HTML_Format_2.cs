@@ -55,11 +55,11 @@ namespace com.dalrodor.reportutil
                     strTrim = strTrim.Replace("{REPORT_TYPE}", "(" + ReportName + ")");
                 }
 
-                int tempcheck, rowCount;
+                int rowCount;
                 string[] arrAverageReport = null;
                 string[] arrDataRow = null;
                 
-                tempcheck = -1;
+                DateTime? tempcheck = null;
                 
                 rowCount = BatchDataTable.Rows.Count;
 
@@ -77,11 +77,10 @@ namespace com.dalrodor.reportutil
                     DateTime dtTime = DateTime.ParseExact(BatchDataTable.Rows[recNo][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                     string Date = "";
                     
-                    // The date heading appears only when the day of week differs from the previous
-                    // record's.
-                    if ((int)dtTime.DayOfWeek != tempcheck)
+                    // The date heading appears only when the date differs from the previous record's.
+                    if (dtTime.Date != tempcheck)
                     {
-                        tempcheck = (int)dtTime.DayOfWeek;
+                        tempcheck = dtTime.Date;
                         Date = arrAverageReport[1].Replace("{DATE}", dtTime.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture));
                     }
                     oStringBuilder.Append(Date);
@@ -151,9 +150,9 @@ namespace com.dalrodor.reportutil
             if (!Double.IsNaN(dAvgMin)) strDataRowTemplate = strDataRowTemplate.Replace("{AVG_MIN}", String.Format(this.ReportInputs.GetPrecision, dAvgMin));
             else strDataRowTemplate = strDataRowTemplate.Replace("{AVG_MIN}", "--");
                        
-            // Cycle time is recNo times the gap between the first two records, so a single-row
-            // batch throws on Rows[1].
-            dtTime =new System.DateTime(recNo * 
+            // Cycle time is recNo times the gap between the first two records; a single-row
+            // batch has a cycle time of zero.
+            dtTime = (rowCount < 2) ? new System.DateTime(0) : new System.DateTime(recNo * 
                 (DateTime.ParseExact(BatchDataTable.Rows[1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks - 
                  DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks));
             
