@@ -72,8 +72,8 @@ namespace com.dalrodor.reportutil
                 ReportFormat.createTableHeaders(table, sHeaderNames);
 
                 DateTime Dt = DateTime.MinValue;
-                // -1 matches no DayOfWeek value, so the first record always gets a date banner.
-                int iNewDay = -1;
+                // null matches no date, so the first record always gets a date banner.
+                DateTime? iNewDay = null;
                 BatchRecordStatistics batchRecordStatistics = new BatchRecordStatistics(BatchDataTable, ChannelDataTable, SelectedChannels);
 
                 for (Int32 iIndex = 0; iIndex < iTotalRecords; iIndex++)
@@ -94,9 +94,8 @@ namespace com.dalrodor.reportutil
                     double dAvgMin;
                     String sCycleTime;
 
-                    // Only the weekday is compared, so records exactly seven days apart with
-                    // nothing in between would share a banner.
-                    if (((Int32)Dt.DayOfWeek != iNewDay))
+                    // A new banner starts whenever the date differs from the previous record's.
+                    if ((Dt.Date != iNewDay))
                     {
                         sDateStamp = Dt.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
 
@@ -111,7 +110,7 @@ namespace com.dalrodor.reportutil
 
                         table.AddCell(dateCell);
 
-                        iNewDay = (Int32)Dt.DayOfWeek;
+                        iNewDay = Dt.Date;
                     }
 
                     sDateStamp = Dt.ToString(ReportConstants.TIME_STAMP_FORMAT);
@@ -176,8 +175,8 @@ namespace com.dalrodor.reportutil
                     ReportFormat.createCell(table, sValue, false, ReportConstants.DATA_TABLE_TEXT_FONT, baseColor, 00, 1, 05, ReportConstants.REPORT_TABLE_LEADING);
                     // Cycle time assumes a constant interval taken from the first two records:
                     // with records 10 s apart, index 3 gives 30 s shown as a time of day. A batch
-                    // with one record throws here, so nothing is added.
-                    Dt = new DateTime((iIndex) * (DateTime.ParseExact(BatchDataTable.Rows[1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks - DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks));
+                    // with one record shows a cycle time of zero.
+                    Dt = (iTotalRecords > 1) ? new DateTime((iIndex) * (DateTime.ParseExact(BatchDataTable.Rows[1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks - DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks)) : new DateTime(0);
                     sCycleTime = Dt.ToString(ReportConstants.TIME_STAMP_FORMAT);
                     ReportFormat.createCell(table, sCycleTime, false, ReportConstants.DATA_TABLE_TEXT_FONT, baseColor, 00, 1, 05, ReportConstants.REPORT_TABLE_LEADING);
                 }
