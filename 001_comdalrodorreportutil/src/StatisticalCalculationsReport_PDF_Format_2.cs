@@ -64,9 +64,9 @@ namespace com.dalrodor.reportutil
                 ReportFormat.createTableHeaders(table, sHeaderNames);
 
                 DateTime Dt = DateTime.MinValue;
-                // -1 never equals a DayOfWeek value, so the first record always opens with a date
+                // null never equals a date, so the first record always opens with a date
                 // banner.
-                int iNewDay = -1;
+                DateTime? iNewDay = null;
                 BatchRecordStatistics batchRecordStatistics = new BatchRecordStatistics(BatchDataTable, ChannelDataTable, SelectedChannels);
 
                 for (Int32 iIndex = 0; iIndex < iRows; iIndex++)
@@ -86,9 +86,8 @@ namespace com.dalrodor.reportutil
                     double dAvgMin;
                     String sCycleTime;
 
-                    // Comparing weekdays only: a gap of exactly a week with no records between
-                    // would not start a new banner.
-                    if (((Int32)Dt.DayOfWeek != iNewDay))
+                    // A new banner starts whenever the date differs from the previous record's.
+                    if ((Dt.Date != iNewDay))
                     {
                         sDateStamp = Dt.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
 
@@ -104,7 +103,7 @@ namespace com.dalrodor.reportutil
 
                         table.AddCell(dateCell);
 
-                        iNewDay = (Int32)Dt.DayOfWeek;
+                        iNewDay = Dt.Date;
                     }
 
                     sDateStamp = Dt.ToString(ReportConstants.TIME_STAMP_FORMAT);
@@ -166,9 +165,9 @@ namespace com.dalrodor.reportutil
                         sValue = "--";
                     ReportFormat.createCell(table, sValue, false, ReportConstants.DATA_TABLE_TEXT_FONT, baseColor, 00, 1, 05, ReportConstants.REPORT_TABLE_LEADING);
                     // Elapsed time is index times the gap between the first two records, e.g. 5 s
-                    // gap at index 12 gives 60 s; needs at least two records, else the row lookup
-                    // throws.
-                    Dt = new DateTime(iIndex * (DateTime.ParseExact(BatchDataTable.Rows[1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks - DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks));
+                    // gap at index 12 gives 60 s; the first record shows zero without reading a
+                    // second record.
+                    Dt = (iIndex == 0) ? new DateTime(0) : new DateTime(iIndex * (DateTime.ParseExact(BatchDataTable.Rows[1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks - DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks));
                     sCycleTime = Dt.ToString(ReportConstants.TIME_STAMP_FORMAT);
                     ReportFormat.createCell(table, sCycleTime, false, ReportConstants.DATA_TABLE_TEXT_FONT, baseColor, 00, 1, 05, ReportConstants.REPORT_TABLE_LEADING);
                 }
