@@ -86,7 +86,7 @@ namespace com.dalrodor.reportutil
                 ReportFormat.createTableHeaders(table, sHeaderNames);
 
                 DateTime Dt = DateTime.MinValue;
-                int iNewDay = -1;
+                DateTime? iNewDay = null;
                 BatchRecordStatistics batchRecordStatistics = new BatchRecordStatistics(BatchDataTable, ChannelDataTable, SelectedChannels);
                 // Row budget for the current page; each banner costs 2, so 75 becomes 73 after the
                 // first banner.
@@ -113,7 +113,7 @@ namespace com.dalrodor.reportutil
 
                     // Non-short-circuit OR; both operands are plain values, so the result equals
                     // ||. A banner also starts each new page so the date stays visible.
-                    if (((Int32)Dt.DayOfWeek != iNewDay) | bNewPage)
+                    if ((Dt.Date != iNewDay) | bNewPage)
                     {
                         sDateStamp = Dt.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
 
@@ -127,7 +127,7 @@ namespace com.dalrodor.reportutil
 
                         table.AddCell(dateCell);
 
-                        iNewDay = (Int32)Dt.DayOfWeek;
+                        iNewDay = Dt.Date;
                         // A banner takes the room of two records, e.g. two day changes on a 45-row
                         // page leave 41 records.
                         MaximumRecords = MaximumRecords - 2;
@@ -189,8 +189,8 @@ namespace com.dalrodor.reportutil
                         sValue = "--";
                     ReportFormat.createCell(table, sValue, false, ReportConstants.DATA_TABLE_TEXT_FONT, baseColor, 00, 1, 05, ReportConstants.REPORT_TABLE_LEADING);
                     // Elapsed time assumes an even interval from the first two records; a
-                    // single-record batch throws here.
-                    Dt = new DateTime(iIndex * (DateTime.ParseExact(BatchDataTable.Rows[1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks - DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks));
+                    // single-record batch shows zero.
+                    Dt = new DateTime(iRows > 1 ? iIndex * (DateTime.ParseExact(BatchDataTable.Rows[1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks - DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks) : 0);
                     sCycleTime = Dt.ToString(ReportConstants.TIME_STAMP_FORMAT);
                     ReportFormat.createCell(table, sCycleTime, false, ReportConstants.DATA_TABLE_TEXT_FONT, baseColor, 00, 1, 05, ReportConstants.REPORT_TABLE_LEADING);
 
