@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Collections;
+using System.Globalization;
 
 namespace LMView
 {
@@ -33,11 +34,11 @@ namespace LMView
         public bool isValid_BVBeforeSwitchPressed(double batteryWalt)
         {
 
-            // double.Parse uses the current culture, so a limit written as "3.2" can fail or
-            // misread on a machine whose decimal separator is a comma. A missing node throws here,
+            // The limits are parsed with the invariant culture, so a limit written as "3.2" reads
+            // the same whatever the machine's decimal separator. A missing node throws here,
             // before any box is shown.
-            double dMinValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_BEFORE_SWITCH_PRESSED", "MINIMUM"));
-            double dMaxValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_BEFORE_SWITCH_PRESSED", "MAXIMUM"));
+            double dMinValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_BEFORE_SWITCH_PRESSED", "MINIMUM"), CultureInfo.InvariantCulture);
+            double dMaxValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_BEFORE_SWITCH_PRESSED", "MAXIMUM"), CultureInfo.InvariantCulture);
 
             // Both bounds are inclusive: a voltage exactly equal to MINIMUM or MAXIMUM passes.
             if (batteryWalt < dMinValue)
@@ -58,8 +59,8 @@ namespace LMView
         public bool isValid_BVAfterSwitchPressed(double batteryWalt)
         {
 
-            double dMinValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_AFTER_SWITCH_PRESSED", "MINIMUM"));
-            double dMaxValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_AFTER_SWITCH_PRESSED", "MAXIMUM"));
+            double dMinValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_AFTER_SWITCH_PRESSED", "MINIMUM"), CultureInfo.InvariantCulture);
+            double dMaxValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_AFTER_SWITCH_PRESSED", "MAXIMUM"), CultureInfo.InvariantCulture);
 
             if (batteryWalt < dMinValue)
             {
@@ -80,7 +81,7 @@ namespace LMView
         {
 
             // The node name is spelled "DIFERENCE" in the XML and must match it exactly.
-            double dMinValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_AFTER_SWITCH_PRESSED", "DIFERENCE"));
+            double dMinValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_AFTER_SWITCH_PRESSED", "DIFERENCE"), CultureInfo.InvariantCulture);
             // Positive when the voltage dropped. For example, before 3.10 and after 2.95 gives
             // 0.15, which fails against a limit of 0.15 because the test is >=.
             double differenceOfBeforeAfterSwitchPressing = beforeWalt - afterWalt;
@@ -98,8 +99,8 @@ namespace LMView
         public bool isValid_BVBeforeInsertInLM(double batteryWalt)
         {
 
-            double dMinValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_BEFORE_INSERTING_IN_LM", "MINIMUM"));
-            double dMaxValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_BEFORE_INSERTING_IN_LM", "MAXIMUM"));
+            double dMinValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_BEFORE_INSERTING_IN_LM", "MINIMUM"), CultureInfo.InvariantCulture);
+            double dMaxValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_BEFORE_INSERTING_IN_LM", "MAXIMUM"), CultureInfo.InvariantCulture);
 
             if (batteryWalt < dMinValue)
             {
@@ -123,9 +124,9 @@ namespace LMView
             // Devices in LMDISPO mode are held to the LMTRANSIT limit, and all others to the
             // LMVIEW limit.
             if (Constants.LMDISPO)
-                deviceCurrent = double.Parse(readXmlFile.ReadNodeValue("CURRENT_OF_LM", "LMTRANSIT"));
+                deviceCurrent = double.Parse(readXmlFile.ReadNodeValue("CURRENT_OF_LM", "LMTRANSIT"), CultureInfo.InvariantCulture);
             else
-                deviceCurrent = double.Parse(readXmlFile.ReadNodeValue("CURRENT_OF_LM", "LMVIEW"));
+                deviceCurrent = double.Parse(readXmlFile.ReadNodeValue("CURRENT_OF_LM", "LMVIEW"), CultureInfo.InvariantCulture);
 
             // Only an upper bound applies: any current at or below the limit passes, including
             // zero or a negative reading.
@@ -207,7 +208,7 @@ namespace LMView
 
             // Same drop rule as the switch-press check, but it uses the 7-day node. The failure
             // text is the same battery message.
-            double dMinValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_AFTER_7_DAY_TEST", "DIFERENCE"));
+            double dMinValue = double.Parse(readXmlFile.ReadNodeValue("BATTERY_VOLTAGE_AFTER_7_DAY_TEST", "DIFERENCE"), CultureInfo.InvariantCulture);
             double differenceOfBeforeAfterSwitchPressing = beforeWalt - afterWalt;
             if (differenceOfBeforeAfterSwitchPressing >= dMinValue)
             {
@@ -223,7 +224,7 @@ namespace LMView
         {
             // This check shows no message box, so the caller must report a failure itself. A
             // deltaY equal to MAXIMUM passes.
-            double _7DayMaxValue = double.Parse(readXmlFile.ReadNodeValue("_7_DAY_TEST_CHECK", "MAXIMUM"));
+            double _7DayMaxValue = double.Parse(readXmlFile.ReadNodeValue("_7_DAY_TEST_CHECK", "MAXIMUM"), CultureInfo.InvariantCulture);
             if (deltaY > _7DayMaxValue)
             {                
                 return false;
