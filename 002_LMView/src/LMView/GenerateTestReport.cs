@@ -640,6 +640,7 @@
                     }
                     iRow = fpyProductWiseReportRow;
                     iRow = iRow + arrIntMonths.Length;
+                    iColumn = 3;
                     excell_app.addData(iRow, iColumn++, dmronthstagetestcount.ToString(), "", "", "", tableDataForeColor);
                     excell_app.addData(iRow, iColumn++, dmronthstagetestpassCount.ToString(), "", "", "", tableDataForeColor);
                     excell_app.addData(iRow, iColumn++, dhundredpercentage.ToString(), "", "", JobCardConstants.strDoubleFormate, tableResultDataForeColor);
@@ -1905,6 +1906,7 @@
                         string sDeviceType = Convert.ToString(objDataTable.Rows[i]["device_type"]);
                         string sInternalSerialNumber = Convert.ToString(objDataTable.Rows[i]["internal_serial_number"]);
                         iLastRow++;
+                        iColumn = defaultColumn;
                         excell_app.addData(iLastRow, iColumn++, iAutoID.ToString(), "", "", "", tableDataForeColor);
                         excell_app.addData(iLastRow, iColumn++, sDeviceType, "", "", "", tableDataForeColor);
                         excell_app.addData(iLastRow, iColumn++, sInternalSerialNumber, "", "", "", tableDataForeColor);
