@@ -37,10 +37,8 @@ namespace LMView
             // Must be set before setChartLegend, which reads its column count to choose the legend
             // font size.
             batchDataTable = dataDataTable;
-            // lineChart is only built for LINE_GRAPH; with any other chart type and no earlier
-            // call, this dereferences null, and after an earlier call it reuses the previous
-            // chart's series.
-            lstSeriesInfo = lineChart.getSeriesInfo();
+            // lineChart is only built for LINE_GRAPH; other chart types have no series info.
+            lstSeriesInfo = (chartType == GraphicsUtility.UI.GraphConstants.ChartType.LINE_GRAPH) ? lineChart.getSeriesInfo() : null;
             GraphPane GPane = gSampleChart.GraphPane;
             MasterPane MyMaster = new MasterPane("", new RectangleF(0, 0, width, height));
 
@@ -116,7 +114,7 @@ namespace LMView
         }
 
         /// <summary>
-        /// Null until getGraph has run.
+        /// Null until getGraph has run with a line chart.
         /// </summary>
         public List<SeriesInfo> getSeriesInfo()
         {
