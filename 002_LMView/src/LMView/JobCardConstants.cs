@@ -230,7 +230,7 @@ namespace LMView
             [Description("403154")]
             TempWithRhAndDisplay = 403158,
             [Description("403155")]
-            Transit = 100030
+            Transit = 403159
         }
 
         /// <summary>
