@@ -97,8 +97,7 @@ namespace LMView
             writeXmlFile.WriteNode("RAMP_TEST_DATA");
             
             DateTime[] dtArray = (DateTime[])RampTestData[0];            
-            // NO_OF_READINGS records the timestamp count, e.g. "12" for twelve timestamps,
-            // independent of how many RED_ elements the loop writes.
+            // NO_OF_READINGS records the timestamp count, e.g. "12" for twelve timestamps.
             writeXmlFile.WriteNodeValue("RAMP_TEST_DATA", "NO_OF_READINGS", dtArray.Length.ToString());
 
             double[] tempArray = (double[])RampTestData[1];
@@ -109,7 +108,7 @@ namespace LMView
             if (refObject.objLittleMasterDevice.getProductCode().Substring(4, 1) == "B")
                 humArray = (double[])RampTestData[2];
             
-            for (int i = 0; i < tempArray.Length - 1; i++)
+            for (int i = 0; i < tempArray.Length; i++)
             {
                 // The element names are 1-based, so index 0 becomes RED_1.
                 writeXmlFile.WriteNode("RAMP_TEST_DATA", "RED_" + (i + 1).ToString());
@@ -166,7 +165,7 @@ namespace LMView
             if (refObject.objLittleMasterDevice.getProductCode().Substring(4, 1) == "B")
                 humArray = (double[])RampTestData[2];
             
-            for (int i = 0; i < tempArray.Length - 1; i++)
+            for (int i = 0; i < tempArray.Length; i++)
             {
                 writeXmlFile.WriteNode("_7_DAY_TEST_DATA", "RED_" + (i + 1).ToString());
                 writeXmlFile.WriteNodeValue("_7_DAY_TEST_DATA", "RED_" + (i + 1).ToString(), "DT", dtArray[i].ToString(Constants.DATE_AND_TIME_FORMAT));
