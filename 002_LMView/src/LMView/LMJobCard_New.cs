@@ -453,8 +453,9 @@ namespace LMView
                         }
 
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show("Error : " + ex.Message);
                     }
                 }
             }
@@ -823,45 +824,45 @@ namespace LMView
                     
                     JobCardConstants.VERSION = Convert.ToString(objReadXMLFile.ReadNodeValue("JOBCARD", "VERSION"));
 
-                    JobCardConstants.AssemblyCurrentMin = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "RUNTIME_CURRENT_MIN"));
-                    JobCardConstants.AssemblyCurrentMax = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "RUNTIME_CURRENT_MAX"));                    
-                    JobCardConstants.SleepCurrentDisplayOnMin = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "SLEEP_CURRENT_DISPLAY_ON_MIN"));
-                    JobCardConstants.SleepCurrentDisplayOnMax = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "SLEEP_CURRENT_DISPLAY_ON_MAX"));
-                    JobCardConstants.SleepCurrentDisplayOffMin = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "SLEEP_CURRENT_DISPLAY_OFF_MIN"));
-                    JobCardConstants.SleepCurrentDisplayOffMax = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "SLEEP_CURRENT_DISPLAY_OFF_MAX"));
-                    JobCardConstants.BatteryVoltageMin = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "BATTERY_VOLTAGE_MIN"));
-                    JobCardConstants.BatteryVoltageMax = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "BATTERY_VOLTAGE_MAX"));
+                    JobCardConstants.AssemblyCurrentMin = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "RUNTIME_CURRENT_MIN"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.AssemblyCurrentMax = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "RUNTIME_CURRENT_MAX"), System.Globalization.CultureInfo.InvariantCulture);                    
+                    JobCardConstants.SleepCurrentDisplayOnMin = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "SLEEP_CURRENT_DISPLAY_ON_MIN"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.SleepCurrentDisplayOnMax = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "SLEEP_CURRENT_DISPLAY_ON_MAX"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.SleepCurrentDisplayOffMin = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "SLEEP_CURRENT_DISPLAY_OFF_MIN"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.SleepCurrentDisplayOffMax = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "SLEEP_CURRENT_DISPLAY_OFF_MAX"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.BatteryVoltageMin = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "BATTERY_VOLTAGE_MIN"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.BatteryVoltageMax = double.Parse(objReadXMLFile.ReadNodeValue("JOBCARD", "BATTERY_VOLTAGE_MAX"), System.Globalization.CultureInfo.InvariantCulture);
 
-                    JobCardConstants.calibration_alaramHiTemp = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "ALARAM_HI_TEMP"));
-                    JobCardConstants.calibration_alaramLowTemp = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "ALARAM_LOW_TEMP"));
-                    JobCardConstants.calibration_alarmHiRH = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "ALARAM_HI_RH"));
-                    JobCardConstants.calibration_alarmLowRH = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "ALARAM_LOW_RH"));
+                    JobCardConstants.calibration_alaramHiTemp = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "ALARAM_HI_TEMP"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.calibration_alaramLowTemp = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "ALARAM_LOW_TEMP"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.calibration_alarmHiRH = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "ALARAM_HI_RH"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.calibration_alarmLowRH = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "ALARAM_LOW_RH"), System.Globalization.CultureInfo.InvariantCulture);
                     JobCardConstants.calibration_interval = int.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "INTERVAL"));
                     JobCardConstants.CALIBRATION_MODE_QUERY = Convert.ToString(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "CALIBRATION_MODE_QUERY"));
                     JobCardConstants.CALIBRATION_MODE_RESPONSE = Convert.ToString(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "CALIBRATION_MODE_RESPONSE"));
                     JobCardConstants.CALIBRATION_DATA_COUNT = int.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "CALIBRATION_DATA_COUNT"));
-                    JobCardConstants.DEFAULT_CALIBRATION_MULTIPLIER = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "DEFAULT_CALIBRATION_MULTIPLIER"));
-                    JobCardConstants.DEFAULT_CALIBRATION_OFFSET = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "DEFAULT_CALIBRATION_OFFSET"));
+                    JobCardConstants.DEFAULT_CALIBRATION_MULTIPLIER = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "DEFAULT_CALIBRATION_MULTIPLIER"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.DEFAULT_CALIBRATION_OFFSET = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "DEFAULT_CALIBRATION_OFFSET"), System.Globalization.CultureInfo.InvariantCulture);
                     JobCardConstants.strDefaultCalibrationQuery = Convert.ToString(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "DEFAULT_CALIBRATION_QUERY"));
                     JobCardConstants.CALIBRATION_UNIT = Convert.ToChar(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "UNIT"));
-                    JobCardConstants.CALIBRATION_HOURS = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "CALIBRATION_HOURS"));
+                    JobCardConstants.CALIBRATION_HOURS = double.Parse(objReadXMLFile.ReadNodeValue("CALIBRATION_TEST", "CALIBRATION_HOURS"), System.Globalization.CultureInfo.InvariantCulture);
 
-                    JobCardConstants.ramp_alaramHiTemp = double.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "ALARAM_HI_TEMP"));
-                    JobCardConstants.ramp_alaramLowTemp = double.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "ALARAM_LOW_TEMP"));
-                    JobCardConstants.ramp_alarmHiRH = double.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "ALARAM_HI_RH"));
-                    JobCardConstants.ramp_alarmLowRH = double.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "ALARAM_LOW_RH"));
+                    JobCardConstants.ramp_alaramHiTemp = double.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "ALARAM_HI_TEMP"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.ramp_alaramLowTemp = double.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "ALARAM_LOW_TEMP"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.ramp_alarmHiRH = double.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "ALARAM_HI_RH"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.ramp_alarmLowRH = double.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "ALARAM_LOW_RH"), System.Globalization.CultureInfo.InvariantCulture);
                     JobCardConstants.ramp_interval = int.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "INTERVAL"));
                     JobCardConstants.ramp_noReadings_for_transit = int.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "NUMBER_OF_READINGS_FOR_TRANSIT"));
                     JobCardConstants.ramp_noReadings_for_RhWithDisplay = int.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "NUMBER_OF_READINGS_FOR_RH_WITH_DISPALY"));
                     JobCardConstants.ramp_noReadings_for_others = int.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "NUMBER_OF_READINGS_FOR_OTHERS"));
                     JobCardConstants.RAMP_TEST_RESPONSE = Convert.ToString(objReadXMLFile.ReadNodeValue("RAMP_TEST", "RAMP_TEST_RESPONSE"));
                     JobCardConstants.ramp_unit = Convert.ToChar(objReadXMLFile.ReadNodeValue("RAMP_TEST", "UNIT"));
-                    JobCardConstants.ramp_test_hours = double.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "HOURS"));
+                    JobCardConstants.ramp_test_hours = double.Parse(objReadXMLFile.ReadNodeValue("RAMP_TEST", "HOURS"), System.Globalization.CultureInfo.InvariantCulture);
 
-                    JobCardConstants.day7_alaramHiTemp = double.Parse(objReadXMLFile.ReadNodeValue("DAY_7_TEST", "ALARAM_HI_TEMP"));
-                    JobCardConstants.day7_alaramLowTemp = double.Parse(objReadXMLFile.ReadNodeValue("DAY_7_TEST", "ALARAM_LOW_TEMP"));
-                    JobCardConstants.day7_alarmHiRH = double.Parse(objReadXMLFile.ReadNodeValue("DAY_7_TEST", "ALARAM_HI_RH"));
-                    JobCardConstants.day7_alarmLowRH = double.Parse(objReadXMLFile.ReadNodeValue("DAY_7_TEST", "ALARAM_LOW_RH"));
+                    JobCardConstants.day7_alaramHiTemp = double.Parse(objReadXMLFile.ReadNodeValue("DAY_7_TEST", "ALARAM_HI_TEMP"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.day7_alaramLowTemp = double.Parse(objReadXMLFile.ReadNodeValue("DAY_7_TEST", "ALARAM_LOW_TEMP"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.day7_alarmHiRH = double.Parse(objReadXMLFile.ReadNodeValue("DAY_7_TEST", "ALARAM_HI_RH"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.day7_alarmLowRH = double.Parse(objReadXMLFile.ReadNodeValue("DAY_7_TEST", "ALARAM_LOW_RH"), System.Globalization.CultureInfo.InvariantCulture);
                     JobCardConstants.day7_interval = int.Parse(objReadXMLFile.ReadNodeValue("DAY_7_TEST", "INTERVAL"));
                     JobCardConstants.day7_unit = Convert.ToChar(objReadXMLFile.ReadNodeValue("DAY_7_TEST", "UNIT"));
                     JobCardConstants.day7_test_total_days = int.Parse(objReadXMLFile.ReadNodeValue("DAY_7_TEST", "TEST_DAYS"));
@@ -892,14 +893,14 @@ namespace LMView
 
                     JobCardConstants.STANDAR_HUMIDITY_Y = objReadXMLFile.ReadNodeValueDoubleLst("DEVICE", "STANDAR_HUMIDITY_Y", "HUMIDITY");
 
-                    JobCardConstants.normal_batch_alaramHiTemp = double.Parse(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "ALARAM_HI_TEMP"));
-                    JobCardConstants.normal_batch_alaramLowTemp = double.Parse(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "ALARAM_LOW_TEMP"));
-                    JobCardConstants.normal_batch_alarmHiRH = double.Parse(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "ALARAM_HI_RH"));
-                    JobCardConstants.normal_batch_alarmLowRH = double.Parse(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "ALARAM_LOW_RH"));
+                    JobCardConstants.normal_batch_alaramHiTemp = double.Parse(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "ALARAM_HI_TEMP"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.normal_batch_alaramLowTemp = double.Parse(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "ALARAM_LOW_TEMP"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.normal_batch_alarmHiRH = double.Parse(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "ALARAM_HI_RH"), System.Globalization.CultureInfo.InvariantCulture);
+                    JobCardConstants.normal_batch_alarmLowRH = double.Parse(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "ALARAM_LOW_RH"), System.Globalization.CultureInfo.InvariantCulture);
                     JobCardConstants.normal_batch_interval = Convert.ToInt32(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "INTERVAL"));
                     JobCardConstants.normal_batch_unit = Convert.ToChar(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "UNIT"));
                     JobCardConstants.normal_batch_display_permenant_on = Convert.ToBoolean(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "DISPLAY_PERMENANT_ON"));
-                    JobCardConstants.normal_batch_hours = double.Parse(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "HOURS"));
+                    JobCardConstants.normal_batch_hours = double.Parse(objReadXMLFile.ReadNodeValue("NORAML_TEST_AFTER_CALIBRATION", "HOURS"), System.Globalization.CultureInfo.InvariantCulture);
 
                     JobCardConstants.Target = Convert.ToInt32(objReadXMLFile.ReadNodeValue("TARGET"));
                 }
