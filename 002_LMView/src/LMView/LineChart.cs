@@ -80,6 +80,7 @@ namespace LMView
                 setSeriesOnY2Axis();
                 //make Marker.
                 if (markerDataTable != null) makeMarker();
+                if (annotationDataTable != null) makeAnnotation();
                 setAllAxis();
                 resetAllAxis();
             }
@@ -149,10 +150,10 @@ namespace LMView
         {
             try
             {
-                // The last column is skipped here as well as column 0, and each data column i uses
+                // Column 0 is skipped, and each data column i uses
                 // colour i - 1 and channel flag i - 1, so column order must match the channel
                 // bitmap and the colour list.
-                for (int i = 1; i < dataDataTable.Columns.Count - 1; i++)              //column 0 contains time stamp, so start the reading from 1st.
+                for (int i = 1; i < dataDataTable.Columns.Count; i++)              //column 0 contains time stamp, so start the reading from 1st.
                 {
                     if (channelOnOff[i - 1])
                     {
@@ -819,7 +820,16 @@ namespace LMView
             {
                 channelOnOff = sc.ChannelOnOff;
                 graphPane.CurveList.Clear();
+                lineItems.Clear();
+                lstSeriesInfo.Clear();
                 makeSeries();
+                setSeriesOnY2Axis();
+                if (markerDataTable != null)
+                {
+                    foreach (LineObj lo in lstMarkerLineObj) graphPane.GraphObjList.Remove(lo);
+                    lstMarkerLineObj.Clear();
+                    makeMarker();
+                }
                 setAllAxis();
             }
             return channelOnOff;
