@@ -210,9 +210,9 @@ namespace LMView
                     case DEW_POINT_DEGF_FIELD:
                         numerator = 1.0;
                         midNumerator1 = 1.0;
-                        // Field 3 is Fahrenheit, but the same Kelvin offset and constant B are
-                        // applied to it. The result is then reduced by K like the Celsius case.
-                        T = (double)this.getValueAt(iDeviceNo, row, 3);
+                        // Field 1 is Celsius, so the same Kelvin offset and constant B apply. The
+                        // result is reduced by K like the Celsius case and then converted to Fahrenheit.
+                        T = (double)this.getValueAt(iDeviceNo, row, 1);
                         midDenominator1 = T + K;
                         middleValue1 = midNumerator1 / midDenominator1;
 
@@ -222,7 +222,7 @@ namespace LMView
                         middleValue2 = midNumerator2 / B;
                         denominator = middleValue1 - middleValue2;
                         dewPoint1 = numerator / denominator;
-                        dewPoint = dewPoint1 - K;
+                        dewPoint = (dewPoint1 - K) * 1.8 + 32;
                         return Common.Constants.GetFormatedValue(dewPoint);
                 }
             }
@@ -327,6 +327,10 @@ namespace LMView
         public void loadDataTable()
         {
             this.Clear();
+            if (!(lstLMDevice?.Count > 0))
+            {
+                return;
+            }
             DataRow newRow;
             int colCount = this.Columns.Count - 1;
             // The column count comes from the selected column list, not from the table's own
