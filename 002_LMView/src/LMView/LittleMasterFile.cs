@@ -57,7 +57,14 @@ namespace LMView
 
         public void close()
         {
-            this.aqwireFile.Close();
+            if (this.aqwireFile != null)
+            {
+                this.aqwireFile.Close();
+            }
+            else
+            {
+                this.fs.Close();
+            }
         }
 
         public void seek(long pos)
