@@ -526,6 +526,7 @@ namespace LMView
                     fs.Flush();
                     fs.Close();
                     fs.Dispose();
+                    fs = null;
                 }
             }
         }
