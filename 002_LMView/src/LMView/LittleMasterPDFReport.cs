@@ -568,7 +568,7 @@ namespace LMView
 
             pdfTable.EndHeaders();
 
-            for (int r = 0; r < table.Rows.Count - 1; r++)
+            for (int r = 0; r < table.Rows.Count; r++)
             {
                 for (int c = 0; c < table.Columns.Count; c++)
                 {
