@@ -28,6 +28,9 @@ namespace LMView
                 Logger.Log(ie.StackTrace);
             }
 
+            if (input == null)
+                return false;
+
             byte[] pwd, recvPwd;
             pwd = new byte[16];
             recvPwd = new byte[16];
@@ -101,7 +104,8 @@ namespace LMView
             }
             try
             {
-                lmFile.close();
+                if (lmFile != null)
+                    lmFile.close();
             }
             catch (IOException ie)
             {
