@@ -78,12 +78,13 @@ namespace LMView
             newMessageBox = new MyMessageBox();
             newMessageBox.lblTitle.Text = txtTitle;
             newMessageBox.lblMessage.Text = txtMessage;
+            ButtonStatements(MButtons);
             newMessageBox.ShowDialog(refObject.lmView);
             return MyReturnButton;
         }
 
         /// <summary>
-        /// The only overload that adds buttons and an icon. Help and Question share one image, and
+        /// The only overload that adds an icon. Help and Question share one image, and
         /// icon values without a branch leave the picture empty.
         /// </summary>
         public static  DialogResult ShowBox(string txtMessage,string txtTitle,MyMessageButtons MButtons,MyMessageIcon errorType)
