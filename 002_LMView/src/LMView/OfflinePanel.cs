@@ -201,9 +201,9 @@ namespace LMView
             bool b = node.Checked;
             
             // The count is taken before Enable changes, so a count of 1 with the node unchecked
-            // means the last enabled device. In that case the node is re-checked and its flag left
-            // as it was.
-            if (objLittleMasterFileData.getEnableLMDevices().Count == 1 && !b)
+            // and its device still enabled means the last enabled device. In that case the node is
+            // re-checked and its flag left as it was.
+            if (objLittleMasterFileData.getEnableLMDevices().Count == 1 && !b && objLittleMasterFileData.getLMDevices()[index].Enable)
             {
                 MyMessageBox.ShowBox("At least one device selection required for tabular data.", "Device Select", MyMessageBox.MyMessageButtons.OK, MyMessageBox.MyMessageIcon.Information);
                 node.Checked = true;
