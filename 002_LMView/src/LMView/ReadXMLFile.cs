@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 using System.Collections;
 
 namespace LMView
@@ -101,7 +102,7 @@ namespace LMView
 
                             if (leaf.Name == node3)
                             {
-                                arList.Add(Convert.ToDouble(leaf.InnerText));
+                                arList.Add(Convert.ToDouble(leaf.InnerText, CultureInfo.InvariantCulture));
                             }
                         }
                     }
