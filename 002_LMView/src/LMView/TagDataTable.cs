@@ -239,7 +239,7 @@ namespace LMView
                         midDenominator1 = (T + K);
                         middleValue1 = midNumerator1 / midDenominator1;
 
-                        RH1 = ((double)getValueAt(row, HUMIDITY_FIELD));
+                        RH1 = Convert.ToDouble(getValueAt(row, HUMIDITY_FIELD));
                         RH = (RH1 / 100);
                         // RH must be above 0. Otherwise Log returns -Infinity or NaN, and the
                         // result is not a finite dew point.
@@ -259,11 +259,11 @@ namespace LMView
                         numerator = 1;
 
                         midNumerator1 = 1;
-                        T = ((double)getValueAt(row, TEMPERATURE_DEGF_FIELD));
+                        T = ((double)getValueAt(row, TEMPERATURE_DEGC_FIELD));
                         midDenominator1 = (T + K);
                         middleValue1 = midNumerator1 / midDenominator1;
 
-                        RH1 = ((double)getValueAt(row, HUMIDITY_FIELD));
+                        RH1 = Convert.ToDouble(getValueAt(row, HUMIDITY_FIELD));
                         RH = (RH1 / 100);
                         midNumerator2 = Math.Log(RH);
 
@@ -273,6 +273,7 @@ namespace LMView
                         dewPoint1 = (numerator / denominator);
 
                         dewPoint = dewPoint1 - K;
+                        dewPoint = dewPoint * 1.8 + 32;
                         dewPoint = Math.Round((dewPoint * 100)) / 100;
 
                         return Constants.GetFormatedValue(dewPoint);
