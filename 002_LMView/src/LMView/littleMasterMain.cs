@@ -316,9 +316,9 @@ namespace LMView
                     lock (_locker)
                     {
                         Logger.Log("-------> Current Battery Voltage = " + littleMasterDevice.getCurrentBatteryVoltage() + " 80% is " + Constants.EIGHTY_PERCENT_BATTERY_LEVEL);
-                        // This runs on every poll, so each poll that finds the battery low shows
-                        // another message box and starts another flasher thread.
-                        if (littleMasterDevice.batteryLow())
+                        // This runs on every poll, but a message box and flasher thread are only
+                        // started when no flasher is already running.
+                        if (littleMasterDevice.batteryLow() && (lowBatteryLabelFlasher == null || !lowBatteryLabelFlasher.IsAlive))
                         {
                             startFlasher(true);
                         }
