@@ -88,8 +88,8 @@ namespace LMView
         public static HeaderType CurrentHeaderType = HeaderType.BLANK;
 
         /// <summary>
-        /// This is the list of report types offered. OBSERVATION_CONCLUSION is in it, but
-        /// getReportTitle has no case for it and returns an empty title.
+        /// This is the list of report types offered. OBSERVATION_CONCLUSION is in it, and
+        /// getReportTitle maps it to its title like the other types.
         /// </summary>
         public static ReportType[] reportTypes = { ReportType.DATA_REPORT, ReportType.DATA_GRAPH, ReportType.ALARM_REPORT,
                                                ReportType.ALARM_DATA_REPORT, ReportType.ALARM_DATA_GRAPH, ReportType.AVERAGE_REPORT,
@@ -301,8 +301,7 @@ namespace LMView
             config.Save(ConfigurationSaveMode.Modified);
         }
         /// <summary>
-        /// Maps a report type to its display title. Types with no case here, currently
-        /// OBSERVATION_CONCLUSION, get an empty string.
+        /// Maps a report type to its display title. Types with no case here get an empty string.
         /// </summary>
         public static string getReportTitle(ReportType reportType)
         {
@@ -332,6 +331,8 @@ namespace LMView
                     return "Hold Time Report";
                 case ReportType.CUSTOM_REPORT:
                     return "Custom Report";
+                case ReportType.OBSERVATION_CONCLUSION:
+                    return "Observation Conclusion";
                 case ReportType.EVENT_REPORT:
                     return "Event Report";
                 case ReportType.AUDITTRAIL_REPORT:
@@ -374,6 +375,8 @@ namespace LMView
                     return ReportType.HOLD_TIME_REPORT;
                 case "Custom Report":
                     return ReportType.CUSTOM_REPORT;
+                case "Observation Conclusion":
+                    return ReportType.OBSERVATION_CONCLUSION;
                 case "Event Report":
                     return ReportType.EVENT_REPORT;
                 case "Audittrail Report":
