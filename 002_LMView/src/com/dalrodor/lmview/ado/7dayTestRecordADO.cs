@@ -69,8 +69,8 @@ namespace com.dalrodor.lmview.ado
         }
 
         /// <summary>
-        /// Booleans and the double are written with ToString(), so the SQL carries True/False and
-        /// the current culture's decimal separator.
+        /// Booleans are written with ToString(), so the SQL carries True/False; the double is
+        /// written invariantly.
         /// </summary>
         public bool Saveday7TestRecord(_7dayTestRecord obj_7dayTestRecord)
         {
@@ -81,7 +81,7 @@ namespace com.dalrodor.lmview.ado
                 + obj_7dayTestRecord.day7_test_start_time.ToString("yyyy-MM-dd HH:mm:ss") + "', '" + obj_7dayTestRecord.day7_test_stop_time.ToString("yyyy-MM-dd HH:mm:ss") + "', "
                 + obj_7dayTestRecord.error_in_temp_measurement.ToString() + ", " + obj_7dayTestRecord.error_in_RM_measurement.ToString() + ", "
                 + obj_7dayTestRecord.error_in_bettery.ToString() + ", " + obj_7dayTestRecord.error_in_communication.ToString() + ", "
-                + obj_7dayTestRecord.day7_test_result.ToString() + ", " + obj_7dayTestRecord.bettery_voltage_after_7day_test.ToString() + " );";
+                + obj_7dayTestRecord.day7_test_result.ToString() + ", " + obj_7dayTestRecord.bettery_voltage_after_7day_test.ToString(System.Globalization.CultureInfo.InvariantCulture) + " );";
             int no_of_row_affected = Convert.ToInt32(objDatabase.ExecuteSQL(insertSql, new System.Collections.SortedList()));
             // Only -1 from ExecuteSQL counts as failure; zero affected rows still returns true.
             if (no_of_row_affected == -1)
@@ -114,7 +114,7 @@ namespace com.dalrodor.lmview.ado
         public bool Updateday7TestResult(_7dayTestRecord obj_7dayTestRecord)
         {
             com.dalrodor.databaseutil.Database objDatabase = AppDatabase.GetInstance();
-            string updateSql = "UPDATE lmview_7day_test_record SET " + "bettery_voltage_after_day7_test= " + obj_7dayTestRecord.bettery_voltage_after_7day_test.ToString() + ", "
+            string updateSql = "UPDATE lmview_7day_test_record SET " + "bettery_voltage_after_day7_test= " + obj_7dayTestRecord.bettery_voltage_after_7day_test.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", "
                             + "day7_result= " + obj_7dayTestRecord.day7_test_result.ToString()+ " "
                             + "WHERE day7_test_record_id=" + obj_7dayTestRecord.day7_test_record_id.ToString();
             int no_of_row_affected = Convert.ToInt32(objDatabase.ExecuteSQL(updateSql, new System.Collections.SortedList()));
@@ -175,8 +175,8 @@ namespace com.dalrodor.lmview.ado
             return obj_7dayTestRecord;
         }
         /// <summary>
-        /// Dates are inserted with ToShortDateString, so the filter depends on the machine's date
-        /// format matching what the database parses between # marks.
+        /// Dates are inserted in the machine's date format, which the database parses between #
+        /// marks; the end bound is the last second of the end day.
         /// </summary>
         public DataTable Get7dayTestRecordForMonthAndYear(DateTime startDateTime, DateTime endDateTime)
         {
@@ -185,7 +185,7 @@ namespace com.dalrodor.lmview.ado
             com.dalrodor.databaseutil.Database objDatabase = AppDatabase.GetInstance();
             string sql = "SELECT * FROM lmview_7day_test_record INNER JOIN lmview_id_mapping ON lmview_7day_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id " +
                         "WHERE day7_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND " +
-                            "#" + endDateTime.ToShortDateString() + "# AND day7_test_skip = FALSE;";
+                            "#" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "# AND day7_test_skip = FALSE;";
             objDataTable = objDatabase.GetDataTable(sql, new System.Collections.SortedList());
             for (int row_no = 0; row_no < objDataTable.Rows.Count; row_no++)
             {
@@ -215,7 +215,7 @@ namespace com.dalrodor.lmview.ado
             com.dalrodor.databaseutil.Database objDatabase = AppDatabase.GetInstance();
             string sql = "SELECT * FROM ((lmview_7day_test_record INNER JOIN lmview_testing_defects ON lmview_7day_test_record.lmview_test_record_id = lmview_testing_defects.lmview_test_record_id) INNER JOIN lmview_defects On lmview_testing_defects.defect_id = lmview_defects.defect_id) INNER JOIN lmview_id_mapping On lmview_7day_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id " +
                         "WHERE lmview_testing_defects.current_stage = " + enumStage.DAY7_TEST.GetHashCode().ToString() + " AND day7_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND " +
-                            "#" + endDateTime.ToShortDateString() + "# AND day7_test_skip = FALSE order by lmview_testing_defects.lmview_test_record_id;";
+                            "#" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "# AND day7_test_skip = FALSE order by lmview_testing_defects.lmview_test_record_id;";
             objDataTable = objDatabase.GetDataTable(sql, new System.Collections.SortedList());
 
             for (int row_no = 0; row_no < objDataTable.Rows.Count; row_no++)
@@ -238,7 +238,7 @@ namespace com.dalrodor.lmview.ado
             com.dalrodor.databaseutil.Database objDatabase = AppDatabase.GetInstance();
             string sql = "SELECT * FROM lmview_7day_test_record INNER JOIN lmview_id_mapping On lmview_7day_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id " +
                         "WHERE day7_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND " +
-                            "#" + endDateTime.ToShortDateString() + "# AND day7_test_skip = TRUE;";
+                            "#" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "# AND day7_test_skip = TRUE;";
             objDataTable = objDatabase.GetDataTable(sql, new System.Collections.SortedList());
 
             return objDataTable;
