@@ -84,7 +84,14 @@ namespace GraphicsUtility.CLASS
                 // The series name "Channels" is the key that selectChannels and updateDataTable
                 // use to find this series again.
                 barItem = graphPane.AddBar("Channels", null, values, Color.FromArgb(200, 149, 210));
-                barItem.Bar.Fill.Type = FillType.Solid;
+                for (int i = 0; i < barItem.Points.Count; i++)
+                {
+                    barItem.Points[i].Z = i;
+                }
+                barItem.Bar.Fill = new Fill(color);
+                barItem.Bar.Fill.Type = FillType.GradientByZ;
+                barItem.Bar.Fill.RangeMin = 0;
+                barItem.Bar.Fill.RangeMax = Math.Max(1, color.Length - 1);
 
                 graphPane.XAxis.MajorTic.IsBetweenLabels = true;
                 graphPane.XAxis.Scale.TextLabels = str;
@@ -329,7 +336,7 @@ namespace GraphicsUtility.CLASS
             lower_upper.Fill = new Fill(Color.FromArgb(180, 180, 180), Color.FromArgb(137, 137, 137), 45f);
             lower_upper.ZOrder = ZOrder.D_BehindAxis;
             lower_upper.IsClippedToChartRect = true;
-            lower_upper.Location.CoordinateFrame = CoordType.XChartFractionYPaneFraction;
+            lower_upper.Location.CoordinateFrame = CoordType.XChartFractionYScale;
             graphPane.GraphObjList.Add(lower_upper);
 
             TextObj objText = new TextObj("Temperature : " + lower.ToString() + " to " + upper.ToString(), 0, upper, CoordType.AxisXYScale, AlignH.Left, AlignV.Top);
@@ -338,7 +345,7 @@ namespace GraphicsUtility.CLASS
             objText.FontSpec.Size = 8;
             objText.FontSpec.IsBold = false;
             objText.FontSpec.IsItalic = true;
-            objText.Location.CoordinateFrame = CoordType.XChartFractionYPaneFraction;
+            objText.Location.CoordinateFrame = CoordType.XChartFractionYScale;
             objText.IsClippedToChartRect = true;
             graphPane.GraphObjList.Add(objText);
 
@@ -350,7 +357,7 @@ namespace GraphicsUtility.CLASS
             chnName.FontSpec.Size = 8;
             chnName.FontSpec.IsBold = false;
             chnName.FontSpec.IsItalic = true;
-            chnName.Location.CoordinateFrame = CoordType.XChartFractionYPaneFraction;
+            chnName.Location.CoordinateFrame = CoordType.XChartFractionYScale;
             chnName.IsClippedToChartRect = true;
             graphPane.GraphObjList.Add(chnName);
         }
