@@ -39,9 +39,9 @@ namespace GraphicsUtility.CLASS
 
         public ZedGraphControl getGraph(DataTable dataDataTable, DataTable alarmDataTable, DataTable markerDataTable, string graphTitle, GraphicsUtility.UI.GraphConstants.ChartType chartType, Boolean bAlarmOn)
         {
-            // The marker table and alarm flag passed in are not forwarded; this always uses null
-            // markers, alarms off and no legend.
-            return getGraph(dataDataTable, alarmDataTable, null, graphTitle, chartType, false, false);
+            // The marker table and alarm flag passed in are forwarded; this always uses
+            // no legend.
+            return getGraph(dataDataTable, alarmDataTable, markerDataTable, graphTitle, chartType, bAlarmOn, false);
         }
 
         public ZedGraphControl getGraph(DataTable dataDataTable, DataTable alarmDataTable, DataTable markerDataTable, string graphTitle, GraphicsUtility.UI.GraphConstants.ChartType chartType, Boolean bAlarmOn, Boolean bLegend)
