@@ -1422,10 +1422,18 @@ namespace GraphicsUtility.CLASS
             if (!selectChannels.isActionCanceled())
             {
                 channelOnOff = selectChannels.ChannelOnOff;
-                // All curves are removed and rebuilt from the data table with the new channel
-                // flags. Markers are then rebuilt through the makeMarker or makeMarker_E051 path.
+                // All curves are removed and rebuilt from the data table with the new channel flags.
+                // Markers are then rebuilt through makeMarker_E051, makeMarker_E006_App or makeMarker.
                 graphPane.CurveList.Clear();
+                foreach (LineObj markerLine in lstMarkerLineObj)
+                {
+                    graphPane.GraphObjList.Remove(markerLine);
+                }
+                lstMarkerLineObj.Clear();
+                lineItems.Clear();
+                lstSeriesInfo.Clear();
                 makeSeries();
+                setSeriesOnY2Axis();
                 setAllAxis();
                 try
                 {
@@ -1434,6 +1442,10 @@ namespace GraphicsUtility.CLASS
                         if (IS_E051_App)
                         {
                             makeMarker_E051();
+                        }
+                        else if (IS_E006_App)
+                        {
+                            makeMarker_E006_App();
                         }
                         else
                         {
