@@ -403,7 +403,7 @@ namespace GraphicsUtility.UI
                 chartArea.Border.Color = GetColor(ckbAppBorderLineColor.Text);
 
                 //application border width
-                chartArea.Border.Width = (float)(int.Parse(ckbAppBorderLineWidth.Text));
+                chartArea.Border.Width = (float)(double.Parse(ckbAppBorderLineWidth.Text));
 
                 #endregion
 
@@ -443,7 +443,7 @@ namespace GraphicsUtility.UI
                 chartArea.Chart.Fill = new Fill(Color.FromArgb(204, 204, 204), GetColor(ckbChartAreaBackColor.Text), 45.0F);
                 chartArea.Chart.Border.Style = GetChartDashStyle(ckbChartAreaBorderStyle.Text);
                 chartArea.Chart.Border.Color = GetColor(ckbChartAreaBorderColor.Text);
-                chartArea.Chart.Border.Width = int.Parse(ckbChartAreaBorderWidth.Text);
+                chartArea.Chart.Border.Width = (float)double.Parse(ckbChartAreaBorderWidth.Text);
 
                 #endregion
 
@@ -779,12 +779,11 @@ namespace GraphicsUtility.UI
         public static bool IsNumeric(object expression)
         {
             double retNum;
-            // The parse uses NumberStyles.Any with the invariant culture. It accepts signs,
-            // thousands separators, exponents and currency symbols, and returns false for null or
-            // empty input.
+            // The parse uses the current culture, as the range and width parses do, but without
+            // thousands separators, and returns false for null or empty input.
             bool isNum = double.TryParse(Convert.ToString(expression),
-                NumberStyles.Any,
-                NumberFormatInfo.InvariantInfo, out retNum);
+                NumberStyles.Float,
+                NumberFormatInfo.CurrentInfo, out retNum);
 
             return isNum;
         }//IsNumeric
