@@ -205,13 +205,14 @@ namespace com.dalrodor.reportutil
                     return "Hold Time Report";
                 case ReportType.CUSTOM_REPORT:
                     return "Custom Report";
+                case ReportType.OBSERVATION_CONCLUSION:
+                    return "Observation Conclusion";
                 case ReportType.EVENT_REPORT:
                     return "Event Report";
                 case ReportType.AUDITTRAIL_REPORT:
                     // Differs in case from the Description attribute "AuditTrail Report" on the
                     // enum, so GetEnumDescription output will not match this title.
                     return "Audittrail Report";
-                // OBSERVATION_CONCLUSION has no case and yields an empty title.
                 default:
                     return "";
             }
@@ -249,6 +250,8 @@ namespace com.dalrodor.reportutil
                     return ReportType.HOLD_TIME_REPORT;
                 case "Custom Report":
                     return ReportType.CUSTOM_REPORT;
+                case "Observation Conclusion":
+                    return ReportType.OBSERVATION_CONCLUSION;
                 case "Event Report":
                     return ReportType.EVENT_REPORT;
                 case "Audittrail Report":
@@ -656,8 +659,7 @@ namespace com.dalrodor.reportutil
         }
 
         /// <summary>
-        /// Ordered list of every ReportType, including OBSERVATION_CONCLUSION, which getReportTitle
-        /// cannot name.
+        /// Ordered list of every ReportType.
         /// </summary>
         public static ReportType[] reportTypes = new ReportType[]
         {ReportType.DATA_REPORT, ReportType.DATA_GRAPH, ReportType.ALARM_REPORT, 
