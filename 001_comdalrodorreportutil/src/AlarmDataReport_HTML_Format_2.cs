@@ -57,7 +57,7 @@ namespace com.dalrodor.reportutil
                 strAlarmDataReportTemp = arrHeaderColumnChannelDelimit[2];
                 string[] dataRowArray = null;
                 string strDataRowArray = "";
-                int prevDayOfWeek = -1;
+                DateTime? prevDate = null;
                 for (int i = 0; i < base.BatchAlarmDataTable.Rows.Count; i++)
                 {
                     DateTime dtDataTime = DateTime.ParseExact(base.BatchAlarmDataTable.Rows[i][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
@@ -67,11 +67,10 @@ namespace com.dalrodor.reportutil
                     string strDataRow = dataRowArray[0];
                     string strDataRecordRow = dataRowArray[1];
                     string strDate_Time = "";
-                    // A new date row appears only when the weekday differs from the previous
-                    // record, so consecutive records exactly a week apart share one date heading.
-                    if ((int)dtDataTime.DayOfWeek != prevDayOfWeek)
+                    // A new date row appears whenever the date differs from the previous record.
+                    if (dtDataTime.Date != prevDate)
                     {
-                        prevDayOfWeek = (int)dtDataTime.DayOfWeek;
+                        prevDate = dtDataTime.Date;
 
                         strDate_Time = strDataRow.Replace("{ALARM_DATA_REPORT_COLSPAN}", iModuleChannelCount.ToString());
                         strDate_Time = strDate_Time.Replace("{DATE}", strDate);
