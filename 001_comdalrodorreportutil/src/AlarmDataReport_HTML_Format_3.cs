@@ -50,7 +50,7 @@ namespace com.dalrodor.reportutil
                 strAlarmDataReportTemp = arrHeaderColumnChannelDelimit[2];
                 string[] dataRowArray = null;
                 string strDataRowArray = "";
-                int prevDayOfWeek = -1;
+                DateTime? prevDate = null;
                 for (int i = 0; i < base.BatchAlarmDataTable.Rows.Count; i++)
                 {
                     DateTime dtDataTime = DateTime.ParseExact(base.BatchAlarmDataTable.Rows[i][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
@@ -60,11 +60,10 @@ namespace com.dalrodor.reportutil
                     string strDataRow = dataRowArray[0];
                     string strDataRecordRow = dataRowArray[1];
                     string strDate_Time = "";
-                    // Date rows are keyed on weekday change, not on calendar date, so records a
-                    // week apart with nothing between share one heading.
-                    if ((int)dtDataTime.DayOfWeek != prevDayOfWeek)
+                    // Date rows are keyed on calendar date change.
+                    if (dtDataTime.Date != prevDate)
                     {
-                        prevDayOfWeek = (int)dtDataTime.DayOfWeek;
+                        prevDate = dtDataTime.Date;
 
                         strDate_Time = strDataRow.Replace("{ALARM_DATA_REPORT_COLSPAN}", iModuleChannelCount.ToString());
                         strDate_Time = strDate_Time.Replace("{DATE}", strDate);
