@@ -164,9 +164,9 @@ namespace com.dalrodor.reportutil
                                    " \n " + ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELUNIT_INDEX][j - 1].ToString();
                         }
                         this.ReportFormat.createTableHeaders(CurrentPageDataTable, headers);
-                        // dayofweek starts at -1 so the first row always gets a date heading.
+                        // prevDate starts at null so the first row always gets a date heading.
                         DateTime date = new DateTime();
-                        int dayofweek = -1;
+                        DateTime? prevDate = null;
                         int currentMaxRecordsOnPage = maxRecordPerPage;
                         int currentPageWrittenRecordsCount = 0;
                         for (int i = 0; i < this.BatchAlarmDataTable.Rows.Count; i++)
@@ -180,10 +180,9 @@ namespace com.dalrodor.reportutil
                                                        ReportConstants.DATE_TIME_FORMAT,
                                                        CultureInfo.InvariantCulture);
                             string cellValue = null;
-                            // A new date heading is inserted when the day of week changes between
-                            // consecutive rows; two days exactly a week apart with no rows between
-                            // them get no heading.
-                            if ((int)date.DayOfWeek != dayofweek)
+                            // A new date heading is inserted when the date changes between
+                            // consecutive rows.
+                            if (date.Date != prevDate)
                             {
                                 cellValue = date.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                                 Chunk nameChunk = new Chunk(cellValue, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -196,7 +195,7 @@ namespace com.dalrodor.reportutil
                                 // this block.
                                 mergedCell.Colspan = columnCount + 1;
                                 CurrentPageDataTable.AddCell(mergedCell);
-                                dayofweek = (int)date.DayOfWeek;
+                                prevDate = date.Date;
                                 // A date heading takes about the space of two records, so the page
                                 // limit is lowered by two.
                                 currentMaxRecordsOnPage -= 2;
@@ -292,6 +291,7 @@ namespace com.dalrodor.reportutil
                     {
                         ReportLogger.Write("AlarmDataReport_PDF_Format_2 @ Generate() Exception in iLoop : " + iLoop.ToString() + " from " + numberOfPages.ToString());
                         ReportLogger.Write("AlarmDataReport_PDF_Format_2 @ Generate() Exception : " + e.ToString());
+                        LoopStartIndex += ReportConstants.MAXIMUM_CHANNELS_FOR_PAGE;
                     }
                 }
             }
