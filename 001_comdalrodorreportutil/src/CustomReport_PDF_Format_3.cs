@@ -217,7 +217,7 @@ namespace com.dalrodor.reportutil
                     ReportFormat.createTableHeaders(table, headers);
 
                     DateTime recTime = new DateTime();
-                    int recDay = -1;
+                    DateTime? recDay = null;
                     int recordCount = 1;
                     for (int iRow = 0; iRow < iRowCount; iRow++)
                     {
@@ -228,7 +228,7 @@ namespace com.dalrodor.reportutil
                         string timeStamp = null;
 
                         //Date Group
-                        if ((int)recTime.DayOfWeek != recDay)
+                        if (recTime.Date != recDay)
                         {
                             timeStamp = recTime.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                             Chunk dateSeperator = new Chunk(timeStamp, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -239,7 +239,7 @@ namespace com.dalrodor.reportutil
                             cell.HorizontalAlignment = Element.ALIGN_CENTER;
                             cell.Colspan = iColumnCount + 2;
                             table.AddCell(cell);
-                            recDay = (int)recTime.DayOfWeek;
+                            recDay = recTime.Date;
                         }
                         // Formatted with the current culture, unlike the invariant-culture date
                         // heading.
