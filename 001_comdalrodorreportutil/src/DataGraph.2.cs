@@ -255,8 +255,8 @@ namespace com.dalrodor.reportutil
                 StrNew = headerRow[2];
                 string[] data_rows = null;
                 string StrDataRows = "";
-                // Starts at -1 so the first reading always gets a date row.
-                int DayOfWeek = -1;
+                // Starts at null so the first reading always gets a date row.
+                DateTime? prevDate = null;
 
                 for (int recNo = 0; recNo < BatchDataTable.Rows.Count; recNo++)
                 {
@@ -271,11 +271,10 @@ namespace com.dalrodor.reportutil
                     string dataRowSecond = data_rows[1];
                     string dateRow = "";
 
-                    // Compares only the weekday, so two consecutive readings exactly a week apart
-                    // would share one date row.
-                    if ((int)time.DayOfWeek != DayOfWeek)
+                    // A date row starts whenever the date changes from the previous reading.
+                    if (time.Date != prevDate)
                     {
-                        DayOfWeek = (int)time.DayOfWeek;
+                        prevDate = time.Date;
                         dateRow = dataRowFirst.Replace("{DATA_REPORT_COLSPAN}", dataReportColspan.ToString());
                         dateRow = dateRow.Replace("{DATE}", timeStr);
                     }
