@@ -8,7 +8,7 @@ using System.Drawing.Imaging;
 namespace com.dalrodor.reportutil
 {
     /// <summary>
-    /// PDF data table with a repeating header row, a shaded date row at each change of weekday and
+    /// PDF data table with a repeating header row, a shaded date row at each change of date and
     /// alarm highlighting.
     /// </summary>
     class DataReport_PDF_Format_1 : DataReport
@@ -104,7 +104,7 @@ namespace com.dalrodor.reportutil
                 }
                 ReportFormat.createTableHeaders(tableDataReport, tableHeaders);
                 // Fill table contents
-                int dayOfWeekPrev = -1;
+                DateTime? datePrev = null;
                 // Budget of lines left on the current page; a date row uses two of them.
                 int iRecordsLeftForExecute = maxRecordPerPage;
                 int iLineNo = 0;
@@ -115,9 +115,9 @@ namespace com.dalrodor.reportutil
                     string cellValue = null;
                     // Write Date Line
                     iTextSharp.text.BaseColor bkgndColor;
-                    // -1 forces a date row before the first record; later, one is added whenever
-                    // the weekday changes.
-                    if ((int)dt.DayOfWeek != dayOfWeekPrev)
+                    // null forces a date row before the first record; later, one is added whenever
+                    // the date changes.
+                    if (dt.Date != datePrev)
                     {
                         cellValue = dt.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                         Chunk chunk = new Chunk(cellValue, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -128,7 +128,7 @@ namespace com.dalrodor.reportutil
                         cellDate.HorizontalAlignment = Element.ALIGN_CENTER;
                         cellDate.Colspan = columns;
                         tableDataReport.AddCell(cellDate);
-                        dayOfWeekPrev = (int)dt.DayOfWeek;
+                        datePrev = dt.Date;
                         iRecordsLeftForExecute -= 2;
                     }
                     // Write Time Line
