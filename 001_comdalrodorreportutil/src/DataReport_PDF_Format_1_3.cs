@@ -110,7 +110,7 @@ namespace com.dalrodor.reportutil
                 this.ReportFormat.createTableHeaders(dataTable, dataTableHeaders);
 
                 DateTime dataTableTime = new DateTime();
-                int weekday = -1;
+                DateTime? prevDate = null;
                 int maxRecords = maxRecordPerPage;
                 int currentPageRecords = 0;
                 for (int recNo = 0; recNo < BatchDataTable.Rows.Count; recNo++)
@@ -121,8 +121,8 @@ namespace com.dalrodor.reportutil
                     String timeString = null;
 
                     // Adds a full-width grey date row only on the first record, and again whenever
-                    // the day of week changes between consecutive records.
-                    if ((int)dataTableTime.DayOfWeek != weekday)
+                    // the date changes between consecutive records.
+                    if (dataTableTime.Date != prevDate)
                     {
                         timeString = dataTableTime.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                         Chunk dateData = new Chunk(timeString, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -133,7 +133,7 @@ namespace com.dalrodor.reportutil
                         dateDataCell.HorizontalAlignment = Element.ALIGN_CENTER;
                         dateDataCell.Colspan = columns + 2;
                         dataTable.AddCell(dateDataCell);
-                        weekday = (int)dataTableTime.DayOfWeek;
+                        prevDate = dataTableTime.Date;
 
                         // The date row costs two record slots on the current page, e.g. 73 becomes
                         // 71.
