@@ -120,7 +120,7 @@ namespace com.dalrodor.reportutil
 
                     ReportFormat.createTableHeaders(table, headertitle);
                     DateTime dt = new DateTime();
-                    int lastDay = -1;
+                    DateTime? lastDay = null;
                     int countdownHeader = maxRecordPerPage;
                     int pageNum = 0;
                     for (int rowNumber = 0; rowNumber < BatchDataTable.Rows.Count; rowNumber++)
@@ -128,10 +128,8 @@ namespace com.dalrodor.reportutil
                         pageNum++;
                         dt = DateTime.ParseExact(BatchDataTable.Rows[rowNumber][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
                         string prntVal = null;
-                        // Compares the weekday rather than the full date, so a new date row
-                        // appears only when the weekday changes. Two consecutive readings exactly
-                        // a week apart would share one date row.
-                        if ((int)dt.DayOfWeek != lastDay)
+                        // A new date row appears whenever the date changes.
+                        if (dt.Date != lastDay)
                         {
                             prntVal = dt.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                             Chunk c = new Chunk(prntVal, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -142,7 +140,7 @@ namespace com.dalrodor.reportutil
                             cell.HorizontalAlignment = Element.ALIGN_CENTER;
                             cell.Colspan = numColumns + 1;
                             table.AddCell(cell);
-                            lastDay = (int)dt.DayOfWeek;
+                            lastDay = dt.Date;
                             // A date row uses two units of the page budget, so the page flushes
                             // earlier on days that start mid-page.
                             countdownHeader -= 2;
