@@ -172,8 +172,8 @@ namespace com.dalrodor.reportutil
                     ReportFormat.createTableHeaders(table1, rowheader);
 
                     DateTime prvDateTimeStamp = new DateTime();
-                    // Set to an invalid weekday so the first record always writes a date row.
-                    DayOfWeek prvDayOfWeek = (DayOfWeek)(-1);
+                    // Null so the first record always writes a date row.
+                    DateTime? prvDate = null;
                     int TotalRecCount = this.maxRecordPerPage;
                     int PageRecordCount = 0;
 
@@ -185,10 +185,8 @@ namespace com.dalrodor.reportutil
 
                         // Time stamp
                         String datetimestamp = null;
-                        // A date row appears only when the weekday changes. Two records exactly
-                        // seven days apart with no records in between would share a weekday, so no
-                        // date row would be written between them.
-                        if (!prvDateTimeStamp.DayOfWeek.Equals(prvDayOfWeek))
+                        // A date row appears whenever the date changes.
+                        if (prvDateTimeStamp.Date != prvDate)
                         {
                             datetimestamp = prvDateTimeStamp.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                             var csk = new Chunk(datetimestamp, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -200,7 +198,7 @@ namespace com.dalrodor.reportutil
                             ctsk.Colspan = colnum + 1;
                             table1.AddCell(ctsk);
 
-                            prvDayOfWeek = prvDateTimeStamp.DayOfWeek;
+                            prvDate = prvDateTimeStamp.Date;
                             // Each date row uses up the space of two data rows in the per-page
                             // budget.
                             TotalRecCount = TotalRecCount - 2; //separated by gap of 2 lines for heading on next page
