@@ -163,8 +163,8 @@ namespace com.dalrodor.reportutil
                     ReportFormat.createTableHeaders(table1, rowheader);
 
                     DateTime prvDateTimeStamp = new DateTime();
-                    // An invalid weekday makes the first record always emit a date row.
-                    DayOfWeek prvDayOfWeek = ((DayOfWeek)(-1));
+                    // Null makes the first record always emit a date row.
+                    DateTime? prvDate = null;
                     int TotalRecCount = this.maxRecordPerPage;
                     int PageRecordCount = 0;
 
@@ -176,8 +176,8 @@ namespace com.dalrodor.reportutil
 
                         // Time stamp
                         string datetimestamp = null;
-                        // A date row appears only when the weekday changes, not the calendar date.
-                        if (!prvDateTimeStamp.DayOfWeek.Equals(prvDayOfWeek))
+                        // A date row appears whenever the calendar date changes.
+                        if (prvDateTimeStamp.Date != prvDate)
                         {
                             datetimestamp = prvDateTimeStamp.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                             var csk = new Chunk(datetimestamp, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -189,7 +189,7 @@ namespace com.dalrodor.reportutil
                             ctsk.Colspan = colnum + 3;
                             table1.AddCell(ctsk);
 
-                            prvDayOfWeek = prvDateTimeStamp.DayOfWeek;
+                            prvDate = prvDateTimeStamp.Date;
                             // Each date row costs two data rows in the per-page budget.
                             TotalRecCount = TotalRecCount - 2; //separated by gap of 2 lines for heading on next page
                         }
