@@ -147,7 +147,7 @@ namespace com.dalrodor.reportutil
 
                 String strF0DataContent = "";
 
-                int iTempDate = -1;
+                DateTime? prevDate = null;
 
                 // The row count comes from the first channel, and every channel is indexed by the
                 // same row number. This assumes every channel has the same number of values. An
@@ -176,11 +176,10 @@ namespace com.dalrodor.reportutil
                     String endT = strFhSplitFifth[2];
                     String strR = "";
 
-                    // A date header goes in only when the day of the week changes. Two samples
-                    // exactly seven days apart would share the same header.
-                    if ((int)dtTimeVal.DayOfWeek != iTempDate)
+                    // A date header goes in whenever the date changes.
+                    if (dtTimeVal.Date != prevDate)
                     {
-                        iTempDate = (int)dtTimeVal.DayOfWeek;
+                        prevDate = dtTimeVal.Date;
                         strR = beginT.Replace("{FO_FH_REPORT_COLSPAN}", Convert.ToString(iNoOfColumns));
                         strR = strR.Replace("{DATE}", strD);
                     }
@@ -303,8 +302,8 @@ namespace com.dalrodor.reportutil
 
         /// <summary>
         /// Draws the final value of each channel as a bar, saves the chart as PNG under
-        /// ReportImagePath, and points the template at it through the web path. The file name is
-        /// the same for every section, so the Fd run overwrites the F0/Fh image.
+        /// ReportImagePath, and points the template at it through the web path. The F0/Fh and Fd
+        /// sections use their own file names.
         /// </summary>
         private String GetF0FhFdGraph(String strF0FhContent, ChannelStatistics[] selectedChannelsF0Statistics)
         {
@@ -373,14 +372,14 @@ namespace com.dalrodor.reportutil
             {
                 // A failed save is ignored and the template still links the image path. The page
                 // may then show an older image or a missing one.
-                zgc.GetImage().Save(ReportImagePath + "F0FhChart.PNG", System.Drawing.Imaging.ImageFormat.Png);
+                zgc.GetImage().Save(ReportImagePath + (bISF0Report ? "F0FhChart.PNG" : "FdChart.PNG"), System.Drawing.Imaging.ImageFormat.Png);
             }
             catch (FileNotFoundException)
             { }
             catch (IOException)
             { }
 
-            strF0FhContent = strKSIPicName.Replace("{GRAPH_IMAGE_SOURCE}", ReportImageWebPath + "Images/" + "F0FhChart.PNG");
+            strF0FhContent = strKSIPicName.Replace("{GRAPH_IMAGE_SOURCE}", ReportImageWebPath + "Images/" + (bISF0Report ? "F0FhChart.PNG" : "FdChart.PNG"));
 
             strKSIPicName = strF0FhContent;
 
