@@ -200,7 +200,7 @@ namespace com.dalrodor.reportutil
                     ReportFormat.createTableHeaders(table, headerString);
 
                     DateTime currentDate = new DateTime();
-                    int lastdate = -1;
+                    DateTime? lastdate = null;
                     // Timestamps are not read per row. Each one is the first timestamp plus (row +
                     // F0 start index) times the interval between the first two rows, so the data
                     // is taken to be evenly spaced and to have at least two rows. Example: 10:00
@@ -213,10 +213,8 @@ namespace com.dalrodor.reportutil
                             currentDate = new DateTime(DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks + (irow + batchChannelStatistics.getF0DataStartIndex()) * (DateTime.ParseExact(BatchDataTable.Rows[1][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture).Ticks - (DateTime.ParseExact(BatchDataTable.Rows[0][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture)).Ticks));
                         string currentDateStamp = null;
 
-                        // A full-width date row is inserted whenever the day of week changes.
-                        // Because only DayOfWeek is compared, a gap of exactly seven days would
-                        // not start a new date row.
-                        if ((int)currentDate.DayOfWeek != lastdate)
+                        // A full-width date row is inserted whenever the date changes.
+                        if (currentDate.Date != lastdate)
                         {
                             currentDateStamp = currentDate.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                             Chunk dateChunk = new Chunk(currentDateStamp, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -226,7 +224,7 @@ namespace com.dalrodor.reportutil
                             cell.HorizontalAlignment = Element.ALIGN_CENTER;
                             cell.Colspan = iNOOfruns + 1;
                             table.AddCell(cell);
-                            lastdate = (int)currentDate.DayOfWeek;
+                            lastdate = currentDate.Date;
                         }
 
                         currentDateStamp = currentDate.ToString(ReportConstants.TIME_STAMP_FORMAT);
