@@ -116,7 +116,7 @@ namespace com.dalrodor.reportutil
                 ReportFormat.createTableHeaders(dataTable, strHeader);
 
                 DateTime dtTime;
-                int tempcheck = -1;
+                DateTime? tempcheck = null;
                 int rowsPerPage = maxRecordPerPage;
                 int rowsOnPage = 0;
 
@@ -127,9 +127,9 @@ namespace com.dalrodor.reportutil
                     string strVal = null;
                     BaseColor blockColor;
 
-                    // A date row is emitted on each change of day of week, and it costs two rows
+                    // A date row is emitted on each change of date, and it costs two rows
                     // of the page budget.
-                    if ((int)dtTime.DayOfWeek != tempcheck)
+                    if (dtTime.Date != tempcheck)
                     {
                         strVal = dtTime.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                         Chunk c = new Chunk(strVal, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -140,7 +140,7 @@ namespace com.dalrodor.reportutil
                         cell.HorizontalAlignment = Element.ALIGN_CENTER;
                         cell.Colspan = colCount + 1;
                         dataTable.AddCell(cell);
-                        tempcheck = (int)dtTime.DayOfWeek;
+                        tempcheck = dtTime.Date;
                         rowsPerPage -= 2;
                     }
 
