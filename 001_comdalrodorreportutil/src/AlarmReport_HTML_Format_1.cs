@@ -193,7 +193,7 @@ namespace com.dalrodor.reportutil
                     strAlarmRow = strAlarmRow.Replace("{TIME_OUT_DATE}", tOut);
                     strAlarmRow = strAlarmRow.Replace("{TIME_OUT_VALUE}", valueOut);
 
-                    strAlarmRow = strAlarmRow.Replace("{TIME_IN}", "Alarm On : ");
+                    strAlarmRow = strAlarmRow.Replace("{TIME_IN}", "Alarm Off : ");
                     strAlarmRow = strAlarmRow.Replace("{TIME_IN_DATE}", tIn);
                     strAlarmRow = strAlarmRow.Replace("{TIME_IN_VALUE}", valueIn);
 
