@@ -219,7 +219,7 @@ namespace com.dalrodor.reportutil
                     dataRows = dataRows.Replace("{TIME_OUT_DATE}", tOut);
                     dataRows = dataRows.Replace("{TIME_OUT_VALUE}", valueOut);
 
-                    dataRows = dataRows.Replace("{TIME_IN}", "Alarm On : ");
+                    dataRows = dataRows.Replace("{TIME_IN}", "Alarm Off : ");
                     dataRows = dataRows.Replace("{TIME_IN_DATE}", tIn);
                     dataRows = dataRows.Replace("{TIME_IN_VALUE}", valueIn);
 
