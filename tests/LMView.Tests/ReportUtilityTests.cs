@@ -217,6 +217,31 @@ namespace LMView.Tests
         }
 
         [Fact]
+        public void AlarmDataReportStartsADateRowForAReadingAWeekLater()
+        {
+            ReportGenerator generator = Generator(RF.HTML, RT.ALARM_DATA_REPORT);
+            generator.BatchAlarmDataTable.Rows[9][0] = T0.AddDays(7).ToString(Fmt, CultureInfo.InvariantCulture);
+            generator.GetStageInfo()[0].EndTime = T0.AddDays(8);
+            generator.ReportImagePath = dir;
+
+            string page = Encoding.UTF8.GetString(generator.GenerateReport());
+
+            AssertInOrder(page, "<b>Alarm Data Report<br>", "01-03-2024", "<td>10:08:00</td>", "08-03-2024", "<td>10:00:00</td><td>119.5</td>");
+        }
+
+        [Fact]
+        public void AverageSummaryLeavesAMissingReadingOutOfTheAverage()
+        {
+            ReportGenerator generator = Generator(RF.HTML, RT.AVERAGE_SUMMARY_REPORT);
+            generator.BatchDataTable.Rows[9][3] = "NaN";
+            generator.ReportImagePath = dir;
+
+            string page = Encoding.UTF8.GetString(generator.GenerateReport());
+
+            Assert.Contains("<td>Chamber Drain</td><td>118.20</td><td>01-03-2024 10:00:00</td><td>122.60</td><td>01-03-2024 10:04:00</td><td>121.14</td>", page);
+        }
+
+        [Fact]
         public void CsvExportHoldsTheBatchHeaderAndEveryReading()
         {
             string csv = Encoding.UTF8.GetString(Generator(RF.CSV).GenerateReport());
