@@ -304,5 +304,21 @@ namespace LMView.Tests
             Assert.True(run.Wait(TimeSpan.FromSeconds(60)), "the report did not finish");
             Assert.Equal(10, Regex.Matches(Encoding.UTF8.GetString(run.Result), "<tr><td>10:0").Count);
         }
+
+        [Fact]
+        public void OneRecordStageWritesStatisticsWithZeroCycleTime()
+        {
+            foreach (ReportConstants.ReportTemplates template in new[] { ReportConstants.ReportTemplates.FORMAT_1, ReportConstants.ReportTemplates.FORMAT_2, ReportConstants.ReportTemplates.FORMAT_3 })
+                foreach (RF format in new[] { RF.PDF, RF.HTML })
+                {
+                    ReportConstants.REPORT_TEMPLATES = template;
+                    ReportGenerator generator = Generator(format, RT.AVERAGE_REPORT);
+                    generator.GetStageInfo()[0].EndTime = T0;
+                    generator.ReportImagePath = dir;
+                    byte[] report = generator.GenerateReport();
+                    string text = format == RF.PDF ? PdfText(report) : Encoding.UTF8.GetString(report);
+                    AssertInOrder(text, "Statistical Calculations", "10:00:00", "00:00:00");
+                }
+        }
     }
 }
