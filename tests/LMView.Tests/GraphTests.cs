@@ -97,6 +97,9 @@ namespace LMView.Tests
             {
                 PointF point = pane.GeneralTransform(new XDate(T0.AddMinutes(5)), 25, CoordType.AxisXYScale);
                 Assert.Equal(Color.Blue.ToArgb(), image.GetPixel((int)Math.Round(point.X), (int)Math.Round(point.Y)).ToArgb());
+                // At 10:00:30 no curve passes 25, so the pixel there shows the band, not the white chart.
+                point = pane.GeneralTransform(new XDate(T0.AddSeconds(30)), 25, CoordType.AxisXYScale);
+                Assert.NotEqual(Color.White.ToArgb(), image.GetPixel((int)Math.Round(point.X), (int)Math.Round(point.Y)).ToArgb());
             }
         }
 
