@@ -68,6 +68,7 @@ namespace LMView.Tests
 
                 Dictionary<string, string> batch = main.Grid("dataGridViewBatch").Rows.Cast<DataRow>().ToDictionary(r => (string)r[0], r => r[1].ToString());
                 Assert.Equal(lm.Start.ToString(Constants.DATE_AND_TIME_FORMAT), batch["Report start date and time"]);
+                Assert.Equal(((DateTime)data.Rows[data.Rows.Count - 1][0]).ToString(Constants.DATE_AND_TIME_FORMAT), batch["Report stop date and time"]);
                 Assert.Equal("300", batch["Store interval (Seconds)"]);
                 Assert.Equal(new[] { "19.0", "25.0" }, new[] { batch["Alarm low limit (C)"], batch["Alarm high limit (C)"] });
             }
