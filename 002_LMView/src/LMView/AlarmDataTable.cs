@@ -181,9 +181,7 @@ namespace LMView
                         numerator = 1;
                         midNumerator1 = 1;
 
-                        // This uses the Fahrenheit value from column 3 but adds the Kelvin offset
-                        // meant for Celsius.
-                        T = ((Double)getValueAt(iDeviceNo, row, 3));
+                        T = ((Double)getValueAt(iDeviceNo, row, 1));
                         midDenominator1 = T + K; // (Temperature +273.14) = Tk
                         middleValue1 = midNumerator1 / midDenominator1;
 
@@ -195,6 +193,7 @@ namespace LMView
 
                         dewPoint1 = (numerator / denominator);
                         dewPoint = dewPoint1 - K;
+                        dewPoint = dewPoint * 1.8 + 32;
                         dewPoint = Math.Round(dewPoint * 10) / 10;
                         return Double.Parse(string.Format("{0:0.00}", dewPoint));
 
