@@ -94,10 +94,8 @@ namespace com.dalrodor.lmview.ado
         {
             Database objDatabase = AppDatabase.GetInstance();
             string datetime = objCalibrationTestRecord.calibration_stop_time.ToString("yyyy-MM-dd HH:mm:ss");
-            // Keyed by lmview_test_record_id, so every calibration run of that test record gets
-            // the same stop time.
             string sqlQuery = "UPDATE lmview_calibration_test_record SET calibration_stop_time='" +datetime
-                + "' WHERE lmview_test_record_id = " + objCalibrationTestRecord.lmview_test_record_id.ToString() + ";";
+                + "' WHERE calibration_test_record_id = " + objCalibrationTestRecord.calibration_test_record_id.ToString() + ";";
             int rowAffected = Convert.ToInt32(objDatabase.ExecuteSQL(sqlQuery, new SortedList()));
             if (rowAffected == -1)
                 return false;
@@ -158,8 +156,8 @@ namespace com.dalrodor.lmview.ado
         }
       
         /// <summary>
-        /// The date bounds use # delimiters and ToShortDateString, so they follow the machine's
-        /// short date format and carry no time of day.
+        /// The date bounds use # delimiters in the machine's date format; the end bound is the
+        /// last second of the end day.
         /// </summary>
         public DataTable GetCalibrationRecordForMonthAndYear(DateTime startDateTime, DateTime endDateTime)
         {
@@ -168,7 +166,7 @@ namespace com.dalrodor.lmview.ado
                     + "INNER JOIN lmview_calibration_test_record On lmview_calibration_test_record.calibration_test_record_id = lmview_normal_test_after_calibration.calibration_test_record_id) "
                     + "INNER JOIN lmview_id_mapping ON lmview_calibration_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id "
                     + "WHERE calibration_start_time BETWEEN #"
-                    + startDateTime.ToShortDateString() + "# AND #" + endDateTime.ToShortDateString() + "#;";
+                    + startDateTime.ToShortDateString() + "# AND #" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "#;";
 
             DataTable dt = objDatabase.GetDataTable(sqlQuery, new SortedList());
 
@@ -211,7 +209,7 @@ namespace com.dalrodor.lmview.ado
                     + "WHERE (lmview_testing_defects.current_stage = " + JobCardConstants.enumStage.CALIBRATION.GetHashCode().ToString()
                     + " OR lmview_testing_defects.current_stage = " + JobCardConstants.enumStage.NORMAL_BATCH.GetHashCode().ToString()
                     + ") AND calibration_start_time BETWEEN #"
-                    + startDateTime.ToShortDateString() + "# AND #" + endDateTime.ToShortDateString()
+                    + startDateTime.ToShortDateString() + "# AND #" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString()
                     + "# order by lmview_testing_defects.lmview_test_record_id;";
 
             DataTable dt = objDatabase.GetDataTable(sqlQuery, new SortedList());
