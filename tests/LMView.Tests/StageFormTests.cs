@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -234,9 +235,19 @@ namespace LMView.Tests
                 // Eight days later (the PC's time moved back in the record).
                 Assert.True(waitFor(() => production.Logger.Device.Now > stop.AddMinutes(30)));
                 production.Scalar("UPDATE lmview_7day_test_record SET day7_test_start_time = day7_test_start_time - interval '8 days', day7_test_stop_time = day7_test_stop_time - interval '8 days' WHERE lmview_test_record_id = @p0", unit.Id);
+                // Downloaded on a PC whose decimal separator is a comma.
                 production.Dialogs.When<Day7Test>(form =>
                 {
-                    click(form, "btnDownload7DayTest");
+                    CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    try
+                    {
+                        click(form, "btnDownload7DayTest");
+                    }
+                    finally
+                    {
+                        Thread.CurrentThread.CurrentCulture = culture;
+                    }
                     form.Close();
                 });
                 production.ContinueTesting(unit);
