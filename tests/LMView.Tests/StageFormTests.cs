@@ -310,9 +310,9 @@ namespace LMView.Tests
         public void YearlyReportOfEachStageIsAnXlsxWithTheMonthsFpyTableDefectsChartAndRecords()
         {
             // The reports cover the fiscal year up to the end of the last month: two units tested
-            // in the middle of last month, one passing every stage, the other failing its job
-            // card with a defect.
-            DateTime tested = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 15, 10, 0, 0).AddMonths(-1);
+            // on the last day of last month, the report's end day, one passing every stage, the
+            // other failing its job card with a defect.
+            DateTime tested = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1, 10, 0, 0).AddDays(-1);
             int row = 8 + Array.IndexOf(new[] { 4, 5, 6, 7, 8, 9, 10, 11, 12, 1, 2, 3 }, tested.Month);
             using (Production production = new Production(1))
             {
