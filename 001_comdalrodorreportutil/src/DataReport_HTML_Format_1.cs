@@ -67,7 +67,7 @@ namespace com.dalrodor.reportutil
                 string[] splitDataRows = null;
                 string strBtwDataDateRowEnd = "";
                        
-                int dayOfWeekPrev = -1;
+                DateTime? prevDate = null;
                 for(int i = 0; i < BatchDataTable.Rows.Count; i++)
                 {                    
                     DateTime dt = DateTime.ParseExact(BatchDataTable.Rows[i][0].ToString(), ReportConstants.DATE_TIME_FORMAT, CultureInfo.InvariantCulture);
@@ -77,11 +77,11 @@ namespace com.dalrodor.reportutil
                     string strBeforeDateTagStr = splitDataRows[0];
                     string strAfterDateTagStr = splitDataRows[1];
                     string strDateTag = "";
-                    // A date row is emitted only when the day of week differs from the previous
-                    // row; -1 forces one for the first row.
-                    if ((int)dt.DayOfWeek != dayOfWeekPrev)
+                    // A date row is emitted whenever the date differs from the previous row;
+                    // null forces one for the first row.
+                    if (dt.Date != prevDate)
                     {
-                        dayOfWeekPrev = (int)dt.DayOfWeek;
+                        prevDate = dt.Date;
                         strDateTag = strBeforeDateTagStr.Replace(ReportConstants.DATA_REPORT_COLSPAN_TAG, colCount.ToString());
                         strDateTag = strDateTag.Replace(ReportConstants.DATE_TAG, dtStr);
                     }
