@@ -184,7 +184,7 @@ namespace com.dalrodor.reportutil
 
                 DateTime recordDateTime = new DateTime();
 
-                int lastDay = -1;
+                DateTime? lastDay = null;
 
                 for (int nRow = 0; nRow < totalLogRecords; nRow++)
                 {
@@ -207,8 +207,8 @@ namespace com.dalrodor.reportutil
 
                     string strData = null;
 
-                    //Calculate Day of Week and if the day has been changed - need to create a seperate full row to indicate day change
-                    if ((int)(recordDateTime.DayOfWeek) != lastDay)
+                    //Check if the date has been changed - need to create a seperate full row to indicate day change
+                    if (recordDateTime.Date != lastDay)
                     {
                         strData = recordDateTime.ToString(ReportConstants.DATE_STAMP_FORMAT, CultureInfo.InvariantCulture);
                         Chunk cName = new Chunk(strData, ReportConstants.DATA_TABLE_HEADER_FONT);
@@ -220,7 +220,7 @@ namespace com.dalrodor.reportutil
                         cell.HorizontalAlignment = Element.ALIGN_CENTER;
                         cell.Colspan = nTblCols;
                         tblData.AddCell(cell);
-                        lastDay = (int)recordDateTime.DayOfWeek;
+                        lastDay = recordDateTime.Date;
                     }
 
                     //create the first column
