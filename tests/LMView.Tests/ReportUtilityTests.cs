@@ -242,6 +242,18 @@ namespace LMView.Tests
         }
 
         [Fact]
+        public void IntervalCalculationsFormat2IsWrittenWithAnOverReadingInTheSecondChannel()
+        {
+            ReportConstants.REPORT_TEMPLATES = ReportConstants.ReportTemplates.FORMAT_2;
+            ReportGenerator generator = Generator(RF.HTML, RT.AVERAGE_SUMMARY_REPORT);
+            generator.BatchDataTable.Rows[4][2] = "OVER";
+            generator.BatchAlarmDataTable.Rows[4][2] = "OVER";
+            generator.ReportImagePath = dir;
+
+            Assert.Contains("<b>Interval Calculations<br>", Encoding.UTF8.GetString(generator.GenerateReport()));
+        }
+
+        [Fact]
         public void CsvExportHoldsTheBatchHeaderAndEveryReading()
         {
             string csv = Encoding.UTF8.GetString(Generator(RF.CSV).GenerateReport());
