@@ -217,6 +217,43 @@ namespace LMView.Tests
         }
 
         [Fact]
+        public void AlarmDataReportStartsADateRowForAReadingAWeekLater()
+        {
+            ReportGenerator generator = Generator(RF.HTML, RT.ALARM_DATA_REPORT);
+            generator.BatchAlarmDataTable.Rows[9][0] = T0.AddDays(7).ToString(Fmt, CultureInfo.InvariantCulture);
+            generator.GetStageInfo()[0].EndTime = T0.AddDays(8);
+            generator.ReportImagePath = dir;
+
+            string page = Encoding.UTF8.GetString(generator.GenerateReport());
+
+            AssertInOrder(page, "<b>Alarm Data Report<br>", "01-03-2024", "<td>10:08:00</td>", "08-03-2024", "<td>10:00:00</td><td>119.5</td>");
+        }
+
+        [Fact]
+        public void AverageSummaryLeavesAMissingReadingOutOfTheAverage()
+        {
+            ReportGenerator generator = Generator(RF.HTML, RT.AVERAGE_SUMMARY_REPORT);
+            generator.BatchDataTable.Rows[9][3] = "NaN";
+            generator.ReportImagePath = dir;
+
+            string page = Encoding.UTF8.GetString(generator.GenerateReport());
+
+            Assert.Contains("<td>Chamber Drain</td><td>118.20</td><td>01-03-2024 10:00:00</td><td>122.60</td><td>01-03-2024 10:04:00</td><td>121.14</td>", page);
+        }
+
+        [Fact]
+        public void IntervalCalculationsFormat2IsWrittenWithAnOverReadingInTheSecondChannel()
+        {
+            ReportConstants.REPORT_TEMPLATES = ReportConstants.ReportTemplates.FORMAT_2;
+            ReportGenerator generator = Generator(RF.HTML, RT.AVERAGE_SUMMARY_REPORT);
+            generator.BatchDataTable.Rows[4][2] = "OVER";
+            generator.BatchAlarmDataTable.Rows[4][2] = "OVER";
+            generator.ReportImagePath = dir;
+
+            Assert.Contains("<b>Interval Calculations<br>", Encoding.UTF8.GetString(generator.GenerateReport()));
+        }
+
+        [Fact]
         public void CsvExportHoldsTheBatchHeaderAndEveryReading()
         {
             string csv = Encoding.UTF8.GetString(Generator(RF.CSV).GenerateReport());
@@ -278,6 +315,22 @@ namespace LMView.Tests
 
             Assert.True(run.Wait(TimeSpan.FromSeconds(60)), "the report did not finish");
             Assert.Equal(10, Regex.Matches(Encoding.UTF8.GetString(run.Result), "<tr><td>10:0").Count);
+        }
+
+        [Fact]
+        public void OneRecordStageWritesStatisticsWithZeroCycleTime()
+        {
+            foreach (ReportConstants.ReportTemplates template in new[] { ReportConstants.ReportTemplates.FORMAT_1, ReportConstants.ReportTemplates.FORMAT_2, ReportConstants.ReportTemplates.FORMAT_3 })
+                foreach (RF format in new[] { RF.PDF, RF.HTML })
+                {
+                    ReportConstants.REPORT_TEMPLATES = template;
+                    ReportGenerator generator = Generator(format, RT.AVERAGE_REPORT);
+                    generator.GetStageInfo()[0].EndTime = T0;
+                    generator.ReportImagePath = dir;
+                    byte[] report = generator.GenerateReport();
+                    string text = format == RF.PDF ? PdfText(report) : Encoding.UTF8.GetString(report);
+                    AssertInOrder(text, "Statistical Calculations", "10:00:00", "00:00:00");
+                }
         }
     }
 }
