@@ -470,8 +470,8 @@ namespace LMView
 
         #region ===========showMinMaxContextMenu=========================
         ContextMenuStrip contextMenuMinMaxMeter;
-        ToolStripMenuItem ToolStripMenuItem;
-        ToolStripMenuItem hghghgToolStripMenuItem;
+        ToolStripMenuItem minimumToolStripMenuItem;
+        ToolStripMenuItem maximumToolStripMenuItem;
         ToolStripTextBox toolStripTextBoxMini;
         ToolStripMenuItem oKToolStripMenuItem;
         ToolStripTextBox toolStripTextBoxMaxi;
@@ -486,8 +486,8 @@ namespace LMView
         private void showMinMaxContextMenu()
         {
             this.contextMenuMinMaxMeter = new ContextMenuStrip();
-            this.ToolStripMenuItem = new ToolStripMenuItem();
-            this.hghghgToolStripMenuItem = new ToolStripMenuItem();
+            this.minimumToolStripMenuItem = new ToolStripMenuItem();
+            this.maximumToolStripMenuItem = new ToolStripMenuItem();
             this.toolStripTextBoxMini = new ToolStripTextBox();
             this.oKToolStripMenuItem = new ToolStripMenuItem();
             this.toolStripTextBoxMaxi = new ToolStripTextBox();
@@ -504,27 +504,27 @@ namespace LMView
             
             // Menu order is title, separator, Minimum submenu, Maximum submenu, separator, then
             // OK.
-            this.contextMenuMinMaxMeter.Items.AddRange(new ToolStripItem[] { this.thermometerToolStripMenuItem, this.toolStripSeparator1, this.ToolStripMenuItem, this.hghghgToolStripMenuItem, this.toolStripMenuItem1, this.oKToolStripMenuItem });
+            this.contextMenuMinMaxMeter.Items.AddRange(new ToolStripItem[] { this.thermometerToolStripMenuItem, this.toolStripSeparator1, this.minimumToolStripMenuItem, this.maximumToolStripMenuItem, this.toolStripMenuItem1, this.oKToolStripMenuItem });
             this.contextMenuMinMaxMeter.LayoutStyle = ToolStripLayoutStyle.Table;
             this.contextMenuMinMaxMeter.Name = "contextMenuMinMaxMeter";
             this.contextMenuMinMaxMeter.ShowImageMargin = false;
             this.contextMenuMinMaxMeter.Size = new System.Drawing.Size(149, 126);
             this.contextMenuMinMaxMeter.Text = "MinMaxMeter";
             // 
-            // ToolStripMenuItem
+            // minimumToolStripMenuItem
             // 
-            this.ToolStripMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Text;
-            this.ToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { this.toolStripTextBoxMini });
-            this.ToolStripMenuItem.Name = "ToolStripMenuItem";
-            this.ToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.ToolStripMenuItem.Text = "Minimum";
+            this.minimumToolStripMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Text;
+            this.minimumToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { this.toolStripTextBoxMini });
+            this.minimumToolStripMenuItem.Name = "minimumToolStripMenuItem";
+            this.minimumToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
+            this.minimumToolStripMenuItem.Text = "Minimum";
             // 
-            // hghghgToolStripMenuItem
+            // maximumToolStripMenuItem
             // 
-            this.hghghgToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { this.toolStripTextBoxMaxi });
-            this.hghghgToolStripMenuItem.Name = "hghghgToolStripMenuItem";
-            this.hghghgToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.hghghgToolStripMenuItem.Text = "Maximum";
+            this.maximumToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { this.toolStripTextBoxMaxi });
+            this.maximumToolStripMenuItem.Name = "maximumToolStripMenuItem";
+            this.maximumToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
+            this.maximumToolStripMenuItem.Text = "Maximum";
             // 
             // toolStripTextBoxMini
             // 
