@@ -563,10 +563,10 @@ namespace com.dalrodor.reportutil
 
                 // Serial numbers start at 1 and follow the dictionary's enumeration order.
                 int rowCntr = 1;
-                foreach (KeyValuePair<String, int> vkv in dicIndexList)
+                foreach (KeyValuePair<String, int> entry in dicIndexList)
                 {
-                    String strReportName = vkv.Key;
-                    int pageNumber = vkv.Value;
+                    String strReportName = entry.Key;
+                    int pageNumber = entry.Value;
 
                     objReportFormat.createCell(dataTable, (rowCntr++).ToString() ?? "",
                         false, ReportConstants.INDEX_TABLE_FONT, null, 1, 1, 1, 10f);

@@ -19,10 +19,10 @@ namespace com.dalrodor.reportutil {
       /// report generation.
       /// </summary>
       public static void Write(string strContent) {
-         System.Int64 gig = 1024;
+         System.Int64 kilobyte = 1024;
          // The limit is fixed at 1024 * 1024 * 100 = 104,857,600 bytes; LoggerSizeInMB is not used
          // here.
-         System.Int64 maxFileSize = gig * 1024;
+         System.Int64 maxFileSize = kilobyte * 1024;
          maxFileSize *= 100;
 
          // Returns only when the path is empty and the size is zero; an empty path with a non-zero

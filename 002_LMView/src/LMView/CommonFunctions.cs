@@ -447,26 +447,26 @@ namespace LMView
             // Week 5 of 2024 with index 7 gives "0524" + "0007" = "05240007".
             string prefix = sNum + Convert.ToString(dt.Year).Substring(2, 2);
 
-            string inodex = last_index.ToString();
-            int indexLength = inodex.Length;
+            string indexText = last_index.ToString();
+            int indexLength = indexText.Length;
 
             // Indexes of five or more digits are kept whole, so the serial grows past eight
             // characters.
             switch (indexLength)
             {
                 case 1:
-                    inodex = "000"+inodex;
+                    indexText = "000"+indexText;
                     break;
                 case 2:
-                    inodex = "00" + inodex;
+                    indexText = "00" + indexText;
                     break;
                 case 3:
-                    inodex = "0" + inodex;
+                    indexText = "0" + indexText;
                     break;
             }
             
 
-            string serial_no = prefix + inodex;
+            string serial_no = prefix + indexText;
             return serial_no;
         }
 
