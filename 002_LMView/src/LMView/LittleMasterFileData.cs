@@ -399,8 +399,8 @@ namespace LMView
         private int dataLength;
         /// <summary>
         /// The file starts with a 16-byte digest and then a big-endian device count at 0x10. Each
-        /// device's header fields are read at fixed offsets from 0x12 plus num2, and its data at
-        /// 0x400 plus num2.
+        /// device's header fields are read at fixed offsets from 0x12 plus deviceOffset, and its data
+        /// at 0x400 plus deviceOffset.
         /// </summary>
         public LittleMasterFileData(string fileName)
         {
@@ -411,89 +411,89 @@ namespace LMView
             {
                 fs = File.OpenRead(fileName);
                 this.br = new BinaryReader(fs);
-                fs.Seek(0x10L, SeekOrigin.Begin);
+                fs.Seek(Constants.DEVICE_COUNT_OFFSET, SeekOrigin.Begin);
                 this.deviceCount = this.readShort();
-                long num2 = 0L;
+                long deviceOffset = 0L;
                 for (int i = 0; i < this.deviceCount; i++)
                 {
                     LMDevice item = new LMDevice();
                     BatchConfiguration batchConfiguration = new BatchConfiguration();
-                    fs.Seek(0x12L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.HEADER_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.headerSize = this.readShort();
-                    fs.Seek(20L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.RECORD_LENGTH_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.recordLength = this.readShort();
-                    fs.Seek(0x16L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.DATA_LENGTH_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.dataLength = this.readShort();
                     // Throws DivideByZeroException when dataLength is zero. The catch below only
                     // shows a message, so the devices read before that point are kept.
                     this.entryPerRecord = this.recordLength / this.dataLength;
-                    fs.Seek(0x18L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.BYTE_ORDER_MARK_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.byteOrderMark = this.readShort();
-                    fs.Seek(0x1aL + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.APP_VERSION_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.appVersion = this.readString(5);
-                    fs.Seek(0x1fL + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.SUPPORTED_SENSORS_OFFSET + deviceOffset, SeekOrigin.Begin);
                     // The sensor type is a two-byte big-endian char: 'T' means temperature only,
                     // and 'B' also carries humidity.
                     this.supportedSensors = this.readChar();
                     item.SupportedSensors = this.supportedSensors;
-                    fs.Seek(0x22L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.OPERATOR_NAME_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.operatorName = this.readString(10);
                     batchConfiguration.setOperatorName(this.operatorName.TrimEnd(new char[] { ' ' }));
-                    fs.Seek(0x2cL + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.BATCH_NAME_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.batchName = this.readString(10);
                     batchConfiguration.setBatchName(this.batchName);
-                    fs.Seek(0x4eL + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.INTERVAL_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.interval = this.readShort();
                     batchConfiguration.setInterval(this.interval);
-                    fs.Seek(0x36L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.CURRENT_TIME_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.currentTime = this.readLong();
                     batchConfiguration.setCurrentTime(this.getDateTime(this.currentTime).Ticks);
-                    fs.Seek(0x3eL + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.START_TIME_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.startTime = this.readLong();
                     this.sStartTime = this.getDateTime(this.startTime).ToString("dd-MMM-yyyy HH:mm:ss");
                     batchConfiguration.setStartTime(this.getDateTime(this.startTime).Ticks);
-                    fs.Seek(70L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.LAST_ENTRY_TIME_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.stopTime = this.readLong();
                     this.sStopTime = this.getDateTime(this.stopTime).ToString("dd-MMM-yyyy HH:mm:ss");
                     batchConfiguration.setStopTime(this.getDateTime(this.stopTime).Ticks);
-                    fs.Seek(0x72L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.ALARM_TEMP_HIGH_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.alarmTempHigh = this.readDouble();
                     batchConfiguration.setAlarmTempHigh(this.alarmTempHigh);
-                    fs.Seek(0x7aL + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.ALARM_TEMP_LOW_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.alarmTempLow = this.readDouble();
                     batchConfiguration.setAlarmTempLow(this.alarmTempLow);
-                    fs.Seek(130L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.ALARM_HIGH_DELAY_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.alarmHighDelay = this.readShort();
                     batchConfiguration.setAlarmHighDelay(this.alarmHighDelay);
-                    fs.Seek(0x8aL + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.ALARM_LOW_DELAY_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.alarmLowDelay = this.readShort();
                     batchConfiguration.setAlarmLowDelay(this.alarmLowDelay);
-                    fs.Seek(0x92L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.UNIT_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.unitSize = this.readShort();
                     batchConfiguration.setUnit((this.unitSize == 0) ? 'C' : 'F');
-                    fs.Seek(0x98L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.DATE_FORMAT_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.dateTimeFormat = this.readByte();
                     // The byte 0x55 selects day-first dates. Any other value gives month-first
                     // dates.
                     string format = (this.dateTimeFormat == 0x55) ? "dd-MM-yyyy HH:mm:ss" : "MM-dd-yyyy HH:mm:ss";
                     batchConfiguration.SetDateTimeFormat(format);
-                    fs.Seek(0x9eL + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.PRODUCT_CODE_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.productCode = this.readString(6);
                     // Throws if fewer than 5 characters were read, which happens when the stream
                     // ends early.
                     item.ProductCode = this.productCode.Substring(0, 5);
-                    fs.Seek(0xa4L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.SERIAL_NUMBER_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.serialNumber = this.readString(8);
                     item.SerialNumber = this.serialNumber;
-                    fs.Seek(0xacL + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.VERSION_NUMBER_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.versionNumber = this.readString(6);
                     item.VersionNumber = this.versionNumber;
-                    fs.Seek(0xb2L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.TIMEZONE_INFO_OFFSET + deviceOffset, SeekOrigin.Begin);
                     this.timezoneInfo = this.readString(100);
                     // This is a static shared value, so the last device read sets the time zone
                     // for all devices.
                     Constants.offlineTimezoneID = this.timezoneInfo;
-                    fs.Seek(0x400L + num2, SeekOrigin.Begin);
+                    fs.Seek(Constants.FILE_HEADER_SIZE + deviceOffset, SeekOrigin.Begin);
                     this.getTempData(item);
                     item.BatchConfiguration = batchConfiguration;
                     item.Enable = true;
@@ -501,7 +501,7 @@ namespace LMView
                     this.lstLMDevice.Add(item);
                     // The next device's offsets are based on where this device's data reading
                     // stopped.
-                    num2 = fs.Position;
+                    deviceOffset = fs.Position;
                     if (item.BatchData1.Count > 0)
                     {
                         // Replaces the header stop time with the time of the last normal reading,
