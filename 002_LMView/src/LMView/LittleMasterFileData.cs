@@ -117,15 +117,15 @@ namespace LMView
                 DateTime[] timeArray = new DateTime[(int)((fs.Length - 0x400L) / 2L)];
                 double[] sourceArray = new double[(int)((fs.Length - 0x400L) / 2L)];
                 long index = -1L;
-                long num2 = 0x400L;
-                while (num2 < fs.Length)
+                long offset = 0x400L;
+                while (offset < fs.Length)
                 {
                     index += 1L;
                     timeArray[(int)index] = this.getDateTime(this.startTime + ((this.interval * index) * 1000L));
                     // Throws :- System.IO.IOException
-                    fs.Seek(num2, SeekOrigin.Begin);
+                    fs.Seek(offset, SeekOrigin.Begin);
                     sourceArray[(int)index] = ((double)this.readShort()) / 100.0;
-                    num2 += 2L;
+                    offset += 2L;
                 }
                 this.arrData.Add(timeArray);
                 this.arrData.Add(sourceArray);
@@ -134,24 +134,24 @@ namespace LMView
             // short.
             if (this.supportedSensors == 'B')
             {
-                DateTime[] timeArray2 = new DateTime[((int)fs.Length - 0x400) / 4];
-                double[] numArray3 = new double[((int)fs.Length - 0x400) / 4];
-                double[] numArray4 = new double[((int)fs.Length - 0x400) / 4];
+                DateTime[] timeArray = new DateTime[((int)fs.Length - 0x400) / 4];
+                double[] temperatureArray = new double[((int)fs.Length - 0x400) / 4];
+                double[] humidityArray = new double[((int)fs.Length - 0x400) / 4];
                 long index = -1L;
                 for (int i = 0x400; i < fs.Length; i += 4)
                 {
                     index += 1L;
-                    timeArray2[(int)index] = this.getDateTime(this.startTime + ((this.interval * index) * 1000L));
+                    timeArray[(int)index] = this.getDateTime(this.startTime + ((this.interval * index) * 1000L));
                     // Throws :- System.IO.IOException
                     fs.Seek((long)i, SeekOrigin.Begin);
-                    numArray3[(int)index] = ((double)this.readShort()) / 100.0;
+                    temperatureArray[(int)index] = ((double)this.readShort()) / 100.0;
                     // Throws :- System.IO.IOException
                     fs.Seek((long)(i + 2), SeekOrigin.Begin);
-                    numArray4[(int)index] = ((double)this.readShort()) / 100.0;
+                    humidityArray[(int)index] = ((double)this.readShort()) / 100.0;
                 }
-                this.arrData.Add(timeArray2);
-                this.arrData.Add(numArray3);
-                this.arrData.Add(numArray4);
+                this.arrData.Add(timeArray);
+                this.arrData.Add(temperatureArray);
+                this.arrData.Add(humidityArray);
             }
             return this.arrData;
         }
