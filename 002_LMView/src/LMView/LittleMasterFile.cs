@@ -169,9 +169,9 @@ namespace LMView
             {
                 return false;
             }
-            byte[] buffer = new byte[length - 0x10L];
-            byte[] buffer2 = new byte[0x10];
-            byte[] buffer3 = new byte[0x10];
+            byte[] content = new byte[length - 0x10L];
+            byte[] storedDigest = new byte[0x10];
+            byte[] computedDigest = new byte[0x10];
             MD5 md = null;
             try
             {
@@ -182,16 +182,16 @@ namespace LMView
                 MessageBox.Show(exception.StackTrace);
             }
             this.fs.Seek(0L, SeekOrigin.Begin);
-            this.br.Read(buffer2, 0, buffer2.Length);
+            this.br.Read(storedDigest, 0, storedDigest.Length);
             this.fs.Seek(0x12L, SeekOrigin.Begin);
-            // The buffer is length minus 16 bytes, but reading starts at 0x12 and stops one byte
-            // short. The hash therefore covers the whole buffer, including a tail that is never
+            // The content is length minus 16 bytes, but reading starts at 0x12 and stops one byte
+            // short. The hash therefore covers the whole content, including a tail that is never
             // filled and stays zero.
-            this.br.Read(buffer, 0, buffer.Length - 1);
-            buffer3 = md.ComputeHash(buffer);
-            for (int i = 0; (i < buffer3.Length) && (i < buffer2.Length); i++)
+            this.br.Read(content, 0, content.Length - 1);
+            computedDigest = md.ComputeHash(content);
+            for (int i = 0; (i < computedDigest.Length) && (i < storedDigest.Length); i++)
             {
-                if (buffer3[i] != buffer2[i])
+                if (computedDigest[i] != storedDigest[i])
                 {
                     this.fs.Close();
                     return false;
@@ -202,15 +202,15 @@ namespace LMView
         }
 
         /// <summary>
-        /// Must read the same range and use the same buffer size as checkMD5, or digests written
+        /// Must read the same range and use the same content size as checkMD5, or digests written
         /// here will not verify there.
         /// </summary>
         public void writeMD5()
         {
             long length = this.fs.Length;
             long position = this.fs.Position;
-            byte[] buffer = new byte[length - 0x10L];
-            byte[] buffer2 = new byte[0x10];
+            byte[] content = new byte[length - 0x10L];
+            byte[] digest = new byte[0x10];
             MD5 md = null;
             try
             {
@@ -221,10 +221,10 @@ namespace LMView
                 MessageBox.Show(exception.StackTrace);
             }
             this.fs.Seek(0x12L, SeekOrigin.Begin);
-            this.br.Read(buffer, 0, buffer.Length - 1);
-            buffer2 = md.ComputeHash(buffer);
+            this.br.Read(content, 0, content.Length - 1);
+            digest = md.ComputeHash(content);
             this.seek(0L);
-            this.aqwireFile.Write(buffer2);
+            this.aqwireFile.Write(digest);
             // Returns to the position saved before hashing, so the writes that follow continue
             // where the caller left off.
             this.seek(position);
