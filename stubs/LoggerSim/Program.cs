@@ -4,7 +4,7 @@
 //   mono LoggerSim.exe [PORT | CONFIG-FILE] [--speed N] [--product CODE] [--verbose]
 //
 // PORT, or LOGGER_PORT from CONFIG-FILE (default: LMView.exe.config in the current folder, else
-// 002_LMView/App.config); --speed runs the logger's clock N times as fast; --product starts it
+// LMView/App.config); --speed runs the logger's clock N times as fast; --product starts it
 // with another product code (e.g. 211030, temperature and humidity).
 using System;
 using System.Collections.Generic;
@@ -191,7 +191,7 @@ namespace LoggerSim
             if (port < 0)
             {
                 if (config == null)
-                    config = File.Exists("LMView.exe.config") ? "LMView.exe.config" : Path.Combine("002_LMView", "App.config");
+                    config = File.Exists("LMView.exe.config") ? "LMView.exe.config" : Path.Combine("LMView", "App.config");
                 port = portFromConfig(config);
                 if (port < 0)
                 {
