@@ -25,7 +25,7 @@ namespace com.dalrodor.reportutil
 
                 // Index 1 is the text after the first stage tag; the template must contain that
                 // tag or this throws.
-                string[] splitStage = strHtmlContent.Split(new String[] { ReportConstants.STAGE_STAG1 }, StringSplitOptions.None);
+                string[] splitStage = strHtmlContent.Split(new String[] { ReportConstants.STAGE_TAG }, StringSplitOptions.None);
                 string strHtmlContentAfterStageStart = splitStage[1];
                 string[] splitReport = strHtmlContentAfterStageStart.Split(new String[] { ReportConstants.DATA_REPORT_START_TAG }, StringSplitOptions.None);
                 string strHtmlContentBtwDataReportStartEnd = splitReport[1];

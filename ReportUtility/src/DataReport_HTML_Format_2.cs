@@ -23,7 +23,7 @@ namespace com.dalrodor.reportutil
 
                 //Generate the Report -> Use the String Replacement to Replace the Valid Values with Template
                 #region Filter out the First Stage and Replace it.
-                string[] splitStage = strHtmlContent.Split(new String[] { ReportConstants.STAGE_STAG1 }, StringSplitOptions.None);
+                string[] splitStage = strHtmlContent.Split(new String[] { ReportConstants.STAGE_TAG }, StringSplitOptions.None);
                 // Index 1 is the text after the first stage tag; the template must contain that
                 // tag or this throws.
                 string strHtmlContentAfterStageStart = splitStage[1];

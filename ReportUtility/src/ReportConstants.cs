@@ -113,7 +113,6 @@ namespace com.dalrodor.reportutil
         /// templates exactly as written here.
         /// </summary>
         internal static string STAGE_TAG = "{STAGE}";
-        internal static string STAGE_STAG1 = "{STAGE}";
         internal static string STAGE_NAME_TAG = "{STAGE_NAME}";
         internal static string REPORT_TYPE_TAG = "{REPORT_TYPE}";
         internal static string DATA_REPORT_START_TAG = "{DATA_REPORT}";
