@@ -64,8 +64,8 @@ namespace LMView
             try
             {
                 objModbus.GetMEIInfo("60");
-                productCode = objModbus.structDeciceId_1.ProductCode;
-                Logger.Log("ProductCode  ~~~~~~~~~~~~~~~~~~ " + objModbus.structDeciceId_1.ProductCode);
+                productCode = objModbus.deviceId.ProductCode;
+                Logger.Log("ProductCode  ~~~~~~~~~~~~~~~~~~ " + objModbus.deviceId.ProductCode);
 
                 if (!validProductCode())
                 {
@@ -76,8 +76,8 @@ namespace LMView
                     throw new System.Exception("errorDeviceInfo");
                 }
 
-                version = objModbus.structDeciceId_1.Version;
-                Logger.Log("Version      ~~~~~~~~~~~~~~~~~~ " + objModbus.structDeciceId_1.Version);
+                version = objModbus.deviceId.Version;
+                Logger.Log("Version      ~~~~~~~~~~~~~~~~~~ " + objModbus.deviceId.Version);
 
                 if (!validVersion())
                 {
@@ -88,9 +88,9 @@ namespace LMView
                     throw new System.Exception("errorDeviceInfo");
                 }
 
-                serialNumber = objModbus.structDeciceId_1.SerialNumber;
-                Logger.Log("SerialNumber ~~~~~~~~~~~~~~~~~~ " + objModbus.structDeciceId_1.SerialNumber);
-                maxChannels = objModbus.structDeciceId_1.MaxChannel;
+                serialNumber = objModbus.deviceId.SerialNumber;
+                Logger.Log("SerialNumber ~~~~~~~~~~~~~~~~~~ " + objModbus.deviceId.SerialNumber);
+                maxChannels = objModbus.deviceId.MaxChannel;
                 if (maxChannels > 2)
                 {
                     MyMessageBox.ShowBox("Incompatible Device. Device doesnot connect.", "Warning",
@@ -98,8 +98,8 @@ namespace LMView
                     Logger.Log("Warning : Incompatible Device. Device doesnot connect.");
                     throw new System.Exception("errorDeviceInfo");
                 }
-                memorySize = objModbus.structDeciceId_1.MemorySize;
-                Logger.Log("MemorySize ~~~~~~~~~~~~~~~~~~ " + objModbus.structDeciceId_1.MemorySize);
+                memorySize = objModbus.deviceId.MemorySize;
+                Logger.Log("MemorySize ~~~~~~~~~~~~~~~~~~ " + objModbus.deviceId.MemorySize);
                 if (memorySize > 65536)
                 {
                     MyMessageBox.ShowBox("Incompatible Device. Device doesnot connect.", "Warning",
@@ -109,12 +109,12 @@ namespace LMView
                 }
 
                 // Device fields are in hundredths, e.g. a raw value of 360 gives 3.60 V.
-                maxBatteryVoltage = objModbus.structDeciceId_1.BatteryVoltageHigh / 100.0;
-                midBatteryVoltage = objModbus.structDeciceId_1.BatteryVoltageMedium / 100.0;
-                minBatteryVoltage = objModbus.structDeciceId_1.BatteryVoltageLow / 100.0;
+                maxBatteryVoltage = objModbus.deviceId.BatteryVoltageHigh / 100.0;
+                midBatteryVoltage = objModbus.deviceId.BatteryVoltageMedium / 100.0;
+                minBatteryVoltage = objModbus.deviceId.BatteryVoltageLow / 100.0;
 
-                Constants.TEMPERATURE_HIGH_RANGE = objModbus.structDeciceId_1.TemperatureHigh / 100.0;
-                Constants.TEMPERATURE_LOW_RANGE = objModbus.structDeciceId_1.TemperatureLow / 100.0;
+                Constants.TEMPERATURE_HIGH_RANGE = objModbus.deviceId.TemperatureHigh / 100.0;
+                Constants.TEMPERATURE_LOW_RANGE = objModbus.deviceId.TemperatureLow / 100.0;
                 // Celsius to Fahrenheit, e.g. a low limit of -40.00 C gives -40 F and 50.00 C
                 // gives 122 F.
                 Constants.TEMPERATURE_F_LOW_RANGE = Constants.TEMPERATURE_LOW_RANGE * 1.8 + 32;

@@ -63,7 +63,7 @@ namespace LMView
 
         private const int READ_TIMEOUT = 3000;
 
-        public structDeviceId structDeciceId_1;
+        public structDeviceId deviceId;
 
         private byte deviceAddress = Convert.ToByte(Constants.MODBUS_DEVICE_ADDRESS, 16);
         private TcpClient client;
@@ -74,7 +74,7 @@ namespace LMView
 
         /// <summary>
         /// Reads the identity (Read Device Identification, extended objects) into
-        /// structDeciceId_1.
+        /// deviceId.
         /// </summary>
         public void GetMEIInfo(string address)
         {
@@ -106,7 +106,7 @@ namespace LMView
                     case ID_TEMPERATURE_LOW: id.TemperatureLow = toInt(value); break;
                 }
             }
-            structDeciceId_1 = id;
+            deviceId = id;
         }
 
         /// <summary>
@@ -209,11 +209,11 @@ namespace LMView
             bw.Write(Encoding.ASCII.GetBytes(productCode.PadRight(6).Substring(0, 6)));
             bw.Write(Encoding.ASCII.GetBytes(version.PadRight(6).Substring(0, 6)));
             bw.Write(Encoding.ASCII.GetBytes(serialNo.PadRight(8).Substring(0, 8)));
-            bw.Write((short)structDeciceId_1.BatteryVoltageLow);
-            bw.Write((short)structDeciceId_1.BatteryVoltageMedium);
-            bw.Write((short)structDeciceId_1.BatteryVoltageHigh);
-            bw.Write((short)structDeciceId_1.TemperatureLow);
-            bw.Write((short)structDeciceId_1.TemperatureHigh);
+            bw.Write((short)deviceId.BatteryVoltageLow);
+            bw.Write((short)deviceId.BatteryVoltageMedium);
+            bw.Write((short)deviceId.BatteryVoltageHigh);
+            bw.Write((short)deviceId.TemperatureLow);
+            bw.Write((short)deviceId.TemperatureHigh);
             bw.Write((short)0);
             bw.Write((short)10000);
             request((byte)Constants.SET_MEI, ms.ToArray());
