@@ -121,7 +121,7 @@ namespace com.dalrodor.reportutil
                 double dMultRR = dArrheniusAbsTemp * dR;
                 double dnDH = -dDH;
                 double dDivisionRR = dnDH / dMultRR;
-                double dEXPRR = (double)Math.Exp((dDivisionRR));
+                double dEXPRR = Math.Exp(dDivisionRR);
                 dPreEXP += dEXPRR;
                 iPastCount++;
             }

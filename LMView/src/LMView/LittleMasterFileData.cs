@@ -143,10 +143,10 @@ namespace LMView
                     index += 1L;
                     timeArray[(int)index] = this.getDateTime(this.startTime + ((this.interval * index) * 1000L));
                     // Throws :- System.IO.IOException
-                    fs.Seek((long)i, SeekOrigin.Begin);
+                    fs.Seek(i, SeekOrigin.Begin);
                     temperatureArray[(int)index] = ((double)this.readShort()) / 100.0;
                     // Throws :- System.IO.IOException
-                    fs.Seek((long)(i + 2), SeekOrigin.Begin);
+                    fs.Seek(i + 2, SeekOrigin.Begin);
                     humidityArray[(int)index] = ((double)this.readShort()) / 100.0;
                 }
                 this.arrData.Add(timeArray);
@@ -378,7 +378,7 @@ namespace LMView
             }
             catch (System.IO.IOException ex)
             {
-                __message = ex.Message.ToString();
+                __message = ex.Message;
                 if (__message.Contains("The process cannot access the file"))
                     return true;
                 throw;
