@@ -1113,10 +1113,10 @@ namespace GraphicsUtility.CLASS
         public void setAlarmOn(int iColNo)
         {
             // Alarm column n belongs to data column n + 1, because data column 0 is the time
-            // stamp. Row 0 of the alarm column holds max and row 1 holds min.
+            // stamp. Row 0 of the alarm column holds the low limit and row 1 the high limit.
             iColNo = iColNo + 1;
-            double max = Double.Parse(alarmDataTable.Rows[0][iColNo - 1].ToString());
-            double min = Double.Parse(alarmDataTable.Rows[1][iColNo - 1].ToString());
+            double lowLimit = Double.Parse(alarmDataTable.Rows[0][iColNo - 1].ToString());
+            double highLimit = Double.Parse(alarmDataTable.Rows[1][iColNo - 1].ToString());
             // Clearing GraphObjList also removes annotations and any earlier alarm overlay. Only
             // the marker lines are put back.
             graphPane.GraphObjList.Clear();
@@ -1142,7 +1142,7 @@ namespace GraphicsUtility.CLASS
             // The band spans the full chart width in chart-fraction X (0 to 1). Its Y position and
             // height are in the scale units of the matched curve's axis. It is drawn behind the
             // curves, because its fill is opaque.
-            BoxObj alarmRegion = new BoxObj(0, min, 1, min - max, Color.Empty
+            BoxObj alarmRegion = new BoxObj(0, highLimit, 1, highLimit - lowLimit, Color.Empty
                                                      , Color.FromArgb(150, Color.LightBlue));
             alarmRegion.Fill = new Fill(Color.FromArgb(180, 180, 180)
                                        , Color.FromArgb(137, 137, 137), 45.0F);
@@ -1164,11 +1164,11 @@ namespace GraphicsUtility.CLASS
             {
                 // On Y2 the labels are anchored at the right edge, and on Y at the left edge, so
                 // each stays beside its own axis.
-                text0 = new TextObj("Temperature : " + max.ToString("0.0") + " to " + min.ToString("0.0"), 1, min, CoordType.AxisXY2Scale, AlignH.Right, AlignV.Top);
+                text0 = new TextObj("Temperature : " + lowLimit.ToString("0.0") + " to " + highLimit.ToString("0.0"), 1, highLimit, CoordType.AxisXY2Scale, AlignH.Right, AlignV.Top);
             }
             else
             {
-                text0 = new TextObj("Temperature : " + max.ToString("0.0") + " to " + min.ToString("0.0"), 0, min, CoordType.AxisXYScale, AlignH.Left, AlignV.Top);
+                text0 = new TextObj("Temperature : " + lowLimit.ToString("0.0") + " to " + highLimit.ToString("0.0"), 0, highLimit, CoordType.AxisXYScale, AlignH.Left, AlignV.Top);
             }
             text0.FontSpec.Fill.IsVisible = false;
             text0.FontSpec.Border.IsVisible = false;
@@ -1186,16 +1186,16 @@ namespace GraphicsUtility.CLASS
             text0.IsClippedToChartRect = true;
             graphPane.GraphObjList.Add(text0);
 
-            // The series name is placed just above the min limit, and the range text just below
+            // The series name is placed just above the high limit, and the range text just below
             // it.
             TextObj text1;
             if (isY2Axis)
             {
-                text1 = new TextObj(curveItemName, 1, min, CoordType.AxisXY2Scale, AlignH.Right, AlignV.Bottom);
+                text1 = new TextObj(curveItemName, 1, highLimit, CoordType.AxisXY2Scale, AlignH.Right, AlignV.Bottom);
             }
             else
             {
-                text1 = new TextObj(curveItemName, 0, min, CoordType.AxisXYScale, AlignH.Left, AlignV.Bottom);
+                text1 = new TextObj(curveItemName, 0, highLimit, CoordType.AxisXYScale, AlignH.Left, AlignV.Bottom);
             }
             text1.FontSpec.Fill.IsVisible = false;
             text1.FontSpec.Border.IsVisible = false;
