@@ -165,13 +165,13 @@ namespace LMView
             long length = this.fs.Length;
             long position = this.fs.Position;
             // A file shorter than the 16-byte digest cannot hold a checksum.
-            if (length < 0x10L)
+            if (length < Constants.MD5_SIZE)
             {
                 return false;
             }
-            byte[] content = new byte[length - 0x10L];
-            byte[] storedDigest = new byte[0x10];
-            byte[] computedDigest = new byte[0x10];
+            byte[] content = new byte[length - Constants.MD5_SIZE];
+            byte[] storedDigest = new byte[Constants.MD5_SIZE];
+            byte[] computedDigest = new byte[Constants.MD5_SIZE];
             MD5 md = null;
             try
             {
@@ -183,7 +183,7 @@ namespace LMView
             }
             this.fs.Seek(0L, SeekOrigin.Begin);
             this.br.Read(storedDigest, 0, storedDigest.Length);
-            this.fs.Seek(0x12L, SeekOrigin.Begin);
+            this.fs.Seek(Constants.HEADER_OFFSET, SeekOrigin.Begin);
             // The content is length minus 16 bytes, but reading starts at 0x12 and stops one byte
             // short. The hash therefore covers the whole content, including a tail that is never
             // filled and stays zero.
@@ -209,8 +209,8 @@ namespace LMView
         {
             long length = this.fs.Length;
             long position = this.fs.Position;
-            byte[] content = new byte[length - 0x10L];
-            byte[] digest = new byte[0x10];
+            byte[] content = new byte[length - Constants.MD5_SIZE];
+            byte[] digest = new byte[Constants.MD5_SIZE];
             MD5 md = null;
             try
             {
@@ -220,7 +220,7 @@ namespace LMView
             {
                 MessageBox.Show(exception.StackTrace);
             }
-            this.fs.Seek(0x12L, SeekOrigin.Begin);
+            this.fs.Seek(Constants.HEADER_OFFSET, SeekOrigin.Begin);
             this.br.Read(content, 0, content.Length - 1);
             digest = md.ComputeHash(content);
             this.seek(0L);
