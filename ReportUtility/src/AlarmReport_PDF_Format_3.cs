@@ -90,19 +90,19 @@ namespace com.dalrodor.reportutil
 
                     string channelname = ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELNAME_INDEX][colIndex - 1].ToString();
                     string channeltag = ChannelDataTable.Rows[ReportConstants.CHANNELDATATABLE_CHANNELTAG_INDEX][colIndex - 1].ToString();
-                    // Row 0 of AlarmDataTable holds the high limit and row 1 the low limit. A
+                    // Row 0 of AlarmDataTable holds the low limit and row 1 the high limit. A
                     // value that does not parse throws, and the catch below ends the whole report.
-                    double alarmHigh = double.Parse(AlarmDataTable.Rows[0][colIndex - 1].ToString());
-                    double alarmLow = double.Parse(AlarmDataTable.Rows[1][colIndex - 1].ToString());
+                    double alarmLow = double.Parse(AlarmDataTable.Rows[0][colIndex - 1].ToString());
+                    double alarmHigh = double.Parse(AlarmDataTable.Rows[1][colIndex - 1].ToString());
 
-                    string lowText = String.Format(ReportInputs.GetPrecision, alarmHigh);
-                    string highText = String.Format(ReportInputs.GetPrecision, alarmLow);
+                    string lowText = String.Format(ReportInputs.GetPrecision, alarmLow);
+                    string highText = String.Format(ReportInputs.GetPrecision, alarmHigh);
                     // When AlarmDataTable has a fourth row, it holds a per-channel decimal count
                     // that replaces the global precision.
                     if (AlarmDataTable.Rows.Count > 3)
                     {
-                        lowText = String.Format(ReportConstants.GetPrecision(int.Parse(AlarmDataTable.Rows[3][colIndex - 1].ToString())), alarmHigh);
-                        highText = String.Format(ReportConstants.GetPrecision(int.Parse(AlarmDataTable.Rows[3][colIndex - 1].ToString())), alarmLow);
+                        lowText = String.Format(ReportConstants.GetPrecision(int.Parse(AlarmDataTable.Rows[3][colIndex - 1].ToString())), alarmLow);
+                        highText = String.Format(ReportConstants.GetPrecision(int.Parse(AlarmDataTable.Rows[3][colIndex - 1].ToString())), alarmHigh);
                     }
                     // Each channel's banner fills exactly six cells, one full row, so later rows
                     // stay aligned to the six columns.
@@ -126,13 +126,13 @@ namespace com.dalrodor.reportutil
                     {
                         double currentValue = double.Parse(BatchAlarmDataTable.Rows[i][colIndex].ToString());
 
-                        /// alarmLow and alarmhigh needs to be checked with current value.
-                        /// if alarmLow is less than alarmHigh then check for value is falling in between alarmLow and alarmHigh
-                        /// if alarmLow is greater than alarmHigh then check for value is falling between alarmHigh and alarmLow
+                        /// alarmHigh and alarmlow needs to be checked with current value.
+                        /// if alarmHigh is less than alarmLow then check for value is falling in between alarmHigh and alarmLow
+                        /// if alarmHigh is greater than alarmLow then check for value is falling between alarmLow and alarmHigh
 
-                        if (alarmLow < alarmHigh)
+                        if (alarmHigh < alarmLow)
                         {
-                            if (currentValue < alarmLow || currentValue > alarmHigh)
+                            if (currentValue < alarmHigh || currentValue > alarmLow)
                             {
                                 // Only the first out-of-band sample sets the start row. Later
                                 // samples in the same episode leave it unchanged.
@@ -151,7 +151,7 @@ namespace com.dalrodor.reportutil
                         }
                         else
                         {
-                            if (currentValue > alarmLow || currentValue < alarmHigh)
+                            if (currentValue > alarmHigh || currentValue < alarmLow)
                             {
                                 if (!alarmAccured)
                                     currentActiveAlarm = i;
