@@ -368,18 +368,19 @@ namespace com.dalrodor.reportutil
                 return null;
             }
             
+            string strChartFile = bISF0Report ? "F0FhChart.PNG" : "FdChart.PNG";
             try
             {
                 // A failed save is ignored and the template still links the image path. The page
                 // may then show an older image or a missing one.
-                zgc.GetImage().Save(ReportImagePath + (bISF0Report ? "F0FhChart.PNG" : "FdChart.PNG"), System.Drawing.Imaging.ImageFormat.Png);
+                zgc.GetImage().Save(ReportImagePath + strChartFile, System.Drawing.Imaging.ImageFormat.Png);
             }
             catch (FileNotFoundException)
             { }
             catch (IOException)
             { }
 
-            strF0FhContent = strKSIPicName.Replace("{GRAPH_IMAGE_SOURCE}", ReportImageWebPath + "Images/" + (bISF0Report ? "F0FhChart.PNG" : "FdChart.PNG"));
+            strF0FhContent = strKSIPicName.Replace("{GRAPH_IMAGE_SOURCE}", ReportImageWebPath + "Images/" + strChartFile);
 
             strKSIPicName = strF0FhContent;
 

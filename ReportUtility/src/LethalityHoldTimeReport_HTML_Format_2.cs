@@ -308,18 +308,20 @@ namespace com.dalrodor.reportutil
             {
                 return null;
             }
+
+            string strChartFile = bISF0Report ? "F0FhChart.PNG" : "FdChart.PNG";
             try
             {
                 // F0/Fh and Fd sections use their own file names. Save errors are ignored, so a
                 // later run can replace the image or leave an old one.
-                zgc.GetImage().Save(ReportImagePath + (bISF0Report ? "F0FhChart.PNG" : "FdChart.PNG"), System.Drawing.Imaging.ImageFormat.Png);
+                zgc.GetImage().Save(ReportImagePath + strChartFile, System.Drawing.Imaging.ImageFormat.Png);
             }
             catch (FileNotFoundException)
             { }
             catch (IOException)
             { }
 
-            strF0FhContent = strKSIPicName.Replace("{GRAPH_IMAGE_SOURCE}", ReportImageWebPath + "Images/" + (bISF0Report ? "F0FhChart.PNG" : "FdChart.PNG"));
+            strF0FhContent = strKSIPicName.Replace("{GRAPH_IMAGE_SOURCE}", ReportImageWebPath + "Images/" + strChartFile);
 
             strKSIPicName = strF0FhContent;
 
