@@ -329,6 +329,15 @@ namespace LMView
         }
 
         /// <summary>
+        /// The end bound of a report query's #...# date range: the last second of the given day,
+        /// in the current culture as the database reads it, so runs on the end day are taken.
+        /// </summary>
+        public static string EndOfDayText(DateTime day)
+        {
+            return day.Date.AddDays(1).AddSeconds(-1).ToString();
+        }
+
+        /// <summary>
         /// True when the downloaded readings are there and every reading of every column lies
         /// within the limits: a humidity column its RH limits, the others the temperature limits.
         /// </summary>

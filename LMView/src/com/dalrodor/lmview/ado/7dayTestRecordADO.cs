@@ -185,7 +185,7 @@ namespace com.dalrodor.lmview.ado
             com.dalrodor.databaseutil.Database objDatabase = AppDatabase.GetInstance();
             string sql = "SELECT * FROM lmview_7day_test_record INNER JOIN lmview_id_mapping ON lmview_7day_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id " +
                         "WHERE day7_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND " +
-                            "#" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "# AND day7_test_skip = FALSE;";
+                            "#" + LMView.CommonFunctions.EndOfDayText(endDateTime) + "# AND day7_test_skip = FALSE;";
             objDataTable = objDatabase.GetDataTable(sql, new System.Collections.SortedList());
             for (int row_no = 0; row_no < objDataTable.Rows.Count; row_no++)
             {
@@ -215,7 +215,7 @@ namespace com.dalrodor.lmview.ado
             com.dalrodor.databaseutil.Database objDatabase = AppDatabase.GetInstance();
             string sql = "SELECT * FROM ((lmview_7day_test_record INNER JOIN lmview_testing_defects ON lmview_7day_test_record.lmview_test_record_id = lmview_testing_defects.lmview_test_record_id) INNER JOIN lmview_defects On lmview_testing_defects.defect_id = lmview_defects.defect_id) INNER JOIN lmview_id_mapping On lmview_7day_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id " +
                         "WHERE lmview_testing_defects.current_stage = " + enumStage.DAY7_TEST.GetHashCode().ToString() + " AND day7_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND " +
-                            "#" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "# AND day7_test_skip = FALSE order by lmview_testing_defects.lmview_test_record_id;";
+                            "#" + LMView.CommonFunctions.EndOfDayText(endDateTime) + "# AND day7_test_skip = FALSE order by lmview_testing_defects.lmview_test_record_id;";
             objDataTable = objDatabase.GetDataTable(sql, new System.Collections.SortedList());
 
             for (int row_no = 0; row_no < objDataTable.Rows.Count; row_no++)
@@ -238,7 +238,7 @@ namespace com.dalrodor.lmview.ado
             com.dalrodor.databaseutil.Database objDatabase = AppDatabase.GetInstance();
             string sql = "SELECT * FROM lmview_7day_test_record INNER JOIN lmview_id_mapping On lmview_7day_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id " +
                         "WHERE day7_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND " +
-                            "#" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "# AND day7_test_skip = TRUE;";
+                            "#" + LMView.CommonFunctions.EndOfDayText(endDateTime) + "# AND day7_test_skip = TRUE;";
             objDataTable = objDatabase.GetDataTable(sql, new System.Collections.SortedList());
 
             return objDataTable;

@@ -166,7 +166,7 @@ namespace com.dalrodor.lmview.ado
                     + "INNER JOIN lmview_calibration_test_record On lmview_calibration_test_record.calibration_test_record_id = lmview_normal_test_after_calibration.calibration_test_record_id) "
                     + "INNER JOIN lmview_id_mapping ON lmview_calibration_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id "
                     + "WHERE calibration_start_time BETWEEN #"
-                    + startDateTime.ToShortDateString() + "# AND #" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "#;";
+                    + startDateTime.ToShortDateString() + "# AND #" + LMView.CommonFunctions.EndOfDayText(endDateTime) + "#;";
 
             DataTable dt = objDatabase.GetDataTable(sqlQuery, new SortedList());
 
@@ -209,7 +209,7 @@ namespace com.dalrodor.lmview.ado
                     + "WHERE (lmview_testing_defects.current_stage = " + JobCardConstants.enumStage.CALIBRATION.GetHashCode().ToString()
                     + " OR lmview_testing_defects.current_stage = " + JobCardConstants.enumStage.NORMAL_BATCH.GetHashCode().ToString()
                     + ") AND calibration_start_time BETWEEN #"
-                    + startDateTime.ToShortDateString() + "# AND #" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString()
+                    + startDateTime.ToShortDateString() + "# AND #" + LMView.CommonFunctions.EndOfDayText(endDateTime)
                     + "# order by lmview_testing_defects.lmview_test_record_id;";
 
             DataTable dt = objDatabase.GetDataTable(sqlQuery, new SortedList());

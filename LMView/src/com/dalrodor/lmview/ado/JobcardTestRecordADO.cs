@@ -654,7 +654,7 @@ namespace com.dalrodor.lmview.ado
             Database objDatabase = AppDatabase.GetInstance();
             // SELECT * over the join returns lmview_test_record_id from both tables, which is why
             // the loop below reads the table-qualified name.
-            string strSql = "SELECT * FROM lmview_jobcard_record INNER JOIN lmview_id_mapping ON lmview_jobcard_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE test_pass_date BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "#;";
+            string strSql = "SELECT * FROM lmview_jobcard_record INNER JOIN lmview_id_mapping ON lmview_jobcard_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE test_pass_date BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + LMView.CommonFunctions.EndOfDayText(endDateTime) + "#;";
             DataTable objDataTable = objDatabase.GetDataTable(strSql, new SortedList());
             for (int i = 0; i < objDataTable.Rows.Count; i++)
             {
@@ -679,7 +679,7 @@ namespace com.dalrodor.lmview.ado
             Database objDatabase = AppDatabase.GetInstance();
             // Only defects recorded at the jobcard stage are joined. A unit with several such
             // defects appears once per defect, ordered by test record id.
-            string strSql = "SELECT * FROM ((lmview_jobcard_record INNER JOIN lmview_testing_defects ON lmview_jobcard_record.lmview_test_record_id = lmview_testing_defects.lmview_test_record_id) INNER JOIN lmview_defects On lmview_testing_defects.defect_id = lmview_defects.defect_id) INNER JOIN lmview_id_mapping On lmview_jobcard_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE lmview_testing_defects.current_stage = " + enumStage.JOBCARD.GetHashCode().ToString() + " AND test_pass_date BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "# order by lmview_testing_defects.lmview_test_record_id;";
+            string strSql = "SELECT * FROM ((lmview_jobcard_record INNER JOIN lmview_testing_defects ON lmview_jobcard_record.lmview_test_record_id = lmview_testing_defects.lmview_test_record_id) INNER JOIN lmview_defects On lmview_testing_defects.defect_id = lmview_defects.defect_id) INNER JOIN lmview_id_mapping On lmview_jobcard_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE lmview_testing_defects.current_stage = " + enumStage.JOBCARD.GetHashCode().ToString() + " AND test_pass_date BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + LMView.CommonFunctions.EndOfDayText(endDateTime) + "# order by lmview_testing_defects.lmview_test_record_id;";
             DataTable objDataTable = objDatabase.GetDataTable(strSql, new SortedList());
 
             for (int i = 0; i < objDataTable.Rows.Count; i++)

@@ -115,7 +115,7 @@ namespace com.dalrodor.lmview.ado
 
             // Dates go in as #...# literals in the current culture; the end bound is the last
             // second of the end day.
-            string strSQL = "SELECT * FROM (lmview_normal_test_after_calibration INNER JOIN lmview_id_mapping ON lmview_normal_test_after_calibration.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id) INNER JOIN lmview_calibration_test_record On lmview_calibration_test_record.calibration_test_record_id = lmview_normal_test_after_calibration.calibration_test_record_id WHERE normal_batch_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "#;";
+            string strSQL = "SELECT * FROM (lmview_normal_test_after_calibration INNER JOIN lmview_id_mapping ON lmview_normal_test_after_calibration.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id) INNER JOIN lmview_calibration_test_record On lmview_calibration_test_record.calibration_test_record_id = lmview_normal_test_after_calibration.calibration_test_record_id WHERE normal_batch_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + LMView.CommonFunctions.EndOfDayText(endDateTime) + "#;";
             DataTable dtTemp = objDatabase.GetDataTable(strSQL, new SortedList());
             for (int iLoop = 0; iLoop < dtTemp.Rows.Count; iLoop++)
             {
@@ -141,7 +141,7 @@ namespace com.dalrodor.lmview.ado
         {
             List<JobcardTestRecord> lstJobcardTestRecord = new List<JobcardTestRecord>();
             com.dalrodor.databaseutil.Database objDatabase = AppDatabase.GetInstance();
-            string strSQL = "SELECT * FROM ((lmview_normal_test_after_calibration INNER JOIN lmview_testing_defects ON lmview_normal_test_after_calibration.lmview_test_record_id = lmview_testing_defects.lmview_test_record_id) INNER JOIN lmview_defects On lmview_testing_defects.defect_id = lmview_defects.defect_id) INNER JOIN lmview_id_mapping On lmview_normal_test_after_calibration.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE lmview_testing_defects.current_stage = " + LMView.JobCardConstants.enumStage.NORMAL_BATCH.GetHashCode().ToString() + " AND normal_batch_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "# order by lmview_testing_defects.lmview_test_record_id;";
+            string strSQL = "SELECT * FROM ((lmview_normal_test_after_calibration INNER JOIN lmview_testing_defects ON lmview_normal_test_after_calibration.lmview_test_record_id = lmview_testing_defects.lmview_test_record_id) INNER JOIN lmview_defects On lmview_testing_defects.defect_id = lmview_defects.defect_id) INNER JOIN lmview_id_mapping On lmview_normal_test_after_calibration.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE lmview_testing_defects.current_stage = " + LMView.JobCardConstants.enumStage.NORMAL_BATCH.GetHashCode().ToString() + " AND normal_batch_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + LMView.CommonFunctions.EndOfDayText(endDateTime) + "# order by lmview_testing_defects.lmview_test_record_id;";
 
             DataTable dtTemp = objDatabase.GetDataTable(strSQL, new SortedList());
             for (int iLoop = 0; iLoop < dtTemp.Rows.Count; iLoop++)

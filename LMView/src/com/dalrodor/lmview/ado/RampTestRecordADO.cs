@@ -196,7 +196,7 @@ namespace com.dalrodor.lmview.ado
             Database objDatabase = AppDatabase.GetInstance();
             // Dates are passed as #...# literals in the current culture's date format. The end
             // bound is the last second of the end date. Skipped tests are excluded.
-            String selectQuery = "SELECT * FROM lmview_ramp_test_record INNER JOIN lmview_id_mapping ON lmview_ramp_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE ramp_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "# AND ramp_test_skip = FALSE;";
+            String selectQuery = "SELECT * FROM lmview_ramp_test_record INNER JOIN lmview_id_mapping ON lmview_ramp_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE ramp_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + LMView.CommonFunctions.EndOfDayText(endDateTime) + "# AND ramp_test_skip = FALSE;";
             DataTable objDt = objDatabase.GetDataTable(selectQuery, new SortedList());
 
             for (int i = 0; i < objDt.Rows.Count; i++)
@@ -224,7 +224,7 @@ namespace com.dalrodor.lmview.ado
         {
             List<JobcardTestRecord> lstJobcardTestRecord = new List<JobcardTestRecord>();
             Database objDatabase = AppDatabase.GetInstance();
-            String selectQuery = "SELECT * FROM ((lmview_ramp_test_record INNER JOIN lmview_testing_defects ON lmview_ramp_test_record.lmview_test_record_id = lmview_testing_defects.lmview_test_record_id) INNER JOIN lmview_defects On lmview_testing_defects.defect_id = lmview_defects.defect_id) INNER JOIN lmview_id_mapping On lmview_ramp_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE lmview_testing_defects.current_stage = " + LMView.JobCardConstants.enumStage.RAMP_TEST.GetHashCode().ToString() + " AND ramp_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "# AND ramp_test_skip = FALSE order by lmview_testing_defects.lmview_test_record_id;";
+            String selectQuery = "SELECT * FROM ((lmview_ramp_test_record INNER JOIN lmview_testing_defects ON lmview_ramp_test_record.lmview_test_record_id = lmview_testing_defects.lmview_test_record_id) INNER JOIN lmview_defects On lmview_testing_defects.defect_id = lmview_defects.defect_id) INNER JOIN lmview_id_mapping On lmview_ramp_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE lmview_testing_defects.current_stage = " + LMView.JobCardConstants.enumStage.RAMP_TEST.GetHashCode().ToString() + " AND ramp_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + LMView.CommonFunctions.EndOfDayText(endDateTime) + "# AND ramp_test_skip = FALSE order by lmview_testing_defects.lmview_test_record_id;";
             DataTable objDt = objDatabase.GetDataTable(selectQuery, new SortedList());
 
             for (int i = 0; i < objDt.Rows.Count; i++)
@@ -244,7 +244,7 @@ namespace com.dalrodor.lmview.ado
         {
             List<JobcardTestRecord> lstJobcardTestRecord = new List<JobcardTestRecord>();
             Database objDatabase = AppDatabase.GetInstance();
-            String selectQuery = "SELECT * FROM lmview_ramp_test_record INNER JOIN lmview_id_mapping On lmview_ramp_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE ramp_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + endDateTime.Date.AddDays(1).AddSeconds(-1).ToString() + "# AND ramp_test_skip = TRUE;";
+            String selectQuery = "SELECT * FROM lmview_ramp_test_record INNER JOIN lmview_id_mapping On lmview_ramp_test_record.lmview_test_record_id = lmview_id_mapping.lmview_test_record_id WHERE ramp_test_start_time BETWEEN #" + startDateTime.ToShortDateString() + "# AND #" + LMView.CommonFunctions.EndOfDayText(endDateTime) + "# AND ramp_test_skip = TRUE;";
             DataTable objDt = objDatabase.GetDataTable(selectQuery, new SortedList());
             return objDt;
         }
