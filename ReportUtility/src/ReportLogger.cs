@@ -35,18 +35,18 @@ namespace com.dalrodor.reportutil {
 
          FileStream fileStream;
          StreamWriter streamWriter = null;
-         // When the log passes the limit it becomes the single backup file, replacing any older
-         // backup, and a new log is started. This rollover runs outside the lock.
-         if (File.Exists(strFilePath)) {
-            FileInfo fileInfo = new FileInfo(strFilePath);
-            if (fileInfo.Length > maxFileSize) {
-               if (File.Exists(strFilePath1))
-                  File.Delete(strFilePath1);
-               fileInfo.MoveTo(strFilePath1);
-            }
-         }
          try {
             lock (locker) {
+               // When the log passes the limit it becomes the single backup file, replacing any
+               // older backup, and a new log is started.
+               if (File.Exists(strFilePath)) {
+                  FileInfo fileInfo = new FileInfo(strFilePath);
+                  if (fileInfo.Length > maxFileSize) {
+                     if (File.Exists(strFilePath1))
+                        File.Delete(strFilePath1);
+                     fileInfo.MoveTo(strFilePath1);
+                  }
+               }
                fileStream = new FileStream(strFilePath, FileMode.OpenOrCreate, FileAccess.Write);
                streamWriter = new StreamWriter(fileStream);
                // Seek to the end so that OpenOrCreate appends instead of overwriting from the
