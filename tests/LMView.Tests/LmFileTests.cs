@@ -80,7 +80,7 @@ namespace LMView.Tests
             string png = Path.Combine(lm.Folder, "graph.png");
             int points = 0;
             BoxObj band = null;
-            double span = 0, zoomedSpan = 0;
+            double span = 0, zoomedSpan = 0, rezoomedSpan = 0;
             string title = null;
             using (Answers answers = new Answers())
             using (Window main = new Window(answers, lm.File))
@@ -94,6 +94,10 @@ namespace LMView.Tests
                     ToolStrip tools = f.Controls.OfType<ToolStrip>().Single(t => !(t is MenuStrip));
                     tools.Items["zoomInBothAxisButton"].PerformClick();
                     zoomedSpan = pane.XAxis.Scale.Max - pane.XAxis.Scale.Min;
+                    // After a zoom-out, zooming in starts again from the whole batch.
+                    tools.Items["zoomOutBothAxisButton"].PerformClick();
+                    tools.Items["zoomInBothAxisButton"].PerformClick();
+                    rezoomedSpan = pane.XAxis.Scale.Max - pane.XAxis.Scale.Min;
                     answers.Files.Enqueue(png);
                     tools.Items["saveGraphButton"].PerformClick();
                     tools.Items["graphPropertiesButton"].PerformClick();
@@ -110,6 +114,7 @@ namespace LMView.Tests
             Assert.Equal(6, band.Location.Height);
             Assert.Equal(ZOrder.E_BehindCurves, band.ZOrder);
             Assert.Equal(span / 2, zoomedSpan, 6);
+            Assert.Equal(span / 2, rezoomedSpan, 6);
             Assert.Equal("Cold room", title);
             using (System.Drawing.Image image = System.Drawing.Image.FromFile(png))
                 Assert.True(image.Width > 100);

@@ -616,11 +616,13 @@ namespace LMView
         }
 
         /// <summary>
-        /// X zoom-out jumps straight back to the full range saved by setMinMaxX. It does not undo
-        /// one step at a time.
+        /// X zoom-out jumps straight back to the full range saved by setMinMaxX, from which the
+        /// next zoom-in starts. It does not undo one step at a time.
         /// </summary>
         private void xAxisZoomOutToolStripMenuItem1_Click(object sender, EventArgs e)
         {
+            minvalX = orgMinX;
+            maxvalX = orgMaxX;
             chartArea1.XAxis.Scale.Min = orgMinX;
             chartArea1.XAxis.Scale.Max = orgMaxX;
             chart1.Refresh();
