@@ -222,6 +222,24 @@ namespace LMView.Tests
                 Assert.Equal(tags.Select(t => t.GetDataType() + " " + t.DataTime + " " + t.TempValue), device.TaggedData.Select(t => t.GetDataType() + " " + t.DataTime + " " + t.TempValue));
                 Assert.Equal(lm.Start.Ticks, device.BatchConfiguration.getStartTime());
                 Assert.Equal("dd-MM-yyyy HH:mm:ss", device.BatchConfiguration.GetDateTimeFormat());
+
+                // The same file in Fahrenheit: a reading edited in F is kept in C.
+                string fahrenheit = Path.Combine(lm.Folder, "fahrenheit.lm");
+                byte[] content = File.ReadAllBytes(lm.File);
+                content[Constants.UNIT_OFFSET + 1] = 0x0F;
+                File.WriteAllBytes(fahrenheit, content);
+                answers.Files.Enqueue(fahrenheit);
+                main.Click("openMenuItem");
+                answers.On(f => f is UI.UpdateLMData, f =>
+                {
+                    DataGridView grid = all(f).OfType<DataGridView>().Single();
+                    grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "3").Cells[2].Value = "77";
+                    answers.Files.Enqueue(Path.Combine(lm.Folder, "fahrenheit-edited.lm"));
+                    all(f).OfType<Button>().Single(b => b.Name == "btnSave").PerformClick();
+                });
+                main.Click("editDataMenuItem");
+                Assert.Equal('F', main.W.getLittleMasterFileData().getUnit());
+                Assert.Equal(25, main.W.getLittleMasterFileData().getLMDevices().Single().BatchData1[2].TempValue, 2);
             }
         }
 

@@ -327,9 +327,10 @@ namespace LMView.UI
                 LMDevice objLMDevice = objListLMDevice.FirstOrDefault(x => x.SerialNumber == sSerialNumber);
                 LMDevice objDevice = objLMDevice;
                 rNo = objDevice.BatchData1.FindIndex(x => x.DataTime == (DateTime)littleMasterDataTable.Rows[rNo][0]);
-                // Any column other than the Celsius temperature column is written to channel 1.
-                // Channel 0 is used only for "Temperature (C)".
+                // Channel 0 holds the temperature in Celsius, so a Fahrenheit edit is converted
+                // back; any other column is the humidity of channel 1.
                 if (columnName == "Temperature (C)") objDevice.BatchData[0][rNo] = actualValue;
+                else if (columnName == "Temperature (F)") objDevice.BatchData[0][rNo] = (actualValue - 32) / 1.8;
                 else objDevice.BatchData[1][rNo] = actualValue;
 
             }
@@ -354,6 +355,7 @@ namespace LMView.UI
                 BatchData objBatchData = taggedData.FirstOrDefault(x => x.DataTime.ToString(Constants.DATE_AND_TIME_FORMAT) == dateTime);
                 BatchData objData = objBatchData;
                 if (columnName == "Temperature (C)") objData.TempValue = actualValue;
+                else if (columnName == "Temperature (F)") objData.TempValue = (actualValue - 32) / 1.8;
                 else objData.HumValue = actualValue;
             }
             catch (Exception )
