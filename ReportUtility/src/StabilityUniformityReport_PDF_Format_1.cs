@@ -172,8 +172,9 @@ namespace com.dalrodor.reportutil
 
                     recordStatistics.compute(recNo);
                     double dAverage = recordStatistics.getAverage();
-                    // Each record's average goes into the uniformity calculation, NaN included.
-                    lRecordAverages.Add(dAverage);
+                    // Each record's average goes into the uniformity calculation; a record with
+                    // no reading (NaN) is left out.
+                    if (!Double.IsNaN(dAverage)) lRecordAverages.Add(dAverage);
                     string strAverage;
                     if (!Double.IsNaN(dAverage)) strAverage = String.Format(this.ReportInputs.GetPrecision, dAverage);
                     else strAverage = "--";

@@ -332,5 +332,19 @@ namespace LMView.Tests
                     AssertInOrder(text, "Statistical Calculations", "10:00:00", "00:00:00");
                 }
         }
+
+        [Fact]
+        public void StabilityAndUniformityLeaveARecordWithNoReadingOut()
+        {
+            ReportGenerator generator = Generator(RF.PDF, RT.STABILITY_UNIFORMITY_REPORT);
+            for (int col = 1; col <= 3; col++)
+                generator.BatchDataTable.Rows[9][col] = "NaN";
+
+            string text = PdfText(generator.GenerateReport());
+
+            // Channel averages 121.7, 120.1 and 121.1; record averages 117.9 to 122.9.
+            AssertInOrder(text.Substring(text.IndexOf("Average Max", StringComparison.Ordinal)),
+                "Uniformity", "121.7", "120.1", "1.5", "122.9", "117.9", "5.0");
+        }
     }
 }
