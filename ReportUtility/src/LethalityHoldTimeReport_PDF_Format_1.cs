@@ -465,11 +465,13 @@ namespace com.dalrodor.reportutil
 
             Paragraph paragraphFormula = new Paragraph(strFormulaDesc);
 
-            // A combined report adds the formula parts directly to the document. Otherwise the
-            // sections are filled and the chart chapter, which also holds the chart and the
-            // parameter table, is added.
+            // A combined report adds the chart, the parameter table and the formula parts
+            // directly to the document. Otherwise the sections are filled and the chart chapter,
+            // which also holds the chart and the parameter table, is added.
             if (this.ReportInputs.IsCombineReport)
             {
+                document.Add(image);
+                document.Add(table);
                 document.Add(paragraphF0);
                 document.Add(imageF0);
                 document.Add(paragraphFormula);

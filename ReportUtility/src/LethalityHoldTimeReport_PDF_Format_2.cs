@@ -461,6 +461,8 @@ namespace com.dalrodor.reportutil
 
             if ( ReportInputs.IsCombineReport )
             {
+                document.Add(oImage);
+                document.Add(oGraphTable);
                 document.Add(sectionText);
                 document.Add(oFormulaImage);
                 document.Add(oFormulaParagraph);

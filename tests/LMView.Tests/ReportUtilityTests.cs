@@ -346,5 +346,18 @@ namespace LMView.Tests
             AssertInOrder(text.Substring(text.IndexOf("Average Max", StringComparison.Ordinal)),
                 "Uniformity", "121.7", "120.1", "1.5", "122.9", "117.9", "5.0");
         }
+
+        [Fact]
+        public void CombinedLethalityReportHoldsTheChartParameters()
+        {
+            foreach (ReportConstants.ReportTemplates template in new[] { ReportConstants.ReportTemplates.FORMAT_1, ReportConstants.ReportTemplates.FORMAT_2 })
+            {
+                ReportConstants.REPORT_TEMPLATES = template;
+                ReportGenerator generator = Generator(RF.PDF, RT.F0_FH_REPORT);
+                generator.ReportInputs().IsCombineReport = true;
+
+                AssertInOrder(PdfText(generator.GenerateReport()), "Base Temperature", "121.1", "Z Value", "10.0", "Where,");
+            }
+        }
     }
 }
