@@ -382,10 +382,10 @@ namespace com.dalrodor.reportutil
                         objHeaderFooter.StageNote = vStage.Note;
                         objHeaderFooter.ReportName = typ.ReportName;
                         objHeaderFooter.SetHeader(document);
-                        // Index keys here use only ReportName, so the same report type appearing
-                        // in two stages makes Add throw. That exception ends the loop, and the
-                        // document is still closed in finally.
-                        dicReportIndexList.Add(typ.ReportName, writer.PageNumber + 1);
+                        // Index keys name the stage note unless it is "Default", as in the batch
+                        // report, so the same report type can appear in two stages.
+                        string indexKey = vStage.Note == "Default" ? typ.ReportName : typ.ReportName + " - " + vStage.Note;
+                        dicReportIndexList.Add(indexKey, writer.PageNumber + 1);
 
                         int previousPage = writer.PageNumber;
 
@@ -399,7 +399,7 @@ namespace com.dalrodor.reportutil
 
                         if(previousPage == currentPage)
                         {
-                            dicReportIndexList.Remove(typ.ReportName);
+                            dicReportIndexList.Remove(indexKey);
                         }
 
                         

@@ -359,5 +359,17 @@ namespace LMView.Tests
                 AssertInOrder(PdfText(generator.GenerateReport()), "Base Temperature", "121.1", "Z Value", "10.0", "Where,");
             }
         }
+
+        [Fact]
+        public void AuditTrailReportWritesTheSameSectionForEachStage()
+        {
+            ReportGenerator generator = Generator(RF.PDF, RT.AUDITTRAIL_REPORT);
+            generator.ReportInputs().IsAuditTrailDLLReport = true;
+            StageInfo second = new StageInfo { StartTime = T0, EndTime = T0.AddMinutes(9), Interval = 1, Note = "Night shift", ReportTypes = new List<ReportTypes>() };
+            second.ReportTypes.Add(generator.ReportTypes(RT.AUDITTRAIL_REPORT));
+            generator.GetStageInfo().Add(second);
+
+            Assert.Equal(2, Regex.Matches(PdfText(generator.GenerateReport()), "Batch started").Count);
+        }
     }
 }
