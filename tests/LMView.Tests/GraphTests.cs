@@ -78,9 +78,12 @@ namespace LMView.Tests
             DataTable marker = new DataTable();
             foreach (string c in new[] { "Code", "Time", "Ch1", "Ch2", "Ch3" }) marker.Columns.Add(c);
             marker.Rows.Add("A", T0.AddMinutes(3).ToString(Fmt), "23", "", "");
+            DataTable annotation = new DataTable();
+            foreach (string c in new[] { "Time", "Value", "Text", "Series" }) annotation.Columns.Add(c);
+            annotation.Rows.Add(T0.AddMinutes(8).ToString(Fmt), "21", "Door opened", "Ch1");
             Graph graph = new Graph();
 
-            ZedGraphControl chart = graph.getGraph(Data(), Alarm(), marker, "", GraphConstants.ChartType.CHART, true, false, null, Fmt);
+            ZedGraphControl chart = graph.getGraph(Data(), Alarm(), marker, "", GraphConstants.ChartType.CHART, true, false, annotation, Fmt);
 
             GraphPane pane = chart.GraphPane;
             Assert.Equal(new[] { "Ch1", "Ch2", "Ch3", "Alarm Trigger" }, pane.CurveList.Select(c => c.Label.Text));
@@ -90,6 +93,7 @@ namespace LMView.Tests
             Assert.True(pane.Y2Axis.IsVisible);
             Assert.Equal(new[] { false, false, true, false }, graph.getSeriesInfo().Select(s => s.IsOnY2Axis()));
             Assert.Single(pane.GraphObjList.OfType<BoxObj>());
+            Assert.Single(pane.GraphObjList.OfType<TextObj>(), t => t.Text == "Door opened");
             // Ch1 reads 25 at 10:05, inside the 22..28 band: the curve shows there, not the band.
             chart.Width = 700;
             chart.Height = 400;

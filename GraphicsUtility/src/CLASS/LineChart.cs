@@ -172,6 +172,11 @@ namespace GraphicsUtility.CLASS
                 {
                     setAlarmOn(0);
                 }
+                // The overlay cleared the annotations, so they are drawn again over it.
+                if (annotationDataTable != null)
+                {
+                    makeAnnotation();
+                }
                 resetAllAxis();
             }
 
