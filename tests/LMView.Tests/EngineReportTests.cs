@@ -133,6 +133,15 @@ namespace LMView.Tests
                 // The header image on every page after the index and the title.
                 for (int page = 3; page <= pages; page++)
                     Assert.True(images(reader, page).Any(size => size == "300x60"), "no header image on page " + page);
+                // The dialog opens again on the page chosen.
+                int reportInfoOn = -1;
+                main.On(f => f is HeaderFooter, f =>
+                {
+                    reportInfoOn = all(f).OfType<ComboBox>().Single(c => c.Name == "cmbReportInfoOn").SelectedIndex;
+                    f.Close();
+                });
+                main.Click("headerFooterMenuItem");
+                Assert.Equal(1, reportInfoOn);
             }
         }
 

@@ -148,9 +148,8 @@ namespace LMView
                 rtxtboxFooter.Enabled = true;
                 rtxtboxFooter.Text = sFooter;
             }
-            // The report info choice always starts on "All" when the dialog opens, whatever
-            // ReportInfoOnPage was set to beforehand.
-            cmbReportInfoOn.SelectedIndex = 0;
+            // The report info choice starts on "All" unless ReportInfoOnPage was set beforehand.
+            if (cmbReportInfoOn.SelectedIndex < 0) cmbReportInfoOn.SelectedIndex = 0;
         }
 
         private void btnCancel_Click(object sender, EventArgs e)

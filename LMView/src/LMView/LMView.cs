@@ -667,6 +667,7 @@ namespace LMView
             headerFooter.Footer = getAppSetting(Constants.FOOTER_KEY, "");
             headerFooter.IsFixedFooterWithReportInfo = getAppSetting(Constants.FOOTER_WITH_REPORT_INFO_KEY, "False") == "True";
             headerFooter.IsFixedFooter = headerFooter.Footer == "";
+            headerFooter.ReportInfoOnPage = int.Parse(getAppSetting(Constants.REPORT_INFO_ON_KEY, "0"));
             if (headerFooter.ShowDialog(this) == DialogResult.OK)
             {
                 Constants.UpdateAppSettings(Constants.HEADER_KEY, headerFooter.Header);
