@@ -172,11 +172,14 @@ namespace com.dalrodor.reportutil
 
                     recordStatistics.compute(recNo);
                     double dAverage = recordStatistics.getAverage();
-                    // Each record's average goes into the uniformity calculation; a record with
-                    // no reading (NaN) is left out.
-                    if (!Double.IsNaN(dAverage)) lRecordAverages.Add(dAverage);
                     string strAverage;
-                    if (!Double.IsNaN(dAverage)) strAverage = String.Format(this.ReportInputs.GetPrecision, dAverage);
+                    if (!Double.IsNaN(dAverage))
+                    {
+                        // Each record's average goes into the uniformity calculation; a record
+                        // with no reading (NaN) is left out and shows "--".
+                        lRecordAverages.Add(dAverage);
+                        strAverage = String.Format(this.ReportInputs.GetPrecision, dAverage);
+                    }
                     else strAverage = "--";
                     ReportFormat.createCell(dataTable, strAverage, false, ReportConstants.DATA_TABLE_TEXT_FONT, blockColor, 0, 1, 5, ReportConstants.REPORT_TABLE_LEADING);
 
