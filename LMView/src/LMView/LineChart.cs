@@ -94,6 +94,8 @@ namespace LMView
             // The alarm band is drawn for the first data channel only, using alarm row 0 as lower
             // and row 1 as upper limit.
             if (bAlarmOn) setAlarmOn(0);
+            // The band cleared the annotations, so they are drawn again over it.
+            if (bAlarmOn && annotationDataTable != null) makeAnnotation();
             graphPane.XAxis.Type = AxisType.Date;
             graphPane.XAxis.Scale.Format = dateTimeFormat;
             graphPane.XAxis.Scale.Mag = 0;
