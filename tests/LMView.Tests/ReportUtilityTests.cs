@@ -370,6 +370,11 @@ namespace LMView.Tests
             generator.GetStageInfo().Add(second);
 
             Assert.Equal(2, Regex.Matches(PdfText(generator.GenerateReport()), "Batch started").Count);
+
+            // The same section twice in one stage cannot be indexed; the failure is logged.
+            second.ReportTypes.Add(generator.ReportTypes(RT.AUDITTRAIL_REPORT));
+            generator.GenerateReport();
+            Assert.Contains("GenerateAuditTrailReport() Exception", File.ReadAllText(Path.Combine(dir, "ReportUtility.log")));
         }
     }
 }
