@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -203,12 +204,25 @@ namespace LMView.Tests
             {
                 LMDevice opened = main.W.getLittleMasterFileData().getLMDevices().Single();
                 List<double> values = opened.BatchData1.Select(r => r.TempValue).ToList();
-                List<BatchData> tags = opened.TaggedData;
+                List<string> tags = opened.TaggedData.Select(t => t.GetDataType() + " " + t.DataTime + " " + t.TempValue).ToList();
                 answers.On(f => f is UI.UpdateLMData, f =>
                 {
                     DataGridView grid = all(f).OfType<DataGridView>().Single();
                     // Reading 2; 18.57 is 1856.99... hundredths.
                     grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "2").Cells[2].Value = "18.57";
+                    // After a click on reading 2, text typed into reading 4, reached by the
+                    // keyboard, is undone to reading 4's own value.
+                    Func<string, DataGridViewCell> cell = n => grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == n).Cells[2];
+                    grid.CurrentCell = cell("2");
+                    typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(2, grid.CurrentCell.RowIndex) });
+                    answers.On(b => b.Text == "Edit Data!!", b => b.Close());
+                    foreach (KeyValuePair<string, string> typed in new Dictionary<string, string> { { "4", "abc" } })
+                    {
+                        grid.CurrentCell = cell(typed.Key);
+                        grid.BeginEdit(true);
+                        grid.EditingControl.Text = typed.Value;
+                        grid.EndEdit();
+                    }
                     answers.Files.Enqueue(saved);
                     all(f).OfType<Button>().Single(b => b.Name == "btnSave").PerformClick();
                 });
@@ -217,9 +231,11 @@ namespace LMView.Tests
                 LMDevice device = main.W.getLittleMasterFileData().getLMDevices().Single();
                 Assert.Equal(18.5, (double)main.W.getLittleMasterTableModel().Rows[1][1]);
                 values[1] = 18.57;
+                // The undone reading 4 keeps the value its cell shows.
+                values[3] = Constants.GetFormatedValue(values[3]);
                 Assert.Equal(values, device.BatchData1.Select(r => r.TempValue));
                 Assert.Equal(lm.Start.AddSeconds(Downloaded.Interval), device.BatchData1[1].DataTime);
-                Assert.Equal(tags.Select(t => t.GetDataType() + " " + t.DataTime + " " + t.TempValue), device.TaggedData.Select(t => t.GetDataType() + " " + t.DataTime + " " + t.TempValue));
+                Assert.Equal(tags, device.TaggedData.Select(t => t.GetDataType() + " " + t.DataTime + " " + t.TempValue));
                 Assert.Equal(lm.Start.Ticks, device.BatchConfiguration.getStartTime());
                 Assert.Equal("dd-MM-yyyy HH:mm:ss", device.BatchConfiguration.GetDateTimeFormat());
 

@@ -62,6 +62,7 @@ namespace LMView.UI
             // CellValueChanged for every cell.
             dataGridView.DataError += new DataGridViewDataErrorEventHandler(dataGridView_DataError);
             dataGridView.CellClick += new DataGridViewCellEventHandler(dataGridView_CellClick);
+            dataGridView.CellBeginEdit += new DataGridViewCellCancelEventHandler(dataGridView_CellBeginEdit);
             dataGridView.CellValueChanged += new DataGridViewCellEventHandler(dataGridView_CellValueChanged);
         }
 
@@ -268,6 +269,14 @@ namespace LMView.UI
             }
         }
 
+        private void dataGridView_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            // A cell reached by the keyboard gets no click, so its old value is taken, and a "-"
+            // cell kept locked, when its edit begins.
+            sOldValue = dataGridView[e.ColumnIndex, e.RowIndex].Value.ToString();
+            e.Cancel = sOldValue == "-";
+        }
+
         private void dataGridView_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             String sNewValue = "";
@@ -275,8 +284,8 @@ namespace LMView.UI
             try
             {
                 sNewValue = dataGridView[e.ColumnIndex, e.RowIndex].Value.ToString();
-                // A non-numeric entry is reset to the value captured on the last click. Processing
-                // then continues with that restored value.
+                // A non-numeric entry is reset to the cell's value from before the edit.
+                // Processing then continues with that restored value.
                 if (!Constants.IsNumeric(sNewValue))
                 {                             
                     MessageBox.Show("Insert valid numeric value.", "Edit Data!!", MessageBoxButtons.OK, MessageBoxIcon.Error);
