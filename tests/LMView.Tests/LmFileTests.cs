@@ -211,12 +211,13 @@ namespace LMView.Tests
                     // Reading 2; 18.57 is 1856.99... hundredths.
                     grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.ToString() == "2").Cells[2].Value = "18.57";
                     // After a click on reading 2, text typed into reading 4, reached by the
-                    // keyboard, is undone to reading 4's own value.
+                    // keyboard, is undone to reading 4's own value; a tag typed to 400, which the
+                    // file cannot hold, is undone too.
                     Func<string, DataGridViewCell> cell = n => grid.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == n).Cells[2];
                     grid.CurrentCell = cell("2");
                     typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(2, grid.CurrentCell.RowIndex) });
                     answers.On(b => b.Text == "Edit Data!!", b => b.Close());
-                    foreach (KeyValuePair<string, string> typed in new Dictionary<string, string> { { "4", "abc" } })
+                    foreach (KeyValuePair<string, string> typed in new Dictionary<string, string> { { "4", "abc" }, { "TAG", "400" } })
                     {
                         grid.CurrentCell = cell(typed.Key);
                         grid.BeginEdit(true);

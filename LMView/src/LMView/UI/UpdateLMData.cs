@@ -292,6 +292,15 @@ namespace LMView.UI
                     dataGridView[e.ColumnIndex, e.RowIndex].Value = sOldValue;       
                 }
                 
+                double actualValue = Convert.ToDouble(dataGridView[e.ColumnIndex, e.RowIndex].Value);
+                // Values outside -327..327 are reverted silently, in batch and tag rows alike.
+                // Anything larger would not survive the scale-by-100 conversion to a short when
+                // saving.
+                if (actualValue < -327 || actualValue > 327)
+                {
+                    dataGridView[e.ColumnIndex, e.RowIndex].Value = sOldValue;       
+                    return;
+                }
                 // Tag rows are matched by their date-time text. Batch rows are matched by their
                 // 1-based serial number.
                 if (dataGridView[0, e.RowIndex].Value.ToString() == "TAG")
@@ -300,14 +309,6 @@ namespace LMView.UI
                 }
                 else
                 {
-                    double actualValue = Convert.ToDouble(dataGridView[e.ColumnIndex, e.RowIndex].Value);
-                    // Values outside -327..327 are reverted silently. Anything larger would not
-                    // survive the scale-by-100 conversion to a short when saving.
-                    if (actualValue < -327 || actualValue > 327)
-                    {
-                        dataGridView[e.ColumnIndex, e.RowIndex].Value = sOldValue;       
-                        return;
-                    }
                     UpdateBatchData(dataGridView.Columns[e.ColumnIndex].Name, dataGridView[0, e.RowIndex].Value.ToString(), dataGridView[e.ColumnIndex, e.RowIndex].Value.ToString());
                 }
             }
